@@ -1,0 +1,207 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.Runtime.InteropServices;
+using System.Reflection;
+using System.Windows.Forms;
+using ADODB;
+using Kingdee.K3.COMMON.Utils;
+
+namespace Kingdee.K3.COMMON.DataAccess
+{
+    /// <summary>
+    /// Wraps a COM data component looked up by ProgID; each call creates its own instance and
+    /// releases it before returning the result.
+    /// </summary>
+    public class AccessFromCom
+    {
+        Type _staticCom;
+
+        /// <summary>
+        /// Type.GetTypeFromProgID returns null rather than throwing when the ProgID is not
+        /// registered, so a missing component surfaces at the first call.
+        /// </summary>
+        public AccessFromCom()
+        {
+            try
+            {
+                //com数据类
+                _staticCom = Type.GetTypeFromProgID("K3CommonDataAccess.CDataAccess");
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// The connection string goes to a separate COM class before any query runs.
+        /// </summary>
+        public AccessFromCom(string sPropString)
+        {
+            try
+            {
+                //com数据类
+                _staticCom = Type.GetTypeFromProgID("K3CommonDataAccess.CDataAccess");
+                //com类 传递连接字符串
+                setPropString(sPropString);
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Creates its own instance of the property-setting class and passes the string as the only
+        /// argument.
+        /// </summary>
+        void setPropString(string sPropString)
+        {
+            //获取com类
+            Type dStaticCom = Type.GetTypeFromProgID("K3CommonDataAccess.CSetPropString");
+            //实例
+            object iStaticCom = Activator.CreateInstance(dStaticCom);
+            object[] dPropString;
+            dPropString = new object[1] { sPropString };
+            //传递连接字符串
+            dStaticCom.InvokeMember("SetPropString",
+                                            BindingFlags.InvokeMethod,
+                                            null,
+                                            iStaticCom,
+                                            dPropString);
+        }
+
+        /// <summary>
+        /// Same conversion as the string overload, but for a recordset the caller already holds; it
+        /// is released after filling, so the caller must not use it again.
+        /// </summary>
+        public DataTable GetDataTable(Recordset retSet)
+        {
+            DataTable retTable = new DataTable();
+            Type printType = typeof(string);
+            //判断记录集是否有效
+            if (retSet == null || retSet.RecordCount <= 0)
+            {
+                return retTable;
+            }
+            else
+            {
+                using (OleDbDataAdapter da = new OleDbDataAdapter())
+                {
+                    da.Fill(retTable, retSet);
+                    //释放记录集，但未关闭相应数据库连接
+                    Marshal.ReleaseComObject(retSet);
+                }
+            }
+            return retTable;
+        }
+
+        /// <summary>
+        /// Returns an empty table when the component gives back null or a recordset with no rows,
+        /// so callers never get null.
+        /// </summary>
+        public DataTable GetDataTable(string sql)
+        {
+            try
+            {
+                //实例
+                object iStaticCom = Activator.CreateInstance(_staticCom);
+                object[] dArgSql;
+                //获取查询结果
+                dArgSql = new object[1] { sql };
+                // The call is late-bound by name, so a misspelled member or changed argument count
+                // shows up only at run time as an exception.
+                object oRetSet = _staticCom.InvokeMember("GetDataSet",
+                                                BindingFlags.InvokeMethod,
+                                                null,
+                                                iStaticCom,
+                                                dArgSql);
+                //释放实例
+                Marshal.ReleaseComObject(iStaticCom);
+                //记录类型转换
+                Recordset rsRetSet = (Recordset)oRetSet;
+
+                DataTable retTable = new DataTable();
+
+                Type printType = typeof(string);
+                //判断记录集是否有效
+                if (rsRetSet == null || rsRetSet.RecordCount <= 0)
+                {
+                    return retTable;
+                }
+                else
+                {
+                    using (OleDbDataAdapter da = new OleDbDataAdapter())
+                    {
+                        // The OleDbDataAdapter.Fill overload that takes an ADODB Recordset copies
+                        // its columns and rows into the DataTable.
+                        da.Fill(retTable, rsRetSet);
+                        //释放记录集，但未关闭相应数据库连接
+                        Marshal.ReleaseComObject(rsRetSet);
+                    }
+                }
+                return retTable;
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// The COM method's return value is not inspected; errors reach the caller only as
+        /// exceptions.
+        /// </summary>
+        public void UpdateExecute(string sql)
+        {
+            try
+            {
+                //实例
+                object iStaticCom = Activator.CreateInstance(_staticCom);
+                object[] dArgSql;
+                //执行更新
+                dArgSql = new object[1] { sql };
+                object res = _staticCom.InvokeMember("UpdateExecute",
+                                                BindingFlags.InvokeMethod,
+                                                null,
+                                                iStaticCom,
+                                                dArgSql);
+                //释放实例
+                Marshal.ReleaseComObject(iStaticCom);
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// The current login user ID is always sent as the first argument, ahead of category, key
+        /// and value.
+        /// </summary>
+        public void SaveUserProfileForNET(string sSchemeCategory, string sSchemeKey, object obj)
+        {
+            try
+            {
+                //实例
+                object iStaticCom = Activator.CreateInstance(_staticCom);
+                object[] dArgSql;
+                //保存用户配置
+                dArgSql = new object[4] { CurrLoginInfo.UserID, sSchemeCategory, sSchemeKey, obj };
+                object res = _staticCom.InvokeMember("SaveUserProfileForNET",
+                                                BindingFlags.InvokeMethod,
+                                                null,
+                                                iStaticCom,
+                                                dArgSql);
+                //释放实例
+                Marshal.ReleaseComObject(iStaticCom);
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+
+    }
+}

@@ -1,0 +1,134 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using Kingdee.K3.FinARAP.Invoice.Operation;
+
+namespace Kingdee.K3.FinARAP.Invoice
+{
+    public partial class frmRedBill : Form
+    {
+        private formReminder fr;
+
+        public frmRedBill()
+        {
+            InitializeComponent();
+        }
+
+        #region 变量
+
+        private string FInterID = "";
+
+        private string FClassTypeID = "";
+
+        private string curUserID = "";
+
+        private string FApplication = "";
+
+        private string invoiceType = "";
+
+        private string merType = "0";
+
+        private string yfphm = "";
+        private string yfpdm = "";
+
+        #endregion 变量
+
+        /// <summary>
+        /// 数据初始化
+        /// </summary>
+        /// <param name="FInterID"></param>
+        /// <param name="FClassTypeID"></param>
+        /// <param name="curUserID"></param>
+        public void setData(string FInterID, string FClassTypeID, string FApplication, string curUserID, string invoiceType, string merType)
+        {
+            this.FInterID = FInterID;
+            this.FClassTypeID = FClassTypeID;
+            this.FApplication = FApplication;
+            this.curUserID = curUserID;
+            this.invoiceType = invoiceType;
+            this.merType = merType;
+
+            //选择为原发票
+            OperBusiness.getEleInvoiceInfo();
+            // The code and number are prefilled but the user can still edit them.
+            OperBusiness.getReleteInvoice(FInterID, out yfphm, out yfpdm);
+            tb_fpdm.Text = yfpdm;
+            tb_fphm.Text = yfphm;
+        }
+
+        /// <summary>
+        /// 界面键盘事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void frmRedBill_KeyDown(object sender, KeyEventArgs e)
+        {
+            // Key 13 is Enter and confirms; key 27 is Escape and cancels. KeyPreview is on, so
+            // these work whatever control has focus.
+            if (e.KeyValue == 13)
+            {
+                bt_ok_Click(sender, e);
+            }
+            if (e.KeyValue == 27)
+            {
+                bt_cancel_Click(sender, e);
+            }
+        }
+
+        /// <summary>
+        /// 确认开具
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void bt_ok_Click(object sender, EventArgs e)
+        {
+            // Validation runs on the worker while this modal reminder blocks the UI; the
+            // RunWorkerCompleted handler closes it.
+            backgroundWorker1.RunWorkerAsync();
+            fr = new formReminder("正在校验中，请稍候......");
+            fr.ShowDialog();
+        }
+
+        /// <summary>
+        /// 取消开具红启
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void bt_cancel_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        //后台校验执行完毕后，关闭提示窗口
+        private void backgroundCompelte(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (null != fr)
+            {
+                fr.Close();
+            }
+        }
+
+        /// <summary>
+        /// Runs on the BackgroundWorker thread, yet it reads the text boxes, hides and closes the
+        /// form and shows the red invoice form from that thread. On success the original code and
+        /// number typed by the user are passed on.
+        /// </summary>
+        private void backgoundValidate(object sender, DoWorkEventArgs e)
+        {
+            yfphm = tb_fphm.Text.Trim();
+            yfpdm = tb_fpdm.Text.Trim();
+            string msg = "";
+            if (OperBusiness.checkRedRight(FClassTypeID, invoiceType, FInterID, yfpdm, yfphm, out msg))
+            {
+                Hide();
+                OperBusiness.showRedInvoiceForm(FInterID, FClassTypeID, FApplication, curUserID, invoiceType, merType, yfphm, yfpdm);
+                Close();
+            }
+            else
+            {
+                LogHelper.Debug(msg);
+                MessageBox.Show("验证不通过： " + msg);
+            }
+        }
+    }
+}
