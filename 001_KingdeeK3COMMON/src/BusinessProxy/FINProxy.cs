@@ -20,7 +20,7 @@ namespace Kingdee.K3.COMMON.BusinessProxy
             {
                 // An unregistered ProgID yields null here instead of throwing; the failure then
                 // shows up at the first CreateInstance.
-                typFIN = Type.GetTypeFromProgID("K3CommonDataAccess.CFinProxy");
+                typFIN = Util.GetTypeFromProgID("K3CommonDataAccess.CFinProxy");
             }
             catch (Exception)
             {
@@ -40,7 +40,7 @@ namespace Kingdee.K3.COMMON.BusinessProxy
                 object[] args = new object[] {strCurrencyID, strYear, strPeriod, strAcctStart, strAcctEnd };
                 object oRecordSet= typFIN.InvokeMember("GetCurrentBalanceSheet", BindingFlags.InvokeMethod, null, obj, args);
                 // Only the proxy instance is released; the returned Recordset is not.
-                Marshal.ReleaseComObject(obj);
+                Util.ReleaseComObject(obj);
                 return (Recordset)oRecordSet;                
             }
             catch (Exception)
@@ -58,7 +58,7 @@ namespace Kingdee.K3.COMMON.BusinessProxy
                 // method's parameter order.
                 object[] args = new object[] { strYear, strPeriod, strCurrencyID};
                 object oRecordSet = typFIN.InvokeMember("GetCurrentZjtcbList", BindingFlags.InvokeMethod, null, obj, args);
-                Marshal.ReleaseComObject(obj);
+                Util.ReleaseComObject(obj);
                 return (Recordset)oRecordSet;
             }
             catch (Exception)
@@ -84,7 +84,7 @@ namespace Kingdee.K3.COMMON.BusinessProxy
             {
                 object obj = Activator.CreateInstance(typFIN);
                 object oRecordSet = typFIN.InvokeMember("ShowK3Bill", BindingFlags.InvokeMethod, null, obj, args);
-                Marshal.ReleaseComObject(obj);
+                Util.ReleaseComObject(obj);
                 // The COM result must be a boolean; null or any other type makes this cast throw.
                 return (bool)oRecordSet;
             }
@@ -107,7 +107,7 @@ namespace Kingdee.K3.COMMON.BusinessProxy
                 object obj = Activator.CreateInstance(typFIN);
                 object[] args = new object[] { strCategory, strKey};
                 object oRecordSet= typFIN.InvokeMember("LoadUserProfile", BindingFlags.InvokeMethod, null, obj, args);
-                Marshal.ReleaseComObject(obj);
+                Util.ReleaseComObject(obj);
                 // A null result stays null; a non-string result makes the cast throw.
                 return (string)oRecordSet;                
             }
@@ -128,11 +128,11 @@ namespace Kingdee.K3.COMMON.BusinessProxy
             object objFin = null;
             try
             {
-                typFin = Type.GetTypeFromProgID("K3CommonDataAccess.CFinProxy");
+                typFin = Util.GetTypeFromProgID("K3CommonDataAccess.CFinProxy");
                 objFin = Activator.CreateInstance(typFin);
                 // The COM return value is discarded.
                 object oRecordSet = typFin.InvokeMember("DoPushOldBill", BindingFlags.InvokeMethod, null, objFin, args);
-                Marshal.ReleaseComObject(objFin);
+                Util.ReleaseComObject(objFin);
             }
             catch (Exception)
             {

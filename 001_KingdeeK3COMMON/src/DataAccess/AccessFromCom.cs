@@ -26,7 +26,7 @@ namespace Kingdee.K3.COMMON.DataAccess
             try
             {
                 //com数据类
-                _staticCom = Type.GetTypeFromProgID("K3CommonDataAccess.CDataAccess");
+                _staticCom = Util.GetTypeFromProgID("K3CommonDataAccess.CDataAccess");
             }
             catch (Exception)
             {
@@ -42,7 +42,7 @@ namespace Kingdee.K3.COMMON.DataAccess
             try
             {
                 //com数据类
-                _staticCom = Type.GetTypeFromProgID("K3CommonDataAccess.CDataAccess");
+                _staticCom = Util.GetTypeFromProgID("K3CommonDataAccess.CDataAccess");
                 //com类 传递连接字符串
                 setPropString(sPropString);
             }
@@ -59,7 +59,7 @@ namespace Kingdee.K3.COMMON.DataAccess
         void setPropString(string sPropString)
         {
             //获取com类
-            Type dStaticCom = Type.GetTypeFromProgID("K3CommonDataAccess.CSetPropString");
+            Type dStaticCom = Util.GetTypeFromProgID("K3CommonDataAccess.CSetPropString");
             //实例
             object iStaticCom = Activator.CreateInstance(dStaticCom);
             object[] dPropString;
@@ -87,12 +87,8 @@ namespace Kingdee.K3.COMMON.DataAccess
             }
             else
             {
-                using (OleDbDataAdapter da = new OleDbDataAdapter())
-                {
-                    da.Fill(retTable, retSet);
-                    //释放记录集，但未关闭相应数据库连接
-                    Marshal.ReleaseComObject(retSet);
-                }
+                //释放记录集，但未关闭相应数据库连接
+                retTable = Util.ConvertRecordSetToTable(retSet);
             }
             return retTable;
         }
@@ -118,7 +114,7 @@ namespace Kingdee.K3.COMMON.DataAccess
                                                 iStaticCom,
                                                 dArgSql);
                 //释放实例
-                Marshal.ReleaseComObject(iStaticCom);
+                Util.ReleaseComObject(iStaticCom);
                 //记录类型转换
                 Recordset rsRetSet = (Recordset)oRetSet;
 
@@ -132,14 +128,10 @@ namespace Kingdee.K3.COMMON.DataAccess
                 }
                 else
                 {
-                    using (OleDbDataAdapter da = new OleDbDataAdapter())
-                    {
-                        // The OleDbDataAdapter.Fill overload that takes an ADODB Recordset copies
-                        // its columns and rows into the DataTable.
-                        da.Fill(retTable, rsRetSet);
-                        //释放记录集，但未关闭相应数据库连接
-                        Marshal.ReleaseComObject(rsRetSet);
-                    }
+                    // The OleDbDataAdapter.Fill overload that takes an ADODB Recordset copies
+                    // its columns and rows into the DataTable.
+                    //释放记录集，但未关闭相应数据库连接
+                    retTable = Util.ConvertRecordSetToTable(rsRetSet);
                 }
                 return retTable;
             }
@@ -168,7 +160,7 @@ namespace Kingdee.K3.COMMON.DataAccess
                                                 iStaticCom,
                                                 dArgSql);
                 //释放实例
-                Marshal.ReleaseComObject(iStaticCom);
+                Util.ReleaseComObject(iStaticCom);
             }
             catch (Exception)
             {
@@ -195,7 +187,7 @@ namespace Kingdee.K3.COMMON.DataAccess
                                                 iStaticCom,
                                                 dArgSql);
                 //释放实例
-                Marshal.ReleaseComObject(iStaticCom);
+                Util.ReleaseComObject(iStaticCom);
             }
             catch (Exception)
             {

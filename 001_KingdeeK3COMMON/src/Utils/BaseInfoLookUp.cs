@@ -38,7 +38,7 @@ namespace Kingdee.K3.COMMON.Utils
             {
 
                 // Every setter is called before Show. GetReturns is read after the dialog closes.
-                Type t = Type.GetTypeFromProgID("K3CommonDataAccess.CBOMView");
+                Type t = Util.GetTypeFromProgID("K3CommonDataAccess.CBOMView");
                 object obj = Activator.CreateInstance(t);
                 object[] arg;
                 arg = new object[] { filter };
@@ -57,7 +57,7 @@ namespace Kingdee.K3.COMMON.Utils
                 // The result is text, comma-separated when multi-select lets several entries be
                 // chosen.
                 strReturnFnumber = (string)t.InvokeMember("GetReturns", System.Reflection.BindingFlags.InvokeMethod, null, obj, null);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                Util.ReleaseComObject(obj);
                 arg = null;
                 // A single trailing comma is removed. For example, "M1,M2," becomes "M1,M2". Inner
                 // commas and an empty result are left as they are.
@@ -83,12 +83,12 @@ namespace Kingdee.K3.COMMON.Utils
             {
                 // A new COM instance is made per call. No setters are applied, so the
                 // constructor's filter and type settings play no part here.
-                Type t = Type.GetTypeFromProgID("K3CommonDataAccess.CBOMView");
+                Type t = Util.GetTypeFromProgID("K3CommonDataAccess.CBOMView");
                 object obj = Activator.CreateInstance(t);
                 object[] arg;
                 arg = new object[] { strFilter, intGroupID };
                 strReturnFnumber = (string)t.InvokeMember("LookUpClassUnit", System.Reflection.BindingFlags.InvokeMethod, null, obj, arg);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                Util.ReleaseComObject(obj);
                 arg = null;
                 return strReturnFnumber;
 

@@ -18,13 +18,13 @@ namespace Kingdee.K3.COMMON.Utils
         {
             try
             {
-                typCurrLoginInfo = Type.GetTypeFromProgID("K3CommonDataAccess.CCurrLoginInfo");
+                typCurrLoginInfo = Util.GetTypeFromProgID("K3CommonDataAccess.CCurrLoginInfo");
                 object obj = Activator.CreateInstance(typCurrLoginInfo);
                 // The unbox to int needs a boxed Int32 from COM; any other type throws.
                 userID = (int)typCurrLoginInfo.InvokeMember("UserID", BindingFlags.GetProperty, null, obj, null);
                 userName = (string)typCurrLoginInfo.InvokeMember("UserName", BindingFlags.GetProperty, null, obj, null);
                 propString = (string)typCurrLoginInfo.InvokeMember("PropString", BindingFlags.GetProperty, null, obj, null);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                Util.ReleaseComObject(obj);
             }
             catch (Exception)
             {
@@ -73,12 +73,12 @@ namespace Kingdee.K3.COMMON.Utils
             try
             {
                 // Unlike the cached properties, this queries a new COM instance on every call.
-                typCurrLoginInfo = Type.GetTypeFromProgID("K3CommonDataAccess.CCurrLoginInfo");
+                typCurrLoginInfo = Util.GetTypeFromProgID("K3CommonDataAccess.CCurrLoginInfo");
                 object obj = Activator.CreateInstance(typCurrLoginInfo);
                 object[] args = new object[] { strKey };
                 // The COM method called is GetCurrency, whatever key is passed.
                 string strReturn = (string)typCurrLoginInfo.InvokeMember("GetCurrency", BindingFlags.InvokeMethod, null, obj, args);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                Util.ReleaseComObject(obj);
                 return strReturn;
             }
             catch (Exception)
@@ -95,12 +95,12 @@ namespace Kingdee.K3.COMMON.Utils
         {
             try
             {
-                typCurrLoginInfo = Type.GetTypeFromProgID("K3CommonDataAccess.CCurrLoginInfo");
+                typCurrLoginInfo = Util.GetTypeFromProgID("K3CommonDataAccess.CCurrLoginInfo");
                 string strReturn;
                 
                 object obj = Activator.CreateInstance(typCurrLoginInfo);
                 strReturn = (string)typCurrLoginInfo.InvokeMember("GetAcctName", BindingFlags.InvokeMethod, null, obj, null);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                Util.ReleaseComObject(obj);
                 return strReturn;
             }
             catch (Exception)

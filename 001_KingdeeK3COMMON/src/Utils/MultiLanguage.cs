@@ -15,7 +15,7 @@ namespace Kingdee.K3.COMMON.Utils
 			{
 				// Resolving the ProgID in the static constructor means a failure surfaces as a
 				// TypeInitializationException on first use of the class.
-				typMultiLanguage = Type.GetTypeFromProgID("K3CommonDataAccess.CMultiLanguage");
+				typMultiLanguage = Util.GetTypeFromProgID("K3CommonDataAccess.CMultiLanguage");
 			}
 			catch (Exception )
 			{
@@ -37,7 +37,7 @@ namespace Kingdee.K3.COMMON.Utils
 					args);
 				// Each call creates and releases its own COM instance, so no COM object stays
 				// alive between calls.
-				Marshal.ReleaseComObject(obj);
+				Util.ReleaseComObject(obj);
 				return objRetV.ToString();
 			}
 			catch (Exception )
@@ -119,7 +119,7 @@ namespace Kingdee.K3.COMMON.Utils
 					null,
 					obj,
 					args);
-				Marshal.ReleaseComObject(obj);
+				Util.ReleaseComObject(obj);
 				return objRetV.ToString();
 			}
 			catch (Exception )

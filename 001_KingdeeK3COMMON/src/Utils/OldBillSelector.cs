@@ -38,7 +38,7 @@ namespace Kingdee.K3.COMMON.Utils
 
                 // The calls are made in order: filter, type, multi-select, then Show. Settings
                 // must be set before the dialog is shown, and results are read after it closes.
-                Type t = Type.GetTypeFromProgID("K3CommonDataAccess.COldBillView");
+                Type t = Util.GetTypeFromProgID("K3CommonDataAccess.COldBillView");
                 object obj = Activator.CreateInstance(t);
                 object[] arg;
                 arg = new object[] { filter };
@@ -57,7 +57,7 @@ namespace Kingdee.K3.COMMON.Utils
                 // Codes are returned as text. When several are chosen they come back
                 // comma-separated.
                 strReturnFnumber = (string)t.InvokeMember("GetReturns", System.Reflection.BindingFlags.InvokeMethod, null, obj, null);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                Util.ReleaseComObject(obj);
                 arg = null;
                 // Removes only one trailing comma. For example, "A01,A02," becomes "A01,A02". An
                 // empty result is returned unchanged.

@@ -19,12 +19,12 @@ namespace Kingdee.K3.COMMON.Utils
         {
             try
             {
-                System.Type ObjType = System.Type.GetTypeFromProgID("K3CommonDataAccess.CPrdGrpSelector");
+                System.Type ObjType = Util.GetTypeFromProgID("K3CommonDataAccess.CPrdGrpSelector");
                 object com = System.Activator.CreateInstance(ObjType);
 
                 strReturnFnumber = (String)ObjType.InvokeMember("GetReturns", BindingFlags.InvokeMethod, null, com, null);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(com);
+                Util.ReleaseComObject(com);
                 if (Util.DbString(strReturnFnumber, "").Length > 0 && Util.DbString(strReturnFnumber, "").LastIndexOf(',') == (Util.DbString(strReturnFnumber, "").Length - 1))//这句话的意思：当字符串的长度大于0并且最后一个字符等于一个逗号的时候
                 {
                     strReturnFnumber = strReturnFnumber.Remove(strReturnFnumber.Length - 1);//去除逗号（forexample：01,02,03,04,05,）

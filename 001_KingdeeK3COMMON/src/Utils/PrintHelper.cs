@@ -3,7 +3,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrintingLinks;
-using Kingdee.K3.COMMON.Property.BaseProperty;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

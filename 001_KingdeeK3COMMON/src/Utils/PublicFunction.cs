@@ -1,6 +1,5 @@
 using KFO;
 using Kingdee.K3.COMMON.DataAccess;
-using Kingdee.K3.COMMON.DataBase;
 using System;
 using System.Data;
 using System.Diagnostics;
@@ -106,8 +105,8 @@ namespace Kingdee.K3.COMMON.Utils
             // first use of this class.
             try
             {
-                typCurrency = Type.GetTypeFromProgID("K3CommonDataAccess.CCurrency");
-                typLog = Type.GetTypeFromProgID("K3CommonDataAccess.CLog");
+                typCurrency = Util.GetTypeFromProgID("K3CommonDataAccess.CCurrency");
+                typLog = Util.GetTypeFromProgID("K3CommonDataAccess.CLog");
             }
             catch (Exception)
             {
@@ -393,7 +392,7 @@ namespace Kingdee.K3.COMMON.Utils
                 typCurrency.InvokeMember("WriteLog", System.Reflection.BindingFlags.InvokeMethod, null, oLog, args);
 
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oLog);
+                Util.ReleaseComObject(oLog);
             }
             catch (System.Exception)
             {
@@ -410,13 +409,13 @@ namespace Kingdee.K3.COMMON.Utils
             try
             {
                 //非完成控件，强烈建议后绑定
-                type = Type.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
+                type = Util.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
 
                 oLink = Activator.CreateInstance(type);
 
                 object objRedValue = type.InvokeMember("DoPushBill", System.Reflection.BindingFlags.InvokeMethod, null, oLink, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oLink);
+                Util.ReleaseComObject(oLink);
             }
             catch (System.Exception)
             {
@@ -441,13 +440,13 @@ namespace Kingdee.K3.COMMON.Utils
             object oLink = null;
             try
             {
-                type = Type.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
+                type = Util.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
 
                 oLink = Activator.CreateInstance(type);
 
                 object objRedValue = type.InvokeMember("DoSelSpecificBills", System.Reflection.BindingFlags.InvokeMethod, null, oLink, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oLink);
+                Util.ReleaseComObject(oLink);
             }
             catch (System.Exception)
             {
@@ -482,7 +481,7 @@ namespace Kingdee.K3.COMMON.Utils
                 //非完成控件，强烈建议后绑定
                 args = new object[3] { iGroupID, iObjectID, iMask };
 
-                type = Type.GetTypeFromProgID("K3CommonDataAccess.CAccessCheck");
+                type = Util.GetTypeFromProgID("K3CommonDataAccess.CAccessCheck");
 
                 oCalss = Activator.CreateInstance(type);
 
@@ -490,7 +489,7 @@ namespace Kingdee.K3.COMMON.Utils
                 // throws here rather than returning false.
                 blnIsSuccess = (bool)type.InvokeMember("CheckRight", System.Reflection.BindingFlags.InvokeMethod, null, oCalss, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oCalss);
+                Util.ReleaseComObject(oCalss);
 
                 return blnIsSuccess;
             }
@@ -658,7 +657,7 @@ namespace Kingdee.K3.COMMON.Utils
                 //非完成控件，强烈建议后绑定
                 args = new object[4] { lSubSysID, sFuncNumber, lInterID, strError };
 
-                type = Type.GetTypeFromProgID("K3CommonDataAccess.CNetControl");
+                type = Util.GetTypeFromProgID("K3CommonDataAccess.CNetControl");
 
                 oNet = Activator.CreateInstance(type);
 
@@ -666,7 +665,7 @@ namespace Kingdee.K3.COMMON.Utils
                 // other return type throws InvalidCastException, which is rethrown to the caller.
                 iReturn = (int)type.InvokeMember("BeginMutex", System.Reflection.BindingFlags.InvokeMethod, null, oNet, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oNet);
+                Util.ReleaseComObject(oNet);
 
 
                 return iReturn;
@@ -703,7 +702,7 @@ namespace Kingdee.K3.COMMON.Utils
                 //非完成控件，强烈建议后绑定
                 args = new object[1] { lTaskID };
 
-                type = Type.GetTypeFromProgID("K3CommonDataAccess.CNetControl");
+                type = Util.GetTypeFromProgID("K3CommonDataAccess.CNetControl");
 
                 oNet = Activator.CreateInstance(type);
 
@@ -711,7 +710,7 @@ namespace Kingdee.K3.COMMON.Utils
                 // result must be a bool, and the cast throws otherwise.
                 blnIsSuccess = (bool)type.InvokeMember("CommitTask", System.Reflection.BindingFlags.InvokeMethod, null, oNet, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oNet);
+                Util.ReleaseComObject(oNet);
 
                 return blnIsSuccess;
             }
@@ -743,13 +742,13 @@ namespace Kingdee.K3.COMMON.Utils
             {
                 // A fresh COM object is created for every call and released right after the call,
                 // so no state is kept between calls.
-                type = Type.GetTypeFromProgID("BomViewProxy.cOldList");
+                type = Util.GetTypeFromProgID("BomViewProxy.cOldList");
                 viewProxy = Activator.CreateInstance(type);
 
                 object[] objCS2 = null;
                 objCS2 = new object[3] { iListID, strFilter, caption };
                 type.InvokeMember("ViewOldList", System.Reflection.BindingFlags.InvokeMethod, null, viewProxy, objCS2);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(viewProxy);
+                Util.ReleaseComObject(viewProxy);
                 objCS2 = null;
             }
             catch (Exception)
@@ -770,7 +769,7 @@ namespace Kingdee.K3.COMMON.Utils
 
             try
             {
-                type = Type.GetTypeFromProgID("K3SingleDataAccess.CLoadSubApp");
+                type = Util.GetTypeFromProgID("K3SingleDataAccess.CLoadSubApp");
                 oLoad = Activator.CreateInstance(type);
                 object objReturn = null;
 
@@ -785,7 +784,7 @@ namespace Kingdee.K3.COMMON.Utils
                     objReturn = type.InvokeMember("LoadAPContactCheck", System.Reflection.BindingFlags.InvokeMethod, null, oLoad, args);
                 }
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oLoad);
+                Util.ReleaseComObject(oLoad);
             }
             catch (Exception)
             {
@@ -811,11 +810,11 @@ namespace Kingdee.K3.COMMON.Utils
                 Type typeCls;
                 object objCls;
 
-                typeCls = Type.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
+                typeCls = Util.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
                 objCls = Activator.CreateInstance(typeCls);
                 typeCls.InvokeMember("SCPlanNewBill", System.Reflection.BindingFlags.InvokeMethod, null, objCls, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(objCls);
+                Util.ReleaseComObject(objCls);
                 args = null;
             }
             catch (Exception)
@@ -835,11 +834,11 @@ namespace Kingdee.K3.COMMON.Utils
                 Type typeCls;
                 object objCls;
 
-                typeCls = Type.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
+                typeCls = Util.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
                 objCls = Activator.CreateInstance(typeCls);
                 typeCls.InvokeMember("ConnectViewext", System.Reflection.BindingFlags.InvokeMethod, null, objCls, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(objCls);
+                Util.ReleaseComObject(objCls);
                 args = null;
             }
             catch (Exception)
@@ -857,13 +856,13 @@ namespace Kingdee.K3.COMMON.Utils
             try
             {
                 //非完成控件，强烈建议后绑定
-                Type typeCls = Type.GetTypeFromProgID("K3CommonDataAccess.CFinProxy");
+                Type typeCls = Util.GetTypeFromProgID("K3CommonDataAccess.CFinProxy");
 
                 object objCls = Activator.CreateInstance(typeCls);
 
                 typeCls.InvokeMember("DoBillConfirm", System.Reflection.BindingFlags.InvokeMethod, null, objCls, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(objCls);
+                Util.ReleaseComObject(objCls);
                 args = null;
             }
             catch (Exception)
@@ -881,13 +880,13 @@ namespace Kingdee.K3.COMMON.Utils
             try
             {
                 //非完成控件，强烈建议后绑定
-                Type typeCls = Type.GetTypeFromProgID("K3CommonDataAccess.CFinProxy");
+                Type typeCls = Util.GetTypeFromProgID("K3CommonDataAccess.CFinProxy");
 
                 object objCls = Activator.CreateInstance(typeCls);
 
                 typeCls.InvokeMember("ShowBosList", System.Reflection.BindingFlags.InvokeMethod, null, objCls, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(objCls);
+                Util.ReleaseComObject(objCls);
                 args = null;
             }
             catch (Exception)
@@ -904,13 +903,13 @@ namespace Kingdee.K3.COMMON.Utils
         {
             try
             {
-                Type typeCls = Type.GetTypeFromProgID("K3CommonDataAccess.CFinProxy");
+                Type typeCls = Util.GetTypeFromProgID("K3CommonDataAccess.CFinProxy");
 
                 object objCls = Activator.CreateInstance(typeCls);
 
                 typeCls.InvokeMember("ShowBosListEx", System.Reflection.BindingFlags.InvokeMethod, null, objCls, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(objCls);
+                Util.ReleaseComObject(objCls);
                 args = null;
             }
             catch (Exception)
@@ -928,13 +927,13 @@ namespace Kingdee.K3.COMMON.Utils
             try
             {
                 //非完成控件，强烈建议后绑定
-                Type typeCls = Type.GetTypeFromProgID("K3CommonDataAccess.CFinProxy");
+                Type typeCls = Util.GetTypeFromProgID("K3CommonDataAccess.CFinProxy");
 
                 object objCls = Activator.CreateInstance(typeCls);
 
                 typeCls.InvokeMember("CallRptbyID", System.Reflection.BindingFlags.InvokeMethod, null, objCls, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(objCls);
+                Util.ReleaseComObject(objCls);
                 args = null;
             }
             catch (Exception)
@@ -952,7 +951,7 @@ namespace Kingdee.K3.COMMON.Utils
         {
             try
             {
-                Type type = Type.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
+                Type type = Util.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
 
                 object oLink = Activator.CreateInstance(type);
 
@@ -961,7 +960,7 @@ namespace Kingdee.K3.COMMON.Utils
                 objParam = new object[2] { iClassTypeID, iID };
                 type.InvokeMember("CallBosBill", System.Reflection.BindingFlags.InvokeMethod, null, oLink, objParam);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oLink);
+                Util.ReleaseComObject(oLink);
 
                 objParam = null;
             }
@@ -984,14 +983,14 @@ namespace Kingdee.K3.COMMON.Utils
             object obj = null;
             try
             {
-                type = Type.GetTypeFromProgID("K3CommonDataAccess.CAccessCheck");
+                type = Util.GetTypeFromProgID("K3CommonDataAccess.CAccessCheck");
                 obj = Activator.CreateInstance(type);
 
                 object[] args = new object[1] { vctTableInfo };
                 // The returned value must be a Dictionary; the cast throws otherwise. The object
                 // is released before returning, on the success path only.
                 dicReturn = (Dictionary)type.InvokeMember("GetTableAccessSQL", System.Reflection.BindingFlags.InvokeMethod, null, obj, args);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                Util.ReleaseComObject(obj);
                 args = null;
 
                 return dicReturn;
@@ -1045,7 +1044,7 @@ namespace Kingdee.K3.COMMON.Utils
             object objSend = null;
             try
             {
-                type = Type.GetTypeFromProgID("K3CommonDataAccess.CSendService");
+                type = Util.GetTypeFromProgID("K3CommonDataAccess.CSendService");
                 objSend = Activator.CreateInstance(type);
 
                 // The argument order must match the COM method: bill number, bill type, user ID,
@@ -1053,7 +1052,7 @@ namespace Kingdee.K3.COMMON.Utils
                 object[] args = new object[5] { strBillNo, lBillType, lUserID, vctSendData, vctBillData };
                 bool blnResult = (bool)type.InvokeMember("SendEmailInBill", System.Reflection.BindingFlags.InvokeMethod, null, objSend, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(objSend);
+                Util.ReleaseComObject(objSend);
                 args = null;
 
                 return blnResult;
@@ -1078,13 +1077,13 @@ namespace Kingdee.K3.COMMON.Utils
             object objSend = null;
             try
             {
-                type = Type.GetTypeFromProgID("K3CommonDataAccess.CProfile");
+                type = Util.GetTypeFromProgID("K3CommonDataAccess.CProfile");
                 objSend = Activator.CreateInstance(type);
 
                 object[] args = new object[4] { bOrder, bAdmin, lkey, lServiceID };
                 bool blnResult = (bool)type.InvokeMember("ShowServiceCofig", System.Reflection.BindingFlags.InvokeMethod, null, objSend, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(objSend);
+                Util.ReleaseComObject(objSend);
                 args = null;
 
                 return blnResult;
@@ -1101,7 +1100,7 @@ namespace Kingdee.K3.COMMON.Utils
         /// <returns></returns>
         public static bool blnisExcelInstalled()
         {
-            Type type = Type.GetTypeFromProgID("Excel.Application");
+            Type type = Util.GetTypeFromProgID("Excel.Application");
 
             // This only checks that the Excel ProgID is registered. It does not start Excel or
             // check that it can run.
@@ -1119,14 +1118,14 @@ namespace Kingdee.K3.COMMON.Utils
 
             try
             {
-                Type type = Type.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
+                Type type = Util.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
                 object obj = Activator.CreateInstance(type);
 
                 object[] args = new object[1] { strTableName };
                 // The COM result is cast to int. Failures are rethrown, so the initial -1 is never
                 // returned.
                 iReturn = (int)type.InvokeMember("GetMaxNum", System.Reflection.BindingFlags.InvokeMethod, null, obj, args);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                Util.ReleaseComObject(obj);
                 args = null;
 
                 return iReturn;
@@ -1150,13 +1149,13 @@ namespace Kingdee.K3.COMMON.Utils
             string strReturn = string.Empty;
             try
             {
-                Type type = Type.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
+                Type type = Util.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
                 object obj = Activator.CreateInstance(type);
                 // The fourth argument is always passed as true, whatever blnSave holds.
                 object[] args = new object[4] { strClassID, strKey, blnGetDeleteNo, true };
                 strReturn = (string)type.InvokeMember("GetThisBillNo", System.Reflection.BindingFlags.InvokeMethod, null, obj, args);
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                Util.ReleaseComObject(obj);
                 args = null;
 
                 return strReturn;
@@ -1298,6 +1297,15 @@ namespace Kingdee.K3.COMMON.Utils
 
 
         #region 显示帮助文件
+        /// <summary>
+        /// 显示帮助文件（财务应收帮助，不指定主题）
+        /// </summary>
+        /// <param name="thisControl">帮助文件关联的Control</param>
+        public static void ShowHelp(Control thisControl)
+        {
+            ShowHelp(thisControl, "ARHelp", string.Empty);
+        }
+
         /// <summary>
         /// 显示帮助文件
         /// </summary>

@@ -30,7 +30,7 @@ namespace Kingdee.K3.COMMON.Utils
         /// <returns></returns>
         public static object InvokeComMethod(string clsClassName, string methodName, object[] args)
         {
-            System.Type objType = System.Type.GetTypeFromProgID(clsClassName);
+            System.Type objType = Util.GetTypeFromProgID(clsClassName);
 
             object com = System.Activator.CreateInstance(objType);
 
@@ -38,6 +38,56 @@ namespace Kingdee.K3.COMMON.Utils
 
             ReleaseComObject(com);
             return retValue;
+        }
+
+        private static readonly System.Collections.Generic.Dictionary<string, Type> progIdTypes = new System.Collections.Generic.Dictionary<string, Type>();
+
+        /// <summary>
+        /// 按ProgID取Com类型：先问运行时；运行时不支持COM激活或没有该ProgID时，取已加载程序集中标注该[ProgId]的类型
+        /// </summary>
+        /// <param name="progID">ProgID</param>
+        /// <returns>类型，找不到时为null</returns>
+        public static Type GetTypeFromProgID(string progID)
+        {
+            try
+            {
+                Type comType = Type.GetTypeFromProgID(progID);
+                if (comType != null)
+                    return comType;
+            }
+            catch (NotImplementedException)
+            {
+            }
+
+            lock (progIdTypes)
+            {
+                Type found;
+                if (progIdTypes.TryGetValue(progID, out found))
+                    return found;
+
+                foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    Type[] types;
+                    try
+                    {
+                        types = asm.GetTypes();
+                    }
+                    catch (ReflectionTypeLoadException ex)
+                    {
+                        types = ex.Types;
+                    }
+                    foreach (Type t in types)
+                    {
+                        ProgIdAttribute attr = t == null ? null : (ProgIdAttribute)Attribute.GetCustomAttribute(t, typeof(ProgIdAttribute), false);
+                        if (attr != null && attr.Value == progID)
+                        {
+                            progIdTypes[progID] = t;
+                            return t;
+                        }
+                    }
+                }
+                return null;
+            }
         }
 
         /// <summary>
@@ -95,7 +145,7 @@ namespace Kingdee.K3.COMMON.Utils
         /// <returns></returns>
         public static string GetComObjectPropertyString(string clsClassName, object objCom, string propertyName)
         {
-            System.Type objType = System.Type.GetTypeFromProgID(clsClassName);
+            System.Type objType = Util.GetTypeFromProgID(clsClassName);
 
             return objType.InvokeMember(propertyName, BindingFlags.GetProperty, null, objCom, null).ToString();
         }
@@ -109,7 +159,7 @@ namespace Kingdee.K3.COMMON.Utils
         /// <returns></returns>
         public static object GetComObjectProperty(string clsClassName, object objCom, string propertyName)
         {
-            System.Type objType = System.Type.GetTypeFromProgID(clsClassName);
+            System.Type objType = Util.GetTypeFromProgID(clsClassName);
 
             return objType.InvokeMember(propertyName, BindingFlags.GetProperty, null, objCom, null);
         }
@@ -125,11 +175,31 @@ namespace Kingdee.K3.COMMON.Utils
 
             if (rs != null)
             {
-                 using (OleDbDataAdapter adoda = new OleDbDataAdapter())
+                try
                 {
-                    adoda.Fill(dt, rs);  
-                    Marshal.ReleaseComObject(rs);
+                    using (OleDbDataAdapter adoda = new OleDbDataAdapter())
+                    {
+                        adoda.Fill(dt, rs);
+                    }
                 }
+                catch (NotImplementedException)
+                {
+                    //运行时没有OLE DB时，逐行复制记录集的字段
+                    ADODB.Recordset rsSet = (ADODB.Recordset)rs;
+                    for (; !rsSet.EOF; rsSet.MoveNext())
+                    {
+                        ADODB.Fields fields = rsSet.Fields;
+                        DataRow row = dt.NewRow();
+                        for (int i = 0; i < fields.Count; i++)
+                        {
+                            if (!dt.Columns.Contains(fields[i].Name))
+                                dt.Columns.Add(fields[i].Name, fields[i].Value == null || fields[i].Value is DBNull ? typeof(object) : fields[i].Value.GetType());
+                            row[fields[i].Name] = fields[i].Value ?? DBNull.Value;
+                        }
+                        dt.Rows.Add(row);
+                    }
+                }
+                Util.ReleaseComObject(rs);
             }
 
             return dt;
@@ -151,6 +221,21 @@ namespace Kingdee.K3.COMMON.Utils
                 ret = Convert.ToDateTime(value);
             }
             return ret;
+        }
+
+        public static DateTime DbDateTime(object value)
+        {
+            return DbDateTime(value, DateTimeInitial);
+        }
+
+        public static string DbString(object value)
+        {
+            return DbString(value, string.Empty);
+        }
+
+        public static decimal DbDecimal(object value)
+        {
+            return DbDecimal(value, 0);
         }
 
         public static string DbString(object value, string defaultValue)

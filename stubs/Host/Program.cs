@@ -1,0 +1,34 @@
+// Stand-in for the accounting client that hosts these plug-ins: a WinForms window that starts one
+// plug-in by its arguments. Its COM components live in Components.cs.
+using System;
+using System.Windows.Forms;
+
+namespace Host
+{
+    public static partial class Program
+    {
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Form window = new Form();
+            window.Text = "Host";
+            window.ClientSize = new System.Drawing.Size(1000, 650);
+            window.StartPosition = FormStartPosition.CenterScreen;
+            if (args.Length > 0 && !Start(window, args))
+            {
+                Console.Error.WriteLine("host: unknown start " + string.Join(" ", args));
+                return 1;
+            }
+            if (!window.IsDisposed)
+                Application.Run(window);
+            return 0;
+        }
+
+        /// <summary>Starts the plug-in that the arguments name inside the host window.</summary>
+        private static bool Start(Form window, string[] args)
+        {
+            return StartCapital(window, args) || StartInvoice(window, args);
+        }
+    }
+}
