@@ -142,6 +142,45 @@ namespace Kingdee.K3.COMMON.DataAccess
         }
 
         /// <summary>
+        /// 带参数查询：sql中的{0}、{1}…依次换成各值的SQL字面量
+        /// </summary>
+        public DataTable GetDataTable(string sql, params object[] values)
+        {
+            return GetDataTable(FormatSql(sql, values));
+        }
+
+        /// <summary>
+        /// 带参数执行：sql中的{0}、{1}…依次换成各值的SQL字面量
+        /// </summary>
+        public void UpdateExecute(string sql, params object[] values)
+        {
+            UpdateExecute(FormatSql(sql, values));
+        }
+
+        /// <summary>
+        /// 宿主组件只收SQL文本，所以值按其类型写成字面量：字符串加引号并双写单引号，日期按ISO格式，空值为NULL
+        /// </summary>
+        public static string FormatSql(string sql, params object[] values)
+        {
+            object[] literals = new object[values.Length];
+            for (int i = 0; i < values.Length; i++)
+            {
+                object value = values[i];
+                if (value == null || value is DBNull)
+                    literals[i] = "NULL";
+                else if (value is string || value is char || value is Guid)
+                    literals[i] = "N'" + value.ToString().Replace("'", "''") + "'";
+                else if (value is DateTime)
+                    literals[i] = "'" + ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
+                else if (value is bool)
+                    literals[i] = (bool)value ? "1" : "0";
+                else
+                    literals[i] = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            return string.Format(sql, literals);
+        }
+
+        /// <summary>
         /// The COM method's return value is not inspected; errors reach the caller only as
         /// exceptions.
         /// </summary>
