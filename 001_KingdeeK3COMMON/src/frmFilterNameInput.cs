@@ -186,8 +186,7 @@ namespace Kingdee.K3.COMMON
                 }
                 else
                 {
-                    // Passes the untrimmed text; the checks above used the trimmed value.
-                    eInputNewFilterName(txtInputName.Text); // 通知主调窗口新方案的名称
+                    eInputNewFilterName(txtValue); // 通知主调窗口新方案的名称
                     this.DialogResult = DialogResult.OK;
                     this.Close();
                 }

@@ -628,9 +628,10 @@ namespace Kingdee.K3.COMMON.CommonUC
         /// <param name="dicFilter"></param>
         public void GetInitFilter(out Dictionary<string, string> dicFilter)
         {
-            // Only chkDet and cmbstat are written here. chkBill and the rows are absent from the
-            // default filter.
+            // The check boxes and status are written here. The rows are absent from the default
+            // filter.
             dicFilter = new Dictionary<string, string>();
+            dicFilter.Add("chkBill", this.chkBill.Checked.ToString());
             dicFilter.Add("chkDet", this.chkDet.Checked.ToString());
             dicFilter.Add("cmbstat", this.cmbstat.SelectedIndex.ToString());
         }
@@ -680,7 +681,7 @@ namespace Kingdee.K3.COMMON.CommonUC
                 dicUnit[8] = MultiLanguage.LoadKDString("不包含", "EBO");
                 dicUnitKey[8] = "not like";
                 dicUnit[9] = MultiLanguage.LoadKDString("左包含", "EBO");
-                dicUnitKey[9] = "like";
+                dicUnitKey[9] = "like '%";
 
                 // These two keys are matched by their operator text in ConvertFilterToString. They
                 // are also matched by their display text in cmb_Unit_SelectedIndexChanged.
@@ -854,6 +855,8 @@ namespace Kingdee.K3.COMMON.CommonUC
             // Only the value column of a field typed EnuInt gets the numeric key filter.
             if (dgv.CurrentCell.ColumnIndex == 3)
             {
+                //编辑控件是复用的，先去掉上次加的数字校验
+                e.Control.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(this.Cells_KeyPress);
                 string Obj = string.Empty;
                 try
                 {
@@ -1572,14 +1575,14 @@ namespace Kingdee.K3.COMMON.CommonUC
                                         {
                                             if (isInt)
                                             {
-                                                // For a field typed EnuInt, both "is empty" ("=''")
-                                                // and "is not empty" ("<>''") emit ">0" instead of a
-                                                // string comparison. unitKey still keeps the
+                                                // For a field typed EnuInt, "is empty" ("=''") emits
+                                                // "=0" and "is not empty" ("<>''") emits ">0" instead
+                                                // of a string comparison. unitKey still keeps the
                                                 // original key, so the value step below only closes
                                                 // the bracket for these.
                                                 if (pair.Value.ToString() == "=''" || pair.Value.ToString() == "<>''") //为空
                                                 {
-                                                    this.Filterstring += ">0 ";
+                                                    this.Filterstring += (pair.Value.ToString() == "=''" ? "=0 " : ">0 ");
                                                     if (!string.IsNullOrEmpty(pair.Value)) SFilterstring += "+";
                                                     unitKey = pair.Value;
                                                     break;
@@ -1600,8 +1603,7 @@ namespace Kingdee.K3.COMMON.CommonUC
                                     switch (unitKey)
                                     {
                                         // "Contains" and "does not contain" wrap the value in % on
-                                        // both sides. Entry 9 (left contains) also maps to "like"
-                                        // in dicUnitKey, so it takes this branch too.
+                                        // both sides.
                                         case "like":
                                         case "not like":
                                             // Single quotes are stripped from the value first, so
@@ -1609,7 +1611,7 @@ namespace Kingdee.K3.COMMON.CommonUC
                                             this.Filterstring += (" '%" + ReplaceSpecSymbols(ret) + "%') ");
                                             break;
                                         case "like '%":
-                                            this.Filterstring += (ReplaceSpecSymbols(ret) + "') ");
+                                            this.Filterstring = this.Filterstring.TrimEnd() + (ReplaceSpecSymbols(ret) + "') ");
                                             break;
                                         case "=''":
                                             if (isInt)

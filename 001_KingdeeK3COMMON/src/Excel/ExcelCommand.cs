@@ -14,6 +14,7 @@ namespace Kingdee.K3.COMMON.Excel
         private DataSet m_ds;
         private OleDbCommand m_cmd;
         private int m_iSheetCount = 0;
+        private string m_strSheetName;
 
         public ExcelCommand(DataSet ds, OleDbCommand cmd)
         {
@@ -33,7 +34,7 @@ namespace Kingdee.K3.COMMON.Excel
 
                 foreach (DataRow row in dt.Rows)
                 {
-                    m_cmd.CommandText = GetInsertRowSql(row);
+                    m_cmd.CommandText = GetInsertRowSql(row, m_strSheetName);
                     m_cmd.ExecuteNonQuery();
                 }
             }
@@ -69,6 +70,7 @@ namespace Kingdee.K3.COMMON.Excel
                 strTableName = string.Format("sheet{0}", m_iSheetCount);
             }
 
+            m_strSheetName = strTableName;
             StringBuilder sbSql = new StringBuilder();
             sbSql.AppendFormat("CREATE TABLE [{0}](", strTableName);
 
@@ -84,12 +86,12 @@ namespace Kingdee.K3.COMMON.Excel
             return strSql;
         }
 
-        private string GetInsertRowSql(DataRow row)
+        private string GetInsertRowSql(DataRow row, string strSheetName = null)
         {
             string strSql = string.Empty;
 
-            // Uses the untrimmed table name, unlike GetTabelSchemaSql.
-            string strColumnSql = string.Format("INSERT INTO [{0}](", row.Table.TableName);
+            // Inserts into the sheet GetTabelSchemaSql created, or else under the table's own name.
+            string strColumnSql = string.Format("INSERT INTO [{0}](", strSheetName ?? row.Table.TableName);
             string strValueSql = string.Empty;
 
             // The parameters are rebuilt for every row, and OLE DB binds '?' placeholders by

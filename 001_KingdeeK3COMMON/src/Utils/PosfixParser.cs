@@ -230,14 +230,17 @@ namespace Kingdee.K3.COMMON.Utils
         }
 
         /// <summary>
-        /// Repeats until no '(' remains; every pass must remove at least one bracket pair or this
-        /// never ends.
+        /// Repeats until no '(' remains, or until a pass leaves a bracket that cannot be expanded
+        /// (a sum under a division); Parse evaluates such a bracket as it stands.
         /// </summary>
         public void Convrt()
         {
             while (expression.IndexOf('(') >= 0)
             {
+                string before = expression;
                 ConvertExpression();
+                if (expression == before)
+                    break;
             }
         }
 
@@ -416,6 +419,11 @@ namespace Kingdee.K3.COMMON.Utils
             }
             if (input.Length > 0)
             {
+                // A sum cannot be spread under a division on its left: the bracket stays as it is.
+                if (mark == "left" && left[left.Length - 1] == '/' && input.IndexOfAny(new[] { '+', '-' }) >= 0)
+                {
+                    return left + "(" + input + ")" + right + reststring;
+                }
                 // Minus signs become "+^" so splitting on '+' keeps the sign as a '^' marker on
                 // each term; for example "A-B" splits into "A" and "^B".
                 input = input.Replace("-", "+^");
@@ -427,8 +435,8 @@ namespace Kingdee.K3.COMMON.Utils
                         {
                             var str = splits_left[i];
                             // A trailing * or / on the left is copied onto each term: left "F*"
-                            // with input "C+D" gives "F*C+F*D".
-                            strResult = strResult + left + str + "+";
+                            // with input "C+D" gives "F*C+F*D"; a term's '^' goes in front of it.
+                            strResult = strResult + (str[0] == '^' ? "^" + left + str.Substring(1) : left + str) + "+";
                         }
                         strResult = strResult.Substring(0, strResult.Length - 1);
                         strResult = strResult + right + reststring;
@@ -444,11 +452,17 @@ namespace Kingdee.K3.COMMON.Utils
                         strResult = left + strResult + reststring;
                         break;
                     default:
+                        if (left.Length > 0 && left[left.Length - 1] == '-')
+                        {
+                            // A minus before the bracket turns the sign of every later term.
+                            input = input.Replace("+^", "\u0001").Replace("+", "+^").Replace("\u0001", "+");
+                        }
                         strResult = left + input + right + reststring;
                         break;
                 }
             }
-            return strResult;
+            // The '^' markers become minus signs again.
+            return strResult.Replace("+^", "-");
         }
 
         /// <summary>

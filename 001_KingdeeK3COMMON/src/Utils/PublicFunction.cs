@@ -389,7 +389,7 @@ namespace Kingdee.K3.COMMON.Utils
                 // The argument order must match the COM method: function ID, operation code,
                 // operation text.
                 object[] args = new object[3] { strFuncID, lOper, strOper };
-                typCurrency.InvokeMember("WriteLog", System.Reflection.BindingFlags.InvokeMethod, null, oLog, args);
+                typLog.InvokeMember("WriteLog", System.Reflection.BindingFlags.InvokeMethod, null, oLog, args);
 
 
                 Util.ReleaseComObject(oLog);
