@@ -1,40 +1,30 @@
 // Stand-in for the DevExpress grid: a holder of a data source and a banded view's bands and columns, read when printing.
-using System;
-using System.Collections.ObjectModel;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.BandedGrid;
 
 namespace DevExpress.XtraGrid
 {
-    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
+    public enum DrawFocusRectStyle { RowFocus }
 
     /// <summary>A control that only holds its view and data; it paints nothing on screen.</summary>
     public class GridControl : Control
     {
-        private BaseView mainView;
-        public BaseView MainView
-        {
-            get => mainView;
-            set { mainView = value; if (value != null) value.GridControl = this; }
-        }
-        /// <summary>A DataTable, DataView or any list; printing reads DataTable and DataView.</summary>
-        public object DataSource { get; set; }
+        public BaseView MainView;
+        public object DataSource;
     }
 }
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public enum ShowFilterPanelMode { Default, ShowAlways, Never }
+    public enum ShowFilterPanelMode { Never }
 
+    /// <summary>The view lays nothing out until it is printed, so updates have nothing to hold back.</summary>
     public abstract class BaseView
     {
-        private int updates;
-        public GridControl GridControl { get; internal set; }
-        public bool IsUpdating => updates > 0;
-        public void BeginUpdate() { updates++; }
-        public void EndUpdate() { if (updates > 0) updates--; }
+        public void BeginUpdate() { }
+        public void EndUpdate() { }
         public void BeginDataUpdate() { }
         public void EndDataUpdate() { }
         public void RefreshData() { }
@@ -45,118 +35,75 @@ namespace DevExpress.XtraGrid.Columns
 {
     public class OptionsColumn
     {
-        public bool AllowEdit { get; set; } = true;
-        public DefaultBoolean AllowGroup { get; set; }
-        public bool AllowIncrementalSearch { get; set; } = true;
-        public DefaultBoolean AllowMerge { get; set; }
-        public bool AllowMove { get; set; } = true;
-        public bool AllowSize { get; set; } = true;
-        public DefaultBoolean AllowSort { get; set; }
-        public bool FixedWidth { get; set; }
+        public bool AllowEdit, AllowIncrementalSearch, AllowMove, AllowSize, FixedWidth;
+        public DefaultBoolean AllowGroup, AllowMerge, AllowSort;
     }
 
-    public class OptionsColumnFilter
-    {
-        public bool AllowFilter { get; set; } = true;
-    }
-
-    public class GridColumn
-    {
-        public string Caption { get; set; } = "";
-        public string Name { get; set; } = "";
-        public string FieldName { get; set; } = "";
-        public int VisibleIndex { get; set; } = -1;
-        public int Width { get; set; } = 75;
-        public bool Visible { get; set; } = true;
-        public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
-        public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
-        public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
-        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
-    }
+    public class OptionsColumnFilter { public bool AllowFilter; }
 }
 
 namespace DevExpress.XtraGrid.Views.BandedGrid
 {
     using DevExpress.XtraGrid.Columns;
 
-    public class BandedGridColumn : GridColumn
+    // Printing reads the bands' Caption and Width and the columns' FieldName and OwnerBand. The other
+    // options and appearances here are kept but not applied.
+
+    public class BandedGridColumn
     {
-        public GridBand OwnerBand { get; set; }
+        public string Caption, Name, FieldName;
+        public int VisibleIndex, Width;
+        public bool Visible;
+        public DevExpress.Data.UnboundColumnType UnboundType;
+        public GridBand OwnerBand;
+        public readonly OptionsColumn OptionsColumn = new OptionsColumn();
+        public readonly OptionsColumnFilter OptionsFilter = new OptionsColumnFilter();
+        public readonly AppearanceObject AppearanceCell = new AppearanceObject();
     }
 
     public class GridBand
     {
-        public string Name { get; set; } = "";
-        public string Caption { get; set; } = "";
-        public int Width { get; set; } = 75;
-        public bool Visible { get; set; } = true;
-        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
+        public string Name, Caption;
+        public int Width;
+        public bool Visible;
+        public readonly AppearanceObject AppearanceHeader = new AppearanceObject();
     }
 
-    public class GridBandCollection : Collection<GridBand> { }
-
-    public class BandedGridColumnCollection : Collection<BandedGridColumn>
+    public class BandedGridColumnCollection : List<BandedGridColumn>
     {
         /// <summary>The column with this FieldName, or null.</summary>
-        public BandedGridColumn this[string fieldName]
-        {
-            get { foreach (var c in this) if (c.FieldName == fieldName) return c; return null; }
-        }
+        public BandedGridColumn this[string fieldName] => Find(c => c.FieldName == fieldName);
     }
 
     public class OptionsView
     {
-        public bool ShowColumnHeaders { get; set; } = true;
-        public bool ShowGroupPanel { get; set; } = true;
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
-        public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
-        public bool RowAutoHeight { get; set; }
-        public bool ColumnAutoWidth { get; set; } = true;
+        public bool ShowColumnHeaders, ShowGroupPanel, EnableAppearanceEvenRow, EnableAppearanceOddRow, RowAutoHeight, ColumnAutoWidth;
+        public ShowFilterPanelMode ShowFilterPanelMode;
     }
 
-    public class OptionsCustomization
-    {
-        public bool AllowColumnMoving { get; set; } = true;
-        public bool AllowColumnResizing { get; set; } = true;
-        public bool AllowGroup { get; set; } = true;
-        public bool AllowFilter { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
-    }
-
-    public class OptionsSelection { public bool EnableAppearanceFocusedCell { get; set; } = true; }
-    public class OptionsBehavior { public bool Editable { get; set; } = true; }
-
-    public class OptionsPrint
-    {
-        public bool PrintHeader { get; set; } = true;
-        public bool PrintBandHeader { get; set; } = true;
-    }
+    public class OptionsCustomization { public bool AllowColumnMoving, AllowColumnResizing, AllowGroup, AllowFilter, AllowSort; }
+    public class OptionsSelection { public bool EnableAppearanceFocusedCell; }
+    public class OptionsBehavior { public bool Editable; }
+    public class OptionsPrint { public bool PrintHeader, PrintBandHeader; }
 
     public class ViewAppearances
     {
-        public AppearanceObject Preview { get; } = new AppearanceObject();
-        public AppearanceObject BandPanel { get; } = new AppearanceObject();
-        public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
+        public readonly AppearanceObject Preview = new AppearanceObject(), BandPanel = new AppearanceObject(), HeaderPanel = new AppearanceObject();
     }
 
-    public class ViewPrintAppearances
-    {
-        public AppearanceObject BandPanel { get; } = new AppearanceObject();
-        public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
-    }
+    public class ViewPrintAppearances { public readonly AppearanceObject BandPanel = new AppearanceObject(); }
 
     public class AdvBandedGridView : BaseView
     {
-        public GridBandCollection Bands { get; } = new GridBandCollection();
-        public BandedGridColumnCollection Columns { get; } = new BandedGridColumnCollection();
-        public OptionsView OptionsView { get; } = new OptionsView();
-        public OptionsCustomization OptionsCustomization { get; } = new OptionsCustomization();
-        public OptionsSelection OptionsSelection { get; } = new OptionsSelection();
-        public OptionsBehavior OptionsBehavior { get; } = new OptionsBehavior();
-        public OptionsPrint OptionsPrint { get; } = new OptionsPrint();
-        public DrawFocusRectStyle FocusRectStyle { get; set; } = DrawFocusRectStyle.CellFocus;
-        public ViewAppearances Appearance { get; } = new ViewAppearances();
-        public ViewPrintAppearances AppearancePrint { get; } = new ViewPrintAppearances();
+        public readonly List<GridBand> Bands = new List<GridBand>();
+        public readonly BandedGridColumnCollection Columns = new BandedGridColumnCollection();
+        public readonly OptionsView OptionsView = new OptionsView();
+        public readonly OptionsCustomization OptionsCustomization = new OptionsCustomization();
+        public readonly OptionsSelection OptionsSelection = new OptionsSelection();
+        public readonly OptionsBehavior OptionsBehavior = new OptionsBehavior();
+        public readonly OptionsPrint OptionsPrint = new OptionsPrint();
+        public readonly ViewAppearances Appearance = new ViewAppearances();
+        public readonly ViewPrintAppearances AppearancePrint = new ViewPrintAppearances();
+        public DrawFocusRectStyle FocusRectStyle;
     }
 }

@@ -1,31 +1,24 @@
 // Stand-in for DevExpress.Utils and DevExpress.Data: the option enums and appearance holders PrintHelper sets.
 namespace DevExpress.Utils
 {
-    public enum HorzAlignment { Default, Near, Center, Far }
-    public enum VertAlignment { Default, Top, Center, Bottom }
-    public enum WordWrap { Default, Wrap, NoWrap }
-    public enum DefaultBoolean { True, False, Default }
+    public enum HorzAlignment { Near, Center, Far }
+    public enum VertAlignment { Center }
+    public enum WordWrap { Wrap }
+    public enum DefaultBoolean { False }
 
-    public class TextOptions
-    {
-        public HorzAlignment HAlignment { get; set; }
-        public VertAlignment VAlignment { get; set; }
-        public WordWrap WordWrap { get; set; }
-    }
+    public class TextOptions { public HorzAlignment HAlignment; public VertAlignment VAlignment; public WordWrap WordWrap; }
 
-    public class AppearanceOptions
-    {
-        public bool UseTextOptions { get; set; }
-    }
+    public class AppearanceOptions { public bool UseTextOptions; }
 
+    /// <summary>Kept but not applied: the printout uses plain text in the grid's font.</summary>
     public class AppearanceObject
     {
-        public TextOptions TextOptions { get; } = new TextOptions();
-        public AppearanceOptions Options { get; } = new AppearanceOptions();
+        public readonly TextOptions TextOptions = new TextOptions();
+        public readonly AppearanceOptions Options = new AppearanceOptions();
     }
 }
 
 namespace DevExpress.Data
 {
-    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
+    public enum UnboundColumnType { String }
 }
