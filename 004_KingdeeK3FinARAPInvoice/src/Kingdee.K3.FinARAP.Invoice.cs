@@ -11,9 +11,7 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Kingdee.K3.FinARAP.Invoice.Models;
 using Kingdee.K3.FinARAP.Interface;
-using Kingdee.K3.FinARAP.Invoice.DealApply.Service;
 using Kingdee.K3.InvoiceCheck;
-using Kingdee.K3.FinARAP.Invoice.SystemConfig;
 
 namespace Kingdee.K3.FinARAP.Invoice
 {
@@ -269,7 +267,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                     }
                 }
                 this.BindInvEntryInfo(dtPreview);//预览明细
-                OperBase.InstanceManager.getInstance().OnNumChanged();
+                InstanceManager.getInstance().OnNumChanged();
 
                 // This must run after BindInvEntryInfo, because it builds the preview table from
                 // the list items.

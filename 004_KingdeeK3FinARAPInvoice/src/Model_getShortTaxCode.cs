@@ -58,5 +58,9 @@ namespace Kingdee.K3.FinARAP.Invoice
                 Ssflbm = value;
             }
         }
+        /// <summary>
+        /// 税收分类编码简称
+        /// </summary>
+        public string abbr { get; set; }
     }
 }

@@ -10,18 +10,11 @@ using System.Threading;
 using System.Reflection;
 
 using System.Data;
-using Kingdee.K3.Core.Business;
 using Kingdee.K3.FinARAP.Invoice;
 using Kingdee.K3.FinARAP.Invoice.Models;
 using Kingdee.K3.FinARAP.Invoice.Helpers;
-using Kingdee.K3.FinARAP.Invoice.SinvDisk;
-using Kingdee.K3.FinARAP.Invoice.EntityDataModel;
-using Kingdee.K3.Core.SCM;
 using Kingdee.K3.FinARAP.Interface;
-using Kingdee.K3.FinARAP.Invoice.Model;
 using Newtonsoft.Json;
-using Kingdee.K3.COMMON.Core.Manage.DataEntity;
-using Kingdee.K3.COMMON.Core.Manage.Helpers;
 using Kingdee.K3.COMMON.Utils;
 
 namespace Kingdee.K3.FinARAP.Invoice
@@ -64,9 +57,8 @@ namespace Kingdee.K3.FinARAP.Invoice
 
                     if (ret.Trim().Length > 0)
                     {
-                        // This drops the last character, but the list starts with a comma, so the
-                        // leading comma remains. Keep this in mind if the message format changes.
-                        ret = ret.Substring(0, ret.Length - 1);
+                        // Drops the leading comma of the list.
+                        ret = ret.Substring(1);
                         return "存在未审核的单据（编号：" + ret + "），不可进行初始化操作！";
                     }
                 }

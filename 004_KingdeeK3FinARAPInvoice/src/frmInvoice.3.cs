@@ -1,8 +1,6 @@
 using Kingdee.K3.COMMON.Utils;
 using Kingdee.K3.FinARAP.Invoice.Forms;
 using Kingdee.K3.FinARAP.Invoice.Models;
-using Kingdee.K3.FinARAP.Invoice.UIPlugIn;
-using NetIPCCommunicate;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -56,19 +54,19 @@ namespace Kingdee.K3.FinARAP.Invoice
 			// The invoice work runs on a worker thread while the modal reminder below blocks the
 			// UI. The finally block closes the reminder whatever the outcome, which releases
 			// ShowDialog.
-			new System.Threading.Thread(delegate
+			new System.Threading.Thread((System.Threading.ThreadStart)delegate
 			{
 				try
 				{
 					// InvoiceType "1" issues a paper invoice. "2" issues an electronic one, and
 					// for a red bill it reverses the earlier electronic invoice instead.
-					if (frmInvoice.m_objInvParams.InvoiceType.ToString() == "1")
+					if (m_objInvParams.InvoiceType.ToString() == "1")
 					{
 						this.makeInvoice();
 					}
-					else if (frmInvoice.m_objInvParams.InvoiceType.ToString() == "2")
+					else if (m_objInvParams.InvoiceType.ToString() == "2")
 					{
-						if (!frmInvoice.m_objInvParams.IsRedInvBill)
+						if (!m_objInvParams.IsRedInvBill)
 						{
 							this.makeEleInvoice();
 						}
@@ -94,7 +92,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 			long interId;
 			// Only a value that parses as a long is put into the SQL. Anything else leaves the
 			// bill unflagged.
-			if (!long.TryParse(System.Convert.ToString(frmInvoice.m_objRedInvParams.FInterID), out interId))
+			if (!long.TryParse(System.Convert.ToString(m_objRedInvParams.FInterID), out interId))
 			{
 				return;
 			}
@@ -114,16 +112,16 @@ namespace Kingdee.K3.FinARAP.Invoice
 		}
 		private void cob_buyer_name_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (frmInvoice.m_dtInvBuyerParty != null && frmInvoice.m_dtInvBuyerParty.Rows.Count > 0)
+			if (m_dtInvBuyerParty != null && m_dtInvBuyerParty.Rows.Count > 0)
 			{
 				// SelectedIndex is used directly as a row index. The combo items must therefore
 				// stay in the same order as the rows of m_dtInvBuyerParty.
-				this.txt_buyer_number.Text = frmInvoice.m_dtInvBuyerParty.Rows[this.cob_buyer_name.SelectedIndex]["FTaxpayerCode"].ToString();
-				this.txt_buyer_number.Tag = frmInvoice.m_dtInvBuyerParty.Rows[this.cob_buyer_name.SelectedIndex]["FCustID"].ToString();
-				this.txt_buyer_contactInfo.Text = frmInvoice.m_dtInvBuyerParty.Rows[this.cob_buyer_name.SelectedIndex]["FCompAddrTel"].ToString();
-				this.txt_buyer_bank.Text = frmInvoice.m_dtInvBuyerParty.Rows[this.cob_buyer_name.SelectedIndex]["FBankAccount"].ToString();
-				this.txt_selphone.Text = frmInvoice.m_dtInvBuyerParty.Rows[this.cob_buyer_name.SelectedIndex]["FContentPhone"].ToString();
-				this.txt_email.Text = frmInvoice.m_dtInvBuyerParty.Rows[this.cob_buyer_name.SelectedIndex]["FEmailAddress"].ToString();
+				this.txt_buyer_number.Text = m_dtInvBuyerParty.Rows[this.cob_buyer_name.SelectedIndex]["FTaxpayerCode"].ToString();
+				this.txt_buyer_number.Tag = m_dtInvBuyerParty.Rows[this.cob_buyer_name.SelectedIndex]["FCustID"].ToString();
+				this.txt_buyer_contactInfo.Text = m_dtInvBuyerParty.Rows[this.cob_buyer_name.SelectedIndex]["FCompAddrTel"].ToString();
+				this.txt_buyer_bank.Text = m_dtInvBuyerParty.Rows[this.cob_buyer_name.SelectedIndex]["FBankAccount"].ToString();
+				this.txt_selphone.Text = m_dtInvBuyerParty.Rows[this.cob_buyer_name.SelectedIndex]["FContentPhone"].ToString();
+				this.txt_email.Text = m_dtInvBuyerParty.Rows[this.cob_buyer_name.SelectedIndex]["FEmailAddress"].ToString();
 			}
 		}
 		private bool validateEleCancel()
@@ -162,7 +160,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 			}
 			// For class 1000002 every buyer field below is required. Other classes skip these
 			// checks.
-			if (frmInvoice.m_objInvParams.FClassTypeID.ToString() == "1000002")
+			if (m_objInvParams.FClassTypeID.ToString() == "1000002")
 			{
 				if (this.cob_buyer_name.Text.Length <= 0)
 				{
@@ -193,7 +191,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 			{
 				bool flag = false;
 				string kprq = System.DateTime.Now.ToString();
-				string text = frmInvoice.m_objInvParams.FClassTypeID.ToString();
+				string text = m_objInvParams.FClassTypeID.ToString();
 				Model_InvoiceError model_InvoiceError = (Model_InvoiceError)InstanceManager.getOperInstance().taxDskOper(ConstInfo.OperType.OPR_INV_PAPER_MAKE, this.packegeData());
 				// "0" means the call itself succeeded. Each returned entry still carries its own
 				// code, and only "4011" entries are treated as issued.
@@ -212,10 +210,10 @@ namespace Kingdee.K3.FinARAP.Invoice
 							DataOperator.WriteBackCustMap(this.PackageBuyerInfo(), false);
 							Dictionary<string, string> dictionary = new Dictionary<string, string>();
 							dictionary.Add("FClassTypeID", "1000070");
-							dictionary.Add("FApplication", MatchMsg.getApplicationName(frmInvoice.m_objInvParams.FApplication));
+							dictionary.Add("FApplication", MatchMsg.getApplicationName(m_objInvParams.FApplication));
 							dictionary.Add("FBillType", MatchMsg.getInvoiceTypeName(text));
 							dictionary.Add("FBillNo", this.m_strFBillNo);
-							dictionary.Add("FInvoiceType", MatchMsg.getInvoiceName(frmInvoice.m_objInvParams.InvoiceType.ToString()));
+							dictionary.Add("FInvoiceType", MatchMsg.getInvoiceName(m_objInvParams.InvoiceType.ToString()));
 							dictionary.Add("FUserName", this.m_sCurUserName);
 							dictionary.Add("FInvoiceNo", model_lists.fphm);
 							dictionary.Add("FInvoiceCode", model_lists.fpdm);
@@ -227,7 +225,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 							dictionary.Add("FSumTax", model_lists.jshjje);
 							dictionary.Add("FCustName", this.m_sBuyerName);
 							dictionary.Add("FCellPhone", this.txt_selphone.Text.ToString());
-							if (frmInvoice.m_objInvParams.IsRedInvBill)
+							if (m_objInvParams.IsRedInvBill)
 							{
 								if (text == "1000000")
 								{
@@ -244,16 +242,16 @@ namespace Kingdee.K3.FinARAP.Invoice
 									}));
 									// Only class 1000002 red invoices update the status of the red
 									// application form, using the new code and number.
-									DataOperator.WriteBackRedInfoStatus(frmInvoice.m_RedInfoInterId, model_lists.fpdm, model_lists.fphm);
+									DataOperator.WriteBackRedInfoStatus(m_RedInfoInterId, model_lists.fpdm, model_lists.fphm);
 								}
 								dictionary.Add("FOperType", "2");
 							}
 							DataOperator.writeLog(dictionary);
-							DataOperator.WriteInvoideRecord(DataOperator.ConvertInvoideRecordType(frmInvoice.m_objInvParams.IsRedInvBill, ConstInfo.InvoiceType.PaperInvoice, text), model_lists.kprq);
+							DataOperator.WriteInvoideRecord(DataOperator.ConvertInvoideRecordType(m_objInvParams.IsRedInvBill, ConstInfo.InvoiceType.PaperInvoice, text), model_lists.kprq);
 							if (flag)
 							{
 								this.printInvoice(model_lists.fpdm, model_lists.fphm, MatchMsg.getInvoiceType(text), "1");
-								if (frmInvoice.m_objInvParams.IsRedInvBill)
+								if (m_objInvParams.IsRedInvBill)
 								{
 									this.SetBlueInvMakeRed();
 								}
@@ -266,7 +264,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 					}
 					if (flag)
 					{
-						if (!frmInvoice.m_objInvParams.IsRedInvBill)
+						if (!m_objInvParams.IsRedInvBill)
 						{
 							// After a blue invoice the form moves to the next bill and closes when
 							// there is none. After a red invoice it always closes.
@@ -321,7 +319,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 			try
 			{
 				string kprq = System.DateTime.Now.ToString();
-				string text = frmInvoice.m_objInvParams.FClassTypeID.ToString();
+				string text = m_objInvParams.FClassTypeID.ToString();
 				Model_EleError model_EleError = (Model_EleError)InstanceManager.getOperInstance().taxDskOper(ConstInfo.OperType.OPR_INV_RELECT_MAKE_NEW, this.packegeDataNew());
 				// Electronic issuing reports success as "0000", unlike the paper code "0".
 				if (model_EleError.errcode == "0000")
@@ -334,9 +332,9 @@ namespace Kingdee.K3.FinARAP.Invoice
 					DataOperator.WriteBackCustMap(this.PackageBuyerInfo(), true);
 					Dictionary<string, string> dictionary = new Dictionary<string, string>();
 					dictionary.Add("FClassTypeID", "1000070");
-					dictionary.Add("FApplication", MatchMsg.getApplicationName(frmInvoice.m_objInvParams.FApplication));
+					dictionary.Add("FApplication", MatchMsg.getApplicationName(m_objInvParams.FApplication));
 					dictionary.Add("FBillType", MatchMsg.getInvoiceTypeName(text));
-					dictionary.Add("FInvoiceType", MatchMsg.getInvoiceName(frmInvoice.m_objInvParams.InvoiceType.ToString()));
+					dictionary.Add("FInvoiceType", MatchMsg.getInvoiceName(m_objInvParams.InvoiceType.ToString()));
 					dictionary.Add("FBillNo", this.m_strFBillNo);
 					dictionary.Add("FUserName", this.m_sCurUserName);
 					// The log row leaves the number, code and time blank. The serial number
@@ -387,7 +385,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 			{
 				LogHelper.Debug("进入makeEleCancel");
 				string kprq = System.DateTime.Now.ToString();
-				string text = frmInvoice.m_objInvParams.FClassTypeID.ToString();
+				string text = m_objInvParams.FClassTypeID.ToString();
 				TaxDiskOperator operInstance = InstanceManager.getOperInstance();
 				Model_EleCancelSJD model_EleCancelSJD = new Model_EleCancelSJD();
 				// The reversal is requested with the serial number of the original invoice, looked
@@ -399,7 +397,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 				{
 					// The source bill is flagged as reversed before the write-back. Its result is
 					// not checked, and the window closes afterwards either way.
-					if (frmInvoice.m_objInvParams.IsRedInvBill)
+					if (m_objInvParams.IsRedInvBill)
 					{
 						this.SetBlueInvMakeRed();
 					}
@@ -407,9 +405,9 @@ namespace Kingdee.K3.FinARAP.Invoice
 					this.WriteBackData(model_EleCancelError.data.invoicecode, model_EleCancelError.data.invoicenum, kprq, model_EleCancelError.data.serialnum, model_EleCancelError.data.pdfurl);
 					Dictionary<string, string> dictionary = new Dictionary<string, string>();
 					dictionary.Add("FClassTypeID", "1000070");
-					dictionary.Add("FApplication", MatchMsg.getApplicationName(frmInvoice.m_objInvParams.FApplication));
+					dictionary.Add("FApplication", MatchMsg.getApplicationName(m_objInvParams.FApplication));
 					dictionary.Add("FBillType", MatchMsg.getInvoiceTypeName(text));
-					dictionary.Add("FInvoiceType", MatchMsg.getInvoiceName(frmInvoice.m_objInvParams.InvoiceType.ToString()));
+					dictionary.Add("FInvoiceType", MatchMsg.getInvoiceName(m_objInvParams.InvoiceType.ToString()));
 					dictionary.Add("FBillNo", this.m_strFBillNo);
 					dictionary.Add("FUserName", this.m_sCurUserName);
 					dictionary.Add("FInvoiceNo", "");
@@ -420,7 +418,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 					dictionary.Add("FSerNumber", model_EleCancelError.data.serialnum);
 					dictionary.Add("FCustName", this.cob_buyer_name.Text);
 					dictionary.Add("FCellPhone", this.txt_selphone.Text);
-					if (frmInvoice.m_objInvParams.IsRedInvBill)
+					if (m_objInvParams.IsRedInvBill)
 					{
 						if (text == "1000000")
 						{
@@ -703,7 +701,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 				DataTable editInvEntryInfo = null;
 				// Edited line data is written back only for blue invoices. Red invoices send only
 				// the preview lines.
-				if (!frmInvoice.m_objInvParams.IsRedInvBill)
+				if (!m_objInvParams.IsRedInvBill)
 				{
 					editInvEntryInfo = this.GetEditInvEntryInfo();
 				}
@@ -731,7 +729,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 				invHeaderInfo["FInvElecUrl"] = sInvElecUrl;
 				DataTable prewInvEntryInfo = this.GetPrewInvEntryInfo();
 				DataTable editInvEntryInfo = null;
-				if (!frmInvoice.m_objInvParams.IsRedInvBill)
+				if (!m_objInvParams.IsRedInvBill)
 				{
 					editInvEntryInfo = this.GetEditInvEntryInfo();
 				}

@@ -58,6 +58,24 @@ namespace Kingdee.K3.FinARAP.Invoice
 
 		private string m_Hzsqdbm = "";
 
+		private cInvDataParams m_objInvParams;
+
+		private cInvFinanceParams m_objRedInvParams;
+
+		private DataSet m_dsInvData;
+
+		private DataTable m_dtInvEntryEdit;
+
+		private DataTable m_dtInvBuyerParty;
+
+		private int m_iTotalInvSheets;
+
+		private int m_iCurrInvSheets;
+
+		private bool m_IsRedBill;
+
+		private string m_RedInfoInterId = "";
+
 		private string sYjshjje = "";
 
 		private IContainer components = null;
@@ -434,34 +452,32 @@ namespace Kingdee.K3.FinARAP.Invoice
 			LogHelper.Info("进入frmInvoice.setData()");
 			try
 			{
-				// These are static fields, so every open frmInvoice shares the current invoice
-				// parameters and data; loading one form changes state seen by the others.
-				frmInvoice.m_objInvParams = objInvParams;
+				m_objInvParams = objInvParams;
 				// Invoice type "2" additionally shows the email and phone fields.
-				if (frmInvoice.m_objInvParams.InvoiceType == "2")
+				if (m_objInvParams.InvoiceType == "2")
 				{
 					SetEmailVis();
 				}
-				frmInvoice.m_dsInvData = dsInvData;
-				frmInvoice.m_iTotalInvSheets = iTotalInvSheets;
-				frmInvoice.m_iCurrInvSheets = 1;
-				frmInvoice.m_IsRedBill = frmInvoice.m_objInvParams.IsRedInvBill;
+				m_dsInvData = dsInvData;
+				m_iTotalInvSheets = iTotalInvSheets;
+				m_iCurrInvSheets = 1;
+				m_IsRedBill = m_objInvParams.IsRedInvBill;
 				// With a null or empty dataset, the parameters are still stored but nothing is
 				// bound, so earlier control contents stay on screen.
 				if (dsInvData != null && dsInvData.Tables.Count > 0)
 				{
 					// The tables are looked up by name. A missing name yields null, which is
 					// passed on to the bind methods.
-					frmInvoice.m_dtInvBuyerParty = dsInvData.Tables["BuyerPartyInfo"];
-					frmInvoice.m_dtInvEntryEdit = dsInvData.Tables["InvEntryInfo"];
+					m_dtInvBuyerParty = dsInvData.Tables["BuyerPartyInfo"];
+					m_dtInvEntryEdit = dsInvData.Tables["InvEntryInfo"];
 					BindInvHeaderInfo(dsInvData.Tables["InvHeaderInfo"], true);
 					BindInvSalesPartyInfo(dsInvData.Tables["SalesPartyInfo"]);
-					BindInvBuyerPartyInfo(frmInvoice.m_dtInvBuyerParty);
+					BindInvBuyerPartyInfo(m_dtInvBuyerParty);
 					// Bit 32 of MergeType is passed to the editable grid as a flag; other bits are
 					// ignored here.
 					bool flag = (objInvParams.MergeType & 32) == 32;
-					dataGridViewEx1.DisplayEdit(frmInvoice.m_dtInvEntryEdit, objInvParams.CustomerID, objInvParams.IsAmtDiscountInTax, flag);
-					OperBusiness.GetCurrInvFBillInfoStr(frmInvoice.m_dtInvEntryEdit, ref m_strFBillID, ref m_strFBillNo);
+					dataGridViewEx1.DisplayEdit(m_dtInvEntryEdit, objInvParams.CustomerID, objInvParams.IsAmtDiscountInTax, flag);
+					OperBusiness.GetCurrInvFBillInfoStr(m_dtInvEntryEdit, ref m_strFBillID, ref m_strFBillNo);
 					LoadInvSheetsInfo();
 				}
 			}
@@ -484,10 +500,10 @@ namespace Kingdee.K3.FinARAP.Invoice
 		{
 			try
 			{
-				frmInvoice.m_objRedInvParams = cFinParm;
+				m_objRedInvParams = cFinParm;
 				BindRedInvHeadInfo(dtFinHead);
 				BindRedInvEntryInfo(dtFinPreviewEntry);
-				SetInvCodeNo(frmInvoice.m_objRedInvParams.FClassTypeID);
+				SetInvCodeNo(m_objRedInvParams.FClassTypeID);
 			}
 			catch (Exception ex)
 			{
@@ -504,7 +520,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 			// The out arguments are named num and letter, but num lands in the invoice code label
 			// and letter in the number label, the same order SetNextAppCodeNum uses. Swapping them
 			// would show the code and number in each other's place.
-			OperBusiness.getTaxInvoiceInfo(frmInvoice.m_objRedInvParams.FClassTypeID, out num, out letter);
+			OperBusiness.getTaxInvoiceInfo(m_objRedInvParams.FClassTypeID, out num, out letter);
 			lbNumTitle.Visible = true;
 			lbInoviceNum.Visible = true;
 			lbDateTitle.Visible = true;
@@ -522,8 +538,8 @@ namespace Kingdee.K3.FinARAP.Invoice
 				// Application-form red bills are forced to class type 1000002, overwriting the
 				// caller's value on the passed object.
 				cFinParm.FClassTypeID = "1000002";
-				frmInvoice.m_RedInfoInterId = cFinParm.FInterID;
-				frmInvoice.m_objRedInvParams = cFinParm;
+				m_RedInfoInterId = cFinParm.FInterID;
+				m_objRedInvParams = cFinParm;
 				BindRedInvHeadInfo(dtFinHead);
 				BindRedInfoEntryInfo2RedBill(dtFinPreviewEntry);
 				Dictionary<string, string> dictionary = DataOperator.linkUserName(cFinParm.FCurUserID);
@@ -531,7 +547,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 				// user name is used. The dictionary must contain the DrawerName key, or this
 				// throws and is caught below.
 				FBillerID.Text = ((dictionary["DrawerName"] != "") ? dictionary["DrawerName"] : DataOperator.getUserName(cFinParm.FCurUserID));
-				SetInvCodeNo(frmInvoice.m_objRedInvParams.FClassTypeID);
+				SetInvCodeNo(m_objRedInvParams.FClassTypeID);
 			}
 			catch (Exception ex)
 			{
@@ -543,7 +559,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 		{
 			// Minimal parameters are built so code that reads m_objInvParams (red colouring, class
 			// checks) works without a normal invoice load.
-			frmInvoice.m_objInvParams = new cInvDataParams
+			m_objInvParams = new cInvDataParams
 			{
 				FCurUserID = Convert.ToInt32(cFinParm.FCurUserID),
 				CustomerID = cFinParm.FCurUserID,
@@ -551,9 +567,9 @@ namespace Kingdee.K3.FinARAP.Invoice
 				InvoiceType = "1",
 				FClassTypeID = 1000002
 			};
-			frmInvoice.m_RedInfoInterId = cFinParm.FInterID;
+			m_RedInfoInterId = cFinParm.FInterID;
 			cFinParm.FClassTypeID = "1000002";
-			frmInvoice.m_objRedInvParams = cFinParm;
+			m_objRedInvParams = cFinParm;
 			label_titles.Text = "增值税专用发票";
 			SetNextAppCodeNum("1000002");
 			Dictionary<string, string> dictionary = DataOperator.linkUserName(cFinParm.FCurUserID);
@@ -567,7 +583,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 			// unparsable text becomes 0 rather than being placed in the query.
 			DataTable dataTable = DataOperator.getDataTable("SELECT * FROM ICReadInfoEntry WHERE FID = " + lInterId);
 			BindExtraRedInfoEntryInfo2RedBill(dataTable);
-			SetInvCodeNo(frmInvoice.m_objInvParams.FClassTypeID.ToString());
+			SetInvCodeNo(m_objInvParams.FClassTypeID.ToString());
 		}
 
 		public void SetAppInfoDiscountData(DataTable dtAppInfo, DataTable dtEntry, DataTable dtSellParty)
@@ -639,7 +655,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 					ListViewItem listViewItem = new ListViewItem();
 					// The red colouring follows m_objInvParams, not m_objRedInvParams, so
 					// m_objInvParams must be set before red-bill binding, or this line throws.
-					if (frmInvoice.m_objInvParams.IsRedInvBill)
+					if (m_objInvParams.IsRedInvBill)
 					{
 						listViewItem.ForeColor = Color.Red;
 						LogHelper.Debug("列表字段变红");

@@ -79,13 +79,28 @@ namespace Kingdee.K3.FinARAP.Invoice.Models
             /// <summary>
             /// 不勾选查验结果列
             /// </summary>
-            UnTickResult = 4
+            UnTickResult = 4,
+
+            /// <summary>
+            /// 勾选的结果（即勾选查验结果列）
+            /// </summary>
+            TickSuccess = TickResult,
+
+            /// <summary>
+            /// 取消勾选的结果（即不勾选查验结果列）
+            /// </summary>
+            TickFail = UnTickResult
         }
 
         public enum RecvApiType
         {
             LocalPath = 0,
-            ServerPath = 1
+            ServerPath = 1,
+
+            /// <summary>
+            /// 本地接口（同LocalPath）
+            /// </summary>
+            Normal = LocalPath
         }
 
         /// <summary>
