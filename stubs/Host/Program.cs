@@ -11,6 +11,11 @@ namespace Host
         public static int Main(string[] args)
         {
             Application.EnableVisualStyles();
+            // An error in a plug-in is written out and the window stays, as in the accounting client.
+            Application.ThreadException += delegate (object sender, System.Threading.ThreadExceptionEventArgs e)
+            {
+                Console.Error.WriteLine("host: error " + e.Exception);
+            };
             Form window = new Form();
             window.Text = "Host";
             window.ClientSize = new System.Drawing.Size(1000, 650);

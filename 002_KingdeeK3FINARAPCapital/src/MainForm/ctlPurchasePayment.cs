@@ -2236,7 +2236,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 case "Exit":
                     SaveSetting();
                     // 0x10 is WM_CLOSE. The hosting window is closed after the setting is saved.
-                    SendMessage((IntPtr)m_ctlCapitalMain.ucP, 0x10, 0, IntPtr.Zero);
+                    SendMessage(new IntPtr((int)m_ctlCapitalMain.ucP), 0x10, 0, IntPtr.Zero);
                     break;
                 default:
                     break;

@@ -11,10 +11,8 @@ using Kingdee.K3.FIN.ARAP.Capital.UserInfo;
 using Kingdee.K3.COMMON.Const;
 using Kingdee.K3.COMMON.Excel;
 using Kingdee.K3.FIN.ARAP;
-using Kingdee.K3.FIN.ARAP.Capital.Properties;
 using Kingdee.K3.FIN.ARAP.Capital.Models;
 using Kingdee.K3.COMMON.DataAccess;
-using Kingdee.K3.FIN.ARAP.Capital.UserControls;
 using Kingdee.K3.FIN.ARAP.Capital.UserStyles;
 using KFO;
 using K3TreeGridView;
@@ -594,7 +592,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 case "mnuExit":
                     // The close request is posted to the host window, which leads to the
                     // WM_DESTROY handling above.
-                    SendMessage(new IntPtr(m_ctlCapitalMain.ucP), Win32.WM_CLOSE, 0, new IntPtr(0));
+                    SendMessage(new IntPtr((int)m_ctlCapitalMain.ucP), Win32.WM_CLOSE, 0, new IntPtr(0));
                     break;
                 case "mnuSendReport":
                     if (!PublicFunction.CheckRight(CRightsGroupID.AR_SYSTEM, CRightsObjectID.SALES_RECONCILIATION, CRightsAccessMask.MASK_POST))

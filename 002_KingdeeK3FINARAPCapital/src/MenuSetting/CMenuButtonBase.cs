@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Kingdee.K3.COMMON.ClientBase;
 using Kingdee.K3.COMMON.DataAccess;
-using Kingdee.K3.COMMON.Base;
 using Kingdee.K3.FIN.ARAP.Capital.Models;
 using Kingdee.K3.COMMON.Utils;
 

@@ -7,7 +7,6 @@ using System.Data;
 using System.Drawing;
 using Kingdee.K3.COMMON.DataAccess;
 using Kingdee.K3.COMMON.Utils;
-using Kingdee.K3.FIN.ARAP.Capital.BusiOperationBillPlugin;
 using K3TreeGridView;
 using Kingdee.K3.COMMON.Const;
 using KFO;

@@ -7,9 +7,6 @@ using Kingdee.K3.COMMON.BusinessProxy;
 using ADODB;
 using Kingdee.K3.COMMON.DataAccess;
 using K3TreeGridView;
-using K3TreeGridView.Style;
-using Kingdee.K3.COMMON.Display;
-using Kingdee.K3.COMMON.Service;
 
 
 namespace Kingdee.K3.FIN.ARAP.Capital.Models

@@ -29,7 +29,9 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
         /// <summary>
         /// WWJG shares the value 1002523 with the FTranType that CallK3Invoice checks for.
         /// </summary>
-        WWJG = 1002523
+        WWJG = 1002523,
+        WB = 3,
+        WBJG = 4
     }
 
     /// <summary>

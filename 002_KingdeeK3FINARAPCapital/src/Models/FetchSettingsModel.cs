@@ -15,7 +15,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
         /// </summary>
         public bool bFromXJGL;
 
-        public Dictionary<string, string> dicSafeAmount;
+        public Dictionary<string, string> dicSafeAmount = new Dictionary<string, string>();
 
         /// <summary>
         /// 确认是否抓取销售出库单中的价税合计
@@ -94,7 +94,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
             }
             finally { ac = null; }
             // Only an empty or failed read applies the defaults below; if any row exists, keys
-            // without a row keep false and dicSafeAmount stays null.
+            // without a row keep false and dicSafeAmount stays empty.
             if (dt != null && dt.Rows.Count > 0)
             {
                 bool b;

@@ -1,6 +1,4 @@
-using Kingdee.K3.BusinessEntity.Lib;
 using Kingdee.K3.COMMON.Utils;
-using Kingdee.K3.Enums;
 using Kingdee.K3.FIN.ARAP.Capital.UserInfo;
 
 namespace Kingdee.K3.FIN.ARAP.Capital.UserStyles

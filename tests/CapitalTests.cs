@@ -1,0 +1,242 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Host;
+using Kingdee.K3.FIN.ARAP.Capital.DotNetCom;
+using Kingdee.K3.FIN.ARAP.Capital.MainForm;
+using Kingdee.K3.FIN.ARAP.Capital.Models;
+using Xunit;
+
+namespace Kingdee.K3.Tests
+{
+    /// <summary>The capital platforms (002) as the host joins them, each with one of its commands.</summary>
+    public class CapitalTests
+    {
+        [Fact]
+        public void SalesCollectionSavesTheChosenCollectionMode()
+        {
+            using (Form window = new Form())
+            {
+                ctlCapitalMain main = Open(window, m => m.initPageSalesCollection(), "1");
+                AssertMenusBuilt(main, main.m_ctlCapitalPlatform);
+                Assert.Contains(HostCalls.All, c => c.StartsWith("CDataAccess.GetDataSet") && c.Contains("t_RP_Plan_Ar") && c.Contains("t_currency.FCurrencyID = '1'"));
+
+                HostCalls.Clear();
+                Click(main, "CashCollection", null);
+                Assert.Contains(HostCalls.All, c => c.StartsWith("CDataAccess.UpdateExecute") && c.Contains("INSERT INTO ICClassUserProfile(FUserID,FSection,FKey,FValue) VALUES('16394','SalesCollection_01','CollectionSetting','CashCollection')"));
+                Assert.Equal("Unchecked Checked", string.Join(" ", new[] { "ARCollection", "CashCollection" }.Select(k => Items(main).OfType<ToolStripMenuItem>().First(i => i.Name == k).CheckState)));
+            }
+        }
+
+        [Fact]
+        public void SalesReconciliationSavesTheLayoutAfterHidingAColumnAndExitClosesTheHostWindow()
+        {
+            using (Form window = new Form())
+            {
+                ctlCapitalMain main = Open(window, m => m.initPageSalesReconciliation());
+                AssertMenusBuilt(main, main.m_ctlCapitalPlatform);
+                Assert.Contains(HostCalls.All, c => c.Contains("@StartReconDate") && c.Contains("FROM t_SystemProfile"));
+
+                HostCalls.Clear();
+                string hidden = null;
+                Click(main, "mnuShowHideCol", Press<frmVisableColumn>("btnOK", f =>
+                {
+                    DataRow shown = ((DataTable)Find<DataGridView>(f, "gvwVisable").DataSource).Select("FVisible = true")[0];
+                    hidden = (string)shown["FKey"];
+                    shown["FVisible"] = false;
+                }));
+                Assert.False(Find<DataGridView>(main, "ItemGrid").Columns[hidden].Visible);
+                Assert.Contains(HostCalls.All, c => c.StartsWith("CDataAccess.UpdateExecute") && c.Contains("Delete t_ar_platformstyle Where FType = 2")
+                    && Regex.IsMatch(c, "'" + hidden + "',\\d+,\\d+,0,"));
+
+                Click(main, "mnuExit", null);
+                Assert.True(window.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void MonitorSavesTheFetchSettings()
+        {
+            using (Form window = new Form())
+            {
+                ctlCapitalMain main = Open(window, m => m.initPageMonitor());
+                AssertMenusBuilt(main, main.m_ctlCapitalPlatform);
+                Assert.Contains("CDataAccess.GetDataSet(SELECT FKey, FValue FROM  t_SystemProfile WHERE FCategory = 'CashMonitor' AND FKey LIKE 'Fetch_%')", HostCalls.All);
+
+                HostCalls.Clear();
+                Click(main, "FetchSettings", Press<frmFetchSettings>("btnConfirm", f =>
+                {
+                    Find<ComboBox>(f, "cboCurrency").SelectedIndex = 0;
+                    Find<TextBox>(f, "txtSafeAmounts").Text = "0";
+                }));
+                string saved = HostCalls.All.Last(c => c.StartsWith("CDataAccess.UpdateExecute"));
+                Assert.Contains("SET FValue='1' WHERE FCategory='CashMonitor' and FKey='Fetch_FromXJGL'", saved);
+                Assert.Contains("SET FValue='0_0$' WHERE FCategory='CashMonitor' and FKey='Fetch_SafeAmount'", saved);
+                Assert.Equal("0", Find<TextBox>(main, "txtSafeAmounts").Text);
+            }
+        }
+
+        [Fact]
+        public void PurchaseReconciliationSavesTheChosenBillingType()
+        {
+            using (Form window = new Form())
+            {
+                ctlCapitalMain main = Open(window, m => m.initPagePurchaseReconciliation());
+                AssertMenusBuilt(main, main.m_ctlCapitalPlatform);
+                Assert.Contains(HostCalls.All, c => c.Contains("@StartReconDate") && c.Contains("t_RP_ReconPlatform"));
+
+                HostCalls.Clear();
+                Click(main, "mnuBillingVAT", null);
+                Assert.Contains("CDataAccess.UpdateExecute(DELETE FROM t_UserProfile WHERE FUserID=16394 and FCategory ='PRec_BillingType';INSERT INTO t_UserProfile (FUserID ,FCategory ,FKey) VALUES (16394 ,'PRec_BillingType' ,'1'))", HostCalls.All);
+            }
+        }
+
+        [Fact]
+        public void PurchasePaymentSavesTheAlarmSettings()
+        {
+            using (Form window = new Form())
+            {
+                ctlCapitalMain main = Open(window, m => m.initPagePurchasePayment(), "1");
+                AssertMenusBuilt(main, main.m_ctlCapitalPlatform);
+                Assert.Contains(HostCalls.All, c => c.StartsWith("CDataAccess.GetDataSet") && c.Contains("t_RP_Plan_Ap") && c.Contains("t_currency.FCurrencyID = N'1'"));
+
+                HostCalls.Clear();
+                List<string> shown = Click(main, "AlarmSetting", Press<FrmSCAlarmSetting>("btnSave", f => Find<DataGridView>(f, "dgvYi").Rows.Add("1-30天", "30")));
+                Assert.Contains("保存设置成功！", shown);
+                Assert.Contains("CDataAccess.UpdateExecute(delete from t_ar_scalarmsetting where FRP='P')", HostCalls.All);
+                Assert.Contains("CDataAccess.UpdateExecute(insert into t_ar_scalarmsetting (FRP,FGroupName,FDays,FColor,FExpire) values('P','1-30天',30,-1,1))", HostCalls.All);
+            }
+        }
+
+        [Fact]
+        public void ForecastOpenedByKeyBuildsItsPeriodsOverACustomRange()
+        {
+            HostCalls.Clear();
+            using (frmCapitalPlatform form = new frmCapitalPlatform("ctlCapMonitor"))
+            {
+                Modal.Answer(form.Show);
+                AssertMenusBuilt(form, form.m_ctlCapitalPlatform);
+
+                Find<ComboBox>(form, "cboCurrency").SelectedIndex = 0;
+                Find<ComboBox>(form, "cboDate").SelectedIndex = 4;
+                Find<DateTimePicker>(form, "dtpDateEnd").Value = DateTime.Today.AddDays(20);
+                Select(Find<ComboBox>(form, "cboPeriod"), "1");
+                Modal.Answer(Find<Button>(form, "btnSearch").PerformClick);
+
+                DataGridView grid = Find<DataGridView>(form, "ItemGrid");
+                DateTime today = DateTime.Today;
+                Func<int, int, string> week = (from, to) => today.AddDays(from).ToString("yyyy-MM-dd") + "-" + today.AddDays(to).ToString("yyyy-MM-dd");
+                Assert.Equal(new[] { "期初", week(1, 7), week(8, 14), week(15, 20), "合计" }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["FIndexOne"].Value)));
+            }
+        }
+
+        [Theory]
+        [InlineData(DockStyle.Fill, 0, 0, 500, 300)]
+        [InlineData(DockStyle.Bottom, 0, 260, 500, 40)]
+        [InlineData(DockStyle.Right, 380, 0, 120, 300)]
+        public void UpdateLayoutPutsTheControlInItsContainer(DockStyle dock, int x, int y, int width, int height)
+        {
+            using (Form container = new Form { ClientSize = new Size(500, 300) })
+            using (Control control = new Control { Size = new Size(120, 40) })
+            {
+                CrossPlatControlManage manage = new CrossPlatControlManage { ContainerHandle = container.Handle, ControlHandle = control.Handle, Dock = dock };
+                Assert.True(manage.UpdateLayout());
+                Assert.Same(container, control.Parent);
+                Assert.Equal(new Rectangle(x, y, width, height), control.Bounds);
+            }
+        }
+
+        /// <summary>
+        /// The host's part: ctlCapitalMain with the host window's handle, one page, placed in the
+        /// window and shown. The stand-in account has no currencies, so a page that needs one is
+        /// given it in its currency box, as a user would pick it.
+        /// </summary>
+        private static ctlCapitalMain Open(Form window, Action<ctlCapitalMain> initPage, string currencyId = null)
+        {
+            HostCalls.Clear();
+            ctlCapitalMain main = new ctlCapitalMain();
+            main.initUCP(window.Handle.ToInt32());
+            initPage(main);
+            if (currencyId != null)
+            {
+                ComboBox currency = Find<ComboBox>(main, "cboCurrency");
+                currency.Items.Add(new ComboBoxItem("RMB", currencyId));
+                currency.SelectedIndex = 0;
+            }
+            main.Dock = DockStyle.Fill;
+            main.AppendToContainerControl(window.Handle.ToInt32());
+            Modal.Answer(window.Show);
+            return main;
+        }
+
+        /// <summary>Every menu and toolbar item is one of the platform's MenuLists, named by its key.</summary>
+        private static void AssertMenusBuilt(Control host, ctlCapitalPlatform platform)
+        {
+            IEnumerable<string> keys = platform.MenuLists.Cast<object>().Select(m => (string)m.GetType().GetProperty("Key").GetValue(m, null));
+            Assert.Equal(keys.OrderBy(k => k), Items(host).Select(i => i.Name).OrderBy(k => k));
+        }
+
+        /// <summary>Clicks the menu or toolbar item of the key; the windows it opens are handled, or else answered OK.</summary>
+        private static List<string> Click(Control host, string key, Func<Form, bool> handle)
+        {
+            ToolStripItem item = Items(host).First(i => i.Name == key);
+            // A toolbar click reaches the platform through the strip's ItemClicked, which Mono's PerformClick does not raise.
+            MethodInfo itemClicked = typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance);
+            Action click = item.Owner is ToolStripDropDown ? (Action)item.PerformClick : () => itemClicked.Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
+            return Modal.Answer(click, DialogResult.OK, handle);
+        }
+
+        /// <summary>Once a dialog of type T has loaded and nothing is shown over it, fills it and presses its button.</summary>
+        private static Func<Form, bool> Press<T>(string button, Action<T> fill) where T : Form
+        {
+            return form =>
+            {
+                T dialog = form as T;
+                if (dialog == null)
+                    return false;
+                Timer wait = new Timer { Interval = 50 };
+                wait.Tick += delegate
+                {
+                    if (!dialog.Visible || Application.OpenForms.Cast<Form>().Last() != dialog)
+                        return;
+                    wait.Dispose();
+                    fill(dialog);
+                    Find<Button>(dialog, button).PerformClick();
+                };
+                wait.Start();
+                return true;
+            };
+        }
+
+        private static void Select(ComboBox box, string value)
+        {
+            box.SelectedItem = box.Items.Cast<ComboBoxItem>().Single(i => i.Value == value);
+        }
+
+        private static IEnumerable<ToolStripItem> Items(Control host)
+        {
+            return host.Controls.OfType<ToolStrip>().SelectMany(s => Items(s.Items));
+        }
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                yield return item;
+                if (item is ToolStripDropDownItem)
+                    foreach (ToolStripItem child in Items(((ToolStripDropDownItem)item).DropDownItems))
+                        yield return child;
+            }
+        }
+
+        private static T Find<T>(Control root, string name) where T : Control
+        {
+            return root.Controls.Find(name, true).OfType<T>().First();
+        }
+    }
+}
