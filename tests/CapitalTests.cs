@@ -60,7 +60,7 @@ namespace Kingdee.K3.Tests
         }
 
         [Fact]
-        public void MonitorSavesTheFetchSettings()
+        public void MonitorSavesTheFetchSettingsAndLogsItsClosingWhenTheHostWindowCloses()
         {
             using (Form window = new Form())
             {
@@ -78,6 +78,10 @@ namespace Kingdee.K3.Tests
                 Assert.Contains("SET FValue='1' WHERE FCategory='CashMonitor' and FKey='Fetch_FromXJGL'", saved);
                 Assert.Contains("SET FValue='0_0$' WHERE FCategory='CashMonitor' and FKey='Fetch_SafeAmount'", saved);
                 Assert.Equal("0", Find<TextBox>(main, "txtSafeAmounts").Text);
+
+                HostCalls.Clear();
+                window.Close();
+                Assert.Contains("CLog.WriteLog(I00241, 3, 退出资金预测)", HostCalls.All);
             }
         }
 
@@ -136,6 +140,99 @@ namespace Kingdee.K3.Tests
         }
 
         [Theory]
+        [InlineData("ctlSalesCollection", "Exit", "1")]
+        [InlineData("ctlSalesReconciliation", "mnuExit", null)]
+        [InlineData("ctlPurchaseReconciliation", "mnuExit", null)]
+        [InlineData("ctlPurchasePayment", "Exit", "1")]
+        public void ExitClosesAGridPlatformOpenedByKey(string key, string exit, string currencyId)
+        {
+            HostCalls.Clear();
+            using (frmCapitalPlatform form = new frmCapitalPlatform(key))
+            {
+                PickCurrency(form, currencyId);
+                Modal.Answer(form.Show);
+                Click(form, exit, null);
+                Assert.True(form.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void SalesCollectionRefundsAndDunsTheTickedRowsAndKeepsItsFilterAfterTheColumnDialog()
+        {
+            using (Form window = new Form())
+            {
+                ctlCapitalMain main = Open(window, m => m.initPageSalesCollection(), "1");
+                DataGridView grid = Find<DataGridView>(main, "ItemGrid");
+                // A department's negative plan line and a customer's, both ticked, as ShowData fills them.
+                foreach (string itemClass in new[] { "2", "1" })
+                {
+                    DataGridViewRow row = grid.Rows[grid.Rows.Add()];
+                    foreach (string[] cell in new[] { new[] { "SelectedHide", "True" }, new[] { "ItemClassIDHide", itemClass }, new[] { "ClassTypeID", "80" }, new[] { "InterID", "7" },
+                        new[] { "DetailID", itemClass + "9" }, new[] { "BillNoHide", "XS" + itemClass }, new[] { "CustNumberHide", "C1" }, new[] { "CurrencyID", "1" },
+                        new[] { "RemainAmount", "-10" }, new[] { "PlanSCAmountFor", "-10" }, new[] { "PlanSCAmount", "-10" } })
+                        row.Cells[cell[0]].Value = cell[1];
+                    row.Selected = true;
+                }
+                typeof(ctlSalesCollection).GetField("Counts", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main.m_ctlCapitalPlatform, grid.Rows.Count);
+
+                HostCalls.Clear();
+                Assert.Equal(new[] { "核算项目类别为部门的单据不会发送！" }, Click(main, "CuiShou", null));
+                Assert.DoesNotContain(HostCalls.All, c => c.StartsWith("CSendService"));
+
+                HostCalls.Clear();
+                Click(main, "Refund", null);
+                Assert.Contains("CNetControl.BeginMutex(5, AR1004, 19)", HostCalls.All);
+                Assert.Contains(HostCalls.All, c => c.StartsWith("CClassLink.DoSelSpecificBills(1000015, ["));
+
+                // The filter toolFilter keeps (its dialog cannot load on the empty account).
+                Dictionary<string, string> filter = new Dictionary<string, string> { { "dtmStart", "2024-01-01" }, { "dtmEnd", "2024-12-31" }, { "txtBillNo", "XS7" } };
+                typeof(ctlSalesCollection).GetField("dicFilterTmp", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main.m_ctlCapitalPlatform, filter);
+                HostCalls.Clear();
+                Click(main, "ShowHideCol", Press<frmVisableColumn>("btnOK", f => { }));
+                Assert.Contains(HostCalls.All, c => c.Contains("t_RP_Plan_Ar") && c.Contains("ICSale.FBillNo = 'XS7'"));
+            }
+        }
+
+        [Theory]
+        [InlineData("ctlSalesCollection", "txtCustom")]
+        [InlineData("ctlPurchasePayment", "txtCustom")]
+        [InlineData("frmSRFilter", "txtCustomer")]
+        [InlineData("frmSRFilter", "txtDept")]
+        [InlineData("frmSRFilter", "txtEmp")]
+        [InlineData("frmPRFilter", "txtSupplier")]
+        [InlineData("frmPRFilter", "txtDepart")]
+        [InlineData("frmPRFilter", "txtEmp")]
+        public void BackspaceClearsAPickedBox(string host, string box)
+        {
+            Type type = typeof(frmCapitalPlatform).Assembly.GetType(typeof(frmCapitalPlatform).Namespace + "." + host);
+            using (Control control = (Control)(typeof(Form).IsAssignableFrom(type) ? Activator.CreateInstance(type) : Activator.CreateInstance(type, new object[] { null })))
+            {
+                TextBox picked = Find<TextBox>(control, box);
+                picked.Text = "Li";
+                picked.Tag = "5";
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(picked, new object[] { new KeyPressEventArgs('\b') });
+                Assert.Equal("", picked.Text);
+                Assert.Null(picked.Tag);
+            }
+        }
+
+        [Fact]
+        public void OutsourcedReconciliationTypeDisablesTheOrderFieldsAndAPayAmountMustBeANumber()
+        {
+            using (frmPRFilter filter = new frmPRFilter())
+            {
+                // The dialog's own type list; its Load stops earlier on the empty account's period.
+                typeof(frmPRFilter).GetMethod("initReconciliationDiff", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(filter, null);
+                Select(Find<ComboBox>(filter, "cboRCType"), "1002523");
+                Assert.Equal(new[] { false, false, false }, new[] { "txtEmp", "txtDepart", "txtBillNo" }.Select(n => Find<TextBox>(filter, n).Enabled));
+            }
+            using (frmPayApplyBill apply = new frmPayApplyBill())
+            {
+                Assert.Equal(new[] { "只能输入数字，请修改！" }, Modal.Answer(() => Find<TextBox>(apply, "txtPayAmountForHide").Text = "12a"));
+            }
+        }
+
+        [Theory]
         [InlineData(DockStyle.Fill, 0, 0, 500, 300)]
         [InlineData(DockStyle.Bottom, 0, 260, 500, 40)]
         [InlineData(DockStyle.Right, 380, 0, 120, 300)]
@@ -162,16 +259,20 @@ namespace Kingdee.K3.Tests
             ctlCapitalMain main = new ctlCapitalMain();
             main.initUCP(window.Handle.ToInt32());
             initPage(main);
-            if (currencyId != null)
-            {
-                ComboBox currency = Find<ComboBox>(main, "cboCurrency");
-                currency.Items.Add(new ComboBoxItem("RMB", currencyId));
-                currency.SelectedIndex = 0;
-            }
+            PickCurrency(main, currencyId);
             main.Dock = DockStyle.Fill;
             main.AppendToContainerControl(window.Handle.ToInt32());
             Modal.Answer(window.Show);
             return main;
+        }
+
+        private static void PickCurrency(Control page, string currencyId)
+        {
+            if (currencyId == null)
+                return;
+            ComboBox currency = Find<ComboBox>(page, "cboCurrency");
+            currency.Items.Add(new ComboBoxItem("RMB", currencyId));
+            currency.SelectedIndex = 0;
         }
 
         /// <summary>Every menu and toolbar item is one of the platform's MenuLists, named by its key.</summary>

@@ -12,6 +12,8 @@ namespace Kingdee.K3.Tests
         /// <summary>Runs the job; each window it shows modally is read, then handled or answered.</summary>
         public static List<string> Answer(Action job, DialogResult answer = DialogResult.OK, Func<Form, bool> handle = null)
         {
+            // A message an earlier window left behind would end the job's first modal loop at once.
+            Application.DoEvents();
             List<string> shown = new List<string>();
             HashSet<Form> known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             using (Timer timer = new Timer { Interval = 50 })

@@ -85,6 +85,8 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
 			// the earlier delegate.
 			AppDomain.CurrentDomain.AssemblyResolve -= CurrentDomain_AssemblyResolve;
 			AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
+			// The platform's closing work runs when the form the control is placed in closes.
+			ParentChanged += delegate { if (ParentForm != null) ParentForm.FormClosing += frmCapitalPlatform_FormClosing; };
 		}
 
 		private static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)

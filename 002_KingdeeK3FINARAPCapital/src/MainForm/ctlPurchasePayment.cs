@@ -2236,7 +2236,10 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 case "Exit":
                     SaveSetting();
                     // 0x10 is WM_CLOSE. The hosting window is closed after the setting is saved.
-                    SendMessage(new IntPtr((int)m_ctlCapitalMain.ucP), 0x10, 0, IntPtr.Zero);
+                    if (m_ctlCapitalMain == null)
+                        this.ParentForm.Close();
+                    else
+                        SendMessage(new IntPtr((int)m_ctlCapitalMain.ucP), 0x10, 0, IntPtr.Zero);
                     break;
                 default:
                     break;
@@ -3804,6 +3807,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             this.txtCustom.Size = new System.Drawing.Size(101, 21);
             this.txtCustom.TabIndex = 1;
             this.txtCustom.DoubleClick += new System.EventHandler(this.txtCustom_DoubleClick);
+            this.txtCustom.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtCustom_KeyPress);
             // 
             // lblItemType
             // 

@@ -1090,7 +1090,10 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     ShowData(false, dicFilterTmp);
                     break;
                 case "mnuExit":        //退出
-                    SendMessage(new IntPtr((int)m_ctlCapitalMain.ucP), 0x10, 0, new IntPtr(0));
+                    if (m_ctlCapitalMain == null)
+                        this.ParentForm.Close();
+                    else
+                        SendMessage(new IntPtr((int)m_ctlCapitalMain.ucP), 0x10, 0, new IntPtr(0));
                     break;
             }
         }

@@ -517,6 +517,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 mMenuList.Add(new CMenuButton(111, "Exit", MultiLanguage.LoadKDString("退出"), EnumMenuType.MenuButton, 1) { ImageKey = "Exit.ico" });
             mMenuList.Add(new CMenuButton(2, "Edit", MultiLanguage.LoadKDString("编辑"), EnumMenuType.MenuButton, -1));
                 mMenuList.Add(new CMenuButton(22, "Collect", MultiLanguage.LoadKDString("收款"), EnumMenuType.MenuButton, 2) { ImageKey = "cs_mianzhidingyi.ico" });
+                mMenuList.Add(new CMenuButton(23, "Refund", MultiLanguage.LoadKDString("退款"), EnumMenuType.MenuButton, 2));
                 mMenuList.Add(new CMenuButton(24, "Bill", MultiLanguage.LoadKDString("票据"), EnumMenuType.MenuButton, 2) { ImageKey = "cs_dan_ju.ico" });
                 mMenuList.Add(new CMenuButton(25, "Writeoff", MultiLanguage.LoadKDString("核销"), EnumMenuType.MenuButton, 2) { ImageKey = "cs_hexiao.ico" });
                 mMenuList.Add(new CMenuButton(26, "CuiShou", MultiLanguage.LoadKDString("催收"), EnumMenuType.MenuButton, 2) { ImageKey = "SendEmail.ico", ToolTip = MultiLanguage.LoadKDString("催收") });
@@ -1719,9 +1720,12 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 //退出
                 case "Exit":
                     SaveSetting("CollectionSetting", strCollectionType);
-                    // The exit request is posted to the host panel's handle. The collection
-                    // setting is saved first so it is not lost.
-                    SendMessage(new IntPtr((int)this.m_ctlCapitalMain.ucP), 16, 0, IntPtr.Zero);
+                    // Without a main control (frmCapitalPlatform) the parent form is closed, else the exit
+                    // request is posted to the host panel's handle. The collection setting is saved first.
+                    if (m_ctlCapitalMain == null)
+                        this.ParentForm.Close();
+                    else
+                        SendMessage(new IntPtr((int)this.m_ctlCapitalMain.ucP), 16, 0, IntPtr.Zero);
                     break;
                 #endregion
                 //查看菜单  单据查看/收款查看/票据查看/核销日志/发送报告查看/应收汇总表
@@ -1882,9 +1886,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             }
             //设置之后，需要调用下面的方法进一步设置表格样式，否则会很难看
             NativeMethods.SetupTreeStyle(ItemGrid);
-            // Passing null reloads without the stored filter scheme, but the current panel
-            // conditions still apply.
-            this.ShowData(null);
+            this.ShowData(this.dicFilterTmp);
         }
 
         /// <summary>
@@ -2473,7 +2475,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             {
                 // Rows whose item class is "2" are counted and excluded. If any are found, sending
                 // stops with a warning even when other rows qualify.
-                if (ItemGrid.Rows[i].Cells["ItemClassIDHide"].Value != null && ItemGrid.Rows[i].Cells["ItemClassIDHide"].ToString() == "2")
+                if (ItemGrid.Rows[i].Cells["ItemClassIDHide"].Value != null && ItemGrid.Rows[i].Cells["ItemClassIDHide"].Value.ToString() == "2")
                 {
                     iHasQZClassTypeCount++;
                 }
@@ -3169,6 +3171,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             this.txtCustom.Size = new System.Drawing.Size(101, 21);
             this.txtCustom.TabIndex = 1;
             this.txtCustom.DoubleClick += new System.EventHandler(this.txtCustom_DoubleClick);
+            this.txtCustom.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtCustom_KeyPress);
             // 
             // lblItem
             // 

@@ -592,7 +592,10 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 case "mnuExit":
                     // The close request is posted to the host window, which leads to the
                     // WM_DESTROY handling above.
-                    SendMessage(new IntPtr((int)m_ctlCapitalMain.ucP), Win32.WM_CLOSE, 0, new IntPtr(0));
+                    if (m_ctlCapitalMain == null)
+                        this.ParentForm.Close();
+                    else
+                        SendMessage(new IntPtr((int)m_ctlCapitalMain.ucP), Win32.WM_CLOSE, 0, new IntPtr(0));
                     break;
                 case "mnuSendReport":
                     if (!PublicFunction.CheckRight(CRightsGroupID.AR_SYSTEM, CRightsObjectID.SALES_RECONCILIATION, CRightsAccessMask.MASK_POST))

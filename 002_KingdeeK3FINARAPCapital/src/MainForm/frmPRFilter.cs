@@ -163,6 +163,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             txtEmp.Size = new Size(108, 21);
             txtEmp.TabIndex = 63;
             txtEmp.KeyUp += new KeyEventHandler(F7_KeyUp);
+            txtEmp.KeyPress += new KeyPressEventHandler(txtSalesMan_KeyPress);
             // 
             // txtDepart
             // 
@@ -173,6 +174,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             txtDepart.Size = new Size(108, 21);
             txtDepart.TabIndex = 62;
             txtDepart.KeyUp += new KeyEventHandler(F7_KeyUp);
+            txtDepart.KeyPress += new KeyPressEventHandler(txtDept_KeyPress);
             // 
             // txtSupplier
             // 
@@ -183,6 +185,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             txtSupplier.Size = new Size(108, 21);
             txtSupplier.TabIndex = 61;
             txtSupplier.KeyUp += new KeyEventHandler(F7_KeyUp);
+            txtSupplier.KeyPress += new KeyPressEventHandler(txtSupplier_KeyPress);
             // 
             // cboIsDiif
             // 
@@ -333,6 +336,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             cboRCType.Name = "cboRCType";
             cboRCType.Size = new Size(108, 20);
             cboRCType.TabIndex = 70;
+            cboRCType.SelectedIndexChanged += new EventHandler(cboRCType_SelectedIndexChanged);
             // 
             // lblRCType
             // 

@@ -115,6 +115,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             this.txtPayAmountForHide.TabIndex = 12;
             this.txtPayAmountForHide.TabStop = false;
             this.txtPayAmountForHide.Visible = false;
+            this.txtPayAmountForHide.TextChanged += new System.EventHandler(this.txtPayAmountFor_TextChanged);
             // 
             // label4
             // 

@@ -154,6 +154,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             this.txtEmp.Size = new System.Drawing.Size(111, 21);
             this.txtEmp.TabIndex = 50;
             this.txtEmp.KeyUp += new System.Windows.Forms.KeyEventHandler(this.F7_KeyUp);
+            this.txtEmp.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtSalesMan_KeyPress);
             // 
             // lblSalesMan
             // 
@@ -174,6 +175,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             this.txtDept.Size = new System.Drawing.Size(111, 21);
             this.txtDept.TabIndex = 48;
             this.txtDept.KeyUp += new System.Windows.Forms.KeyEventHandler(this.F7_KeyUp);
+            this.txtDept.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtDept_KeyPress);
             // 
             // lblDept
             // 
@@ -214,6 +216,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             this.txtCustomer.Size = new System.Drawing.Size(111, 21);
             this.txtCustomer.TabIndex = 44;
             this.txtCustomer.KeyUp += new System.Windows.Forms.KeyEventHandler(this.F7_KeyUp);
+            this.txtCustomer.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtCustomer_KeyPress);
             // 
             // lblCustomer
             // 
