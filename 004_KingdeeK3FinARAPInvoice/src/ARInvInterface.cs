@@ -70,10 +70,10 @@ namespace Kingdee.K3.FinARAP.Invoice
                 if (MessageBox.Show(MultiLanguage.LoadKDString("即将对所选发票进行初始化设置，请检查无误点击确定？"),
                         MultiLanguage.LoadKDString("系统提示"), MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
-                    // The worker thread is started before fr is assigned. If the work finishes
-                    // before the dialog exists, fr may be null or still point to an earlier
-                    // dialog, and this dialog is then closed only by the finally block.
-                    new Thread(
+                    // The worker starts once the reminder is shown, so its closing always finds
+                    // the shown reminder.
+                    fr = new formReminder(MultiLanguage.LoadKDString("正在进行初始化，请稍候......"));
+                    fr.Shown += delegate { new Thread(
                         () =>
                         {
                             OperBusiness operBusiness = new OperBusiness();
@@ -84,10 +84,9 @@ namespace Kingdee.K3.FinARAP.Invoice
                             {
                                 fr.Close();
                             }
-                        }).Start();
+                        }).Start(); };
                     // ShowDialog blocks this thread until the worker or the finally block closes
                     // the reminder, which keeps the caller from moving on mid-operation.
-                    fr = new formReminder(MultiLanguage.LoadKDString("正在进行初始化，请稍候......"));
                     fr.ShowDialog();
                 }
             }
@@ -139,7 +138,8 @@ namespace Kingdee.K3.FinARAP.Invoice
                 }
 
                 // Unlike initialisation, no Yes/No confirmation is asked before de-initialising.
-                new Thread(
+                fr = new formReminder(MultiLanguage.LoadKDString("正在进行反初始化，请稍候......"));
+                fr.Shown += delegate { new Thread(
                     () =>
                     {
                         OperBusiness operBusiness = new OperBusiness();
@@ -149,8 +149,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                         {
                             fr.Close();
                         }
-                    }).Start();
-                fr = new formReminder(MultiLanguage.LoadKDString("正在进行反初始化，请稍候......"));
+                    }).Start(); };
                 fr.ShowDialog();
             }
             catch (Exception ex)
@@ -181,8 +180,9 @@ namespace Kingdee.K3.FinARAP.Invoice
                 cInvDataParams cInvParam = JsonHelper.JsonToObject<cInvDataParams>(sInvParams);
 
                 // Every early return inside the thread closes fr itself, because the caller stays
-                // blocked in ShowDialog until then.
-                new Thread(
+                // blocked in ShowDialog until then; the thread starts once fr is shown.
+                fr = new formReminder(MultiLanguage.LoadKDString("正在努力加载，请稍候......"));
+                fr.Shown += delegate { new Thread(
                     () =>
                     {
                         //步骤2：检查开票机和软件信息，优先检查电票或者纸票
@@ -250,8 +250,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                         }
                         showForm(cInvParam);
                     }
-                ).Start();
-                fr = new formReminder(MultiLanguage.LoadKDString("正在努力加载，请稍候......"));
+                ).Start(); };
                 fr.ShowDialog();
             }
             catch (Exception ex)
@@ -389,7 +388,14 @@ namespace Kingdee.K3.FinARAP.Invoice
                     PublicFunction.ShowMessage("只支持增值税普通发票红冲！", true, MessageBoxIcon.Warning);
                     return;
                 }
-                RightChecker.checkRedInvoiceType(cInvParams.InvoiceType, sFInterID);
+                // 原蓝字发票的种类相符时，填写原蓝字发票代码号码（frmRedBill）后开红字发票
+                if (RightChecker.checkRedInvoiceType(cInvParams.InvoiceType, sFInterID))
+                {
+                    frmRedBill frm = new frmRedBill();
+                    frm.setData(sFInterID, cInvParams.FClassTypeID.ToString(), cInvParams.FApplication, cInvParams.FCurUserID.ToString(),
+                        cInvParams.InvoiceType, cInvParams.MergeType.ToString());
+                    frm.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
@@ -524,18 +530,32 @@ namespace Kingdee.K3.FinARAP.Invoice
         public void showInvoiceForm(string FInterID, string FClassTypeID, string curUserID, string FApplication,
             string invoiceType, string merType = "0")
         {
+            // 红字单据经frmRedBill红冲原蓝字发票，其余开蓝字发票。
+            if (OperBusiness.isRedBill(FInterID))
+            {
+                showRedForm(FInterID, FClassTypeID, curUserID, FApplication, invoiceType, merType);
+            }
+            else
+            {
+                showForm(FInterID, FClassTypeID, curUserID, FApplication, invoiceType, merType);
+            }
         }
 
         private void showForm(string FInterID, string FClassTypeID, string curUserID, string FApplication,
             string invoiceType,
             string merType)
         {
+            showInvoiceForm(JsonHelper.ObjectToJson(OperBusiness.NewInvParams(FInterID, FClassTypeID, FApplication, curUserID, invoiceType, merType)));
         }
 
         private void showRedForm(string FInterID, string FClassTypeID, string curUserID, string FApplication,
             string invoiceType,
             string merType)
         {
+            if (RightChecker.checkSoftWare(invoiceType) && RightChecker.checkRight(invoiceType))
+            {
+                showRedForm(OperBusiness.NewInvParams(FInterID, FClassTypeID, FApplication, curUserID, invoiceType, merType));
+            }
         }
 
         /// <summary>
@@ -667,13 +687,14 @@ namespace Kingdee.K3.FinARAP.Invoice
         public string getEleInvoiceInfo()
         {
             // Same worker-then-dialog pattern. getElecInvoiceInfo closes fr in its finally block,
-            // and that is the only thing that unblocks ShowDialog here.
-            new Thread(
+            // and that is the only thing that unblocks ShowDialog here; the worker starts once fr
+            // is shown, so that close always finds it.
+            fr = new formReminder(MultiLanguage.LoadKDString("正在更新电子发票信息，请稍候......"));
+            fr.Shown += delegate { new Thread(
                 () =>
                 {
                     getElecInvoiceInfo();
-                }).Start();
-            fr = new formReminder(MultiLanguage.LoadKDString("正在更新电子发票信息，请稍候......"));
+                }).Start(); };
             fr.ShowDialog();
 
             // Always returns an empty string; the result carries no data.
@@ -738,13 +759,14 @@ namespace Kingdee.K3.FinARAP.Invoice
         /// <returns></returns>
         public string getTaxDiskInfo(string ca)
         {
-            new Thread(
+            // getInfo closes this dialog in its finally block, including after its early return;
+            // it starts once the dialog is shown.
+            fr = new formReminder(MultiLanguage.LoadKDString("正在努力加载，请稍候......"));
+            fr.Shown += delegate { new Thread(
                 () =>
                 {
                     getInfo(ca);
-                }).Start();
-            // getInfo closes this dialog in its finally block, including after its early return.
-            fr = new formReminder(MultiLanguage.LoadKDString("正在努力加载，请稍候......"));
+                }).Start(); };
             fr.ShowDialog();
 
             return "";

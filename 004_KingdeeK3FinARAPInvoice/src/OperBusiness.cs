@@ -2213,14 +2213,37 @@ namespace Kingdee.K3.FinARAP.Invoice
         public void showInvoiceForm(string FInterID, string FClassTypeID, string FApplication,
                                              string curUserID, string invoiceType, string merType)
         {
-
+            showInvoiceForm(NewInvParams(FInterID, FClassTypeID, FApplication, curUserID, invoiceType, merType));
         }
         /// <summary>
-        /// 展示红字发票开票窗体 ---旧
+        /// 展示红字发票开票窗体 ---旧：红冲代码、号码为yfpdm、yfphm的蓝字发票
         /// </summary>
         public static void showRedInvoiceForm(string FInterID, string FClassTypeID, string FApplication,
                                          string curUserID, string invoiceType, string merType, string yfphm, string yfpdm)
         {
+            new OperBusiness().showRedInvoiceForm(new cInvFinanceParams
+            {
+                FInterID = DataOperator.GetFinIdByInvoice(yfpdm, yfphm),
+                FClassTypeID = FClassTypeID,
+                FCurUserID = curUserID
+            });
+        }
+
+        /// <summary>
+        /// 以逗号分隔的单据内码等开票参数（旧接口的参数）组成开票参数对象：选中整张单据，merType为合并方式
+        /// </summary>
+        internal static cInvDataParams NewInvParams(string FInterID, string FClassTypeID, string FApplication,
+                                             string curUserID, string invoiceType, string merType)
+        {
+            return new cInvDataParams
+            {
+                SelBillInfo = FInterID.Split(',').Select(id => new cInvSelBill(Convert.ToInt32(id), 0)).ToArray(),
+                FClassTypeID = Convert.ToInt32(FClassTypeID),
+                FApplication = FApplication,
+                FCurUserID = Convert.ToInt32(curUserID),
+                InvoiceType = invoiceType,
+                MergeType = Convert.ToInt32(merType)
+            };
         }
         /// <summary>
         /// 展示电子发票代收领票功能

@@ -19,7 +19,7 @@ namespace Kingdee.K3.FinARAP.Invoice
         {
             //根据编码批量获取并显示简称
             //取编码列表并查询
-            Model_SJD_ShortTaxCode param = new Model_SJD_ShortTaxCode();
+            Model_SJD_ShortTaxCode param = new Model_SJD_ShortTaxCode { ssflbms = new System.Collections.Generic.List<Model_ShortTaxCode_Items>() };
             Model_ShortTaxCodeError returnModl;
             for (int i = 0; i < list_invoice_details.Items.Count; i++)
             {

@@ -116,9 +116,7 @@ namespace Kingdee.K3.FinARAP.Invoice.Forms
                     RecvOperBusiness.ReceiveInvoiceHead(_ModRecvInvRequestData);
 
 
-                    // _frm is assigned only after Start. If the fetch ends before that assignment,
-                    // it is still null here, nothing is closed, and ShowDialog waits until it is
-                    // closed another way.
+                    // The thread starts once _frm is shown, so this closes the shown dialog.
                     if (_frm != null)
                     {
                         _frm.Close();
@@ -126,9 +124,8 @@ namespace Kingdee.K3.FinARAP.Invoice.Forms
                     
                 });
 
-                threadWX.Start();
-
                 _frm = new formReminder("正在获取收票数据中，请稍后......");
+                _frm.Shown += delegate { threadWX.Start(); };
                 // Blocks the form until the wait dialog closes. The worker thread calls Close on
                 // it when the fetch ends, and the finally block closes it again and then closes
                 // this form.

@@ -97,6 +97,16 @@ namespace Kingdee.K3.FinARAP.Invoice.Models
             return dt.Rows.Count > 0 ? dt.Rows[0]["FValue"].ToString() : "";
         }
 
+        /// <summary>
+        /// 保存一个企业信息设置（t_SystemProfile EI）：有则改，无则增
+        /// </summary>
+        public static void SetProfileValue(string sKey, string sValue)
+        {
+            Access.UpdateExecute("IF EXISTS (SELECT 1 FROM t_SystemProfile WHERE FCategory = 'EI' AND FKey = {0})"
+                + " UPDATE t_SystemProfile SET FValue = {1} WHERE FCategory = 'EI' AND FKey = {0}"
+                + " ELSE INSERT INTO t_SystemProfile (FCategory, FKey, FValue) VALUES ('EI', {0}, {1})", sKey, sValue);
+        }
+
         #endregion
 
         #region 设置与用户
@@ -400,11 +410,12 @@ namespace Kingdee.K3.FinARAP.Invoice.Models
         #region 开具的发票
 
         /// <summary>
-        /// 发票表头
+        /// 发票表头；没有该发票时为null（调用方据此提示未取到）
         /// </summary>
         public static DataTable GetFinInvoiceHeadData(string sFinId)
         {
-            return Access.GetDataTable("SELECT * FROM ICSaleReal WHERE FID = {0}", Convert.ToInt64(sFinId));
+            DataTable dt = Access.GetDataTable("SELECT * FROM ICSaleReal WHERE FID = {0}", Convert.ToInt64(sFinId));
+            return dt.Rows.Count > 0 ? dt : null;
         }
 
         /// <summary>
@@ -438,6 +449,15 @@ namespace Kingdee.K3.FinARAP.Invoice.Models
         {
             return Access.GetDataTable("SELECT FID, FInvoiceType, FBillNo AS FInvoiceCode, FJSBillNo AS FInvoiceNo, FInvoiceStatus, FJSDate AS FInvoiceDate,"
                 + " FROB AS FIsRedInvoice FROM ICSaleReal WHERE FID = {0} AND FBillType = {1}", Convert.ToInt64(sFinId), sClassTypeId);
+        }
+
+        /// <summary>
+        /// 按发票代码、号码取开具的发票内码，没有时为"0"
+        /// </summary>
+        public static string GetFinIdByInvoice(string sFpdm, string sFphm)
+        {
+            DataTable dt = Access.GetDataTable("SELECT FID FROM ICSaleReal WHERE FBillNo = {0} AND FJSBillNo = {1}", sFpdm, sFphm);
+            return dt.Rows.Count > 0 ? dt.Rows[0]["FID"].ToString() : "0";
         }
 
         /// <summary>
@@ -589,6 +609,41 @@ namespace Kingdee.K3.FinARAP.Invoice.Models
         {
             Access.UpdateExecute("UPDATE ICReadInfo SET FInfoNo = {0}, FApplyNo = {1}, FStatusCode = {2}, FStatusDesc = {3} WHERE FID = {4}",
                 sHzxxbm, sSqdh, sZtm, sZtms, Convert.ToInt64(sRedInfoId));
+        }
+
+        /// <summary>
+        /// 红字信息表表头
+        /// </summary>
+        public static DataTable GetRedInfo(string sRedInfoId)
+        {
+            long lId;
+            return Access.GetDataTable("SELECT * FROM ICReadInfo WHERE FID = {0}", long.TryParse(sRedInfoId, out lId) ? lId : 0);
+        }
+
+        /// <summary>
+        /// 写入从税盘下载的红字信息表（FAppSource 2）：信息表编号未有时写表头与明细，明细FJson为税收分类编码，税率存百分数
+        /// </summary>
+        public static void WriteDownloadedRedInfo(Model_RedBillSearchErrorLists info)
+        {
+            Model_RedBillSearchErrorInvoice inv = info.invoice ?? new Model_RedBillSearchErrorInvoice();
+            List<object> values = new List<object>();
+            string sHead = Marks(new object[] { info.hzxxbm, info.sqdh, info.ztm, info.ztms, inv.fpdm, inv.fphm, inv.ghf_mc, inv.ghf_nsrsbh,
+                inv.xhf_mc, inv.xhf_nsrsbh, inv.hjbhsje, inv.kphjse, inv.jshjje }, values);
+            System.Text.StringBuilder sql = new System.Text.StringBuilder("IF NOT EXISTS (SELECT 1 FROM ICReadInfo WHERE FInfoNo = {0}) BEGIN DECLARE @FID INT"
+                + " INSERT INTO ICReadInfo (FAppSource, FInfoNo, FApplyNo, FStatusCode, FStatusDesc, FInvoiceCode, FInvoiceNo, FBuyerName, FBuyerTaxpayerCode,"
+                + " FSellerName, FSellerTaxpayerCode, FAmount, FTaxAmount, FAmountIncludeTax, FIsMakeInvoice) VALUES (2, " + sHead + ", 0) SET @FID = SCOPE_IDENTITY() ");
+            int iEntry = 0;
+            foreach (Model_RedBillInfoSJD2_Item item in inv.items ?? new List<Model_RedBillInfoSJD2_Item>())
+            {
+                decimal dRate;
+                string sRate = decimal.TryParse(item.sl, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out dRate)
+                    ? (dRate * 100).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) : "0";
+                sql.Append("INSERT INTO ICReadInfoEntry (FID, FEntryID, FTaxServicesName, FOpInvModel, FOpInvUnit, FOpInvQty, FOpInvPrice, FOpInvAmount,"
+                    + " FOpInvTaxRate, FOpInvTaxAmount, FJson) VALUES (@FID, " + (++iEntry) + ", "
+                    + Marks(new object[] { item.xmmc, item.ggxh, item.xmdw, item.xmsl, item.xmdj, item.xmje, sRate, item.se, JsonHelper.ObjectToJson(item.taxcode) }, values) + ") ");
+            }
+            sql.Append("END");
+            Access.UpdateExecute(sql.ToString(), values.ToArray());
         }
 
         /// <summary>

@@ -510,12 +510,11 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
                 System.Threading.Thread th = new System.Threading.Thread(delegate ()
                 {
                     ReceviceDtlAuto();
-                    // _frm is assigned only after Start. If the work finishes first, _frm is still
-                    // null here and the dialog is not closed by this line.
+                    // The thread starts once _frm is shown, so this closes the shown dialog.
                     _frm?.Close();
                 });
-                th.Start();
                 _frm = new formReminder(string.Format("正在同步查验后的发票明细，请稍后......"));
+                _frm.Shown += delegate { th.Start(); };
                 _frm.ShowDialog();
             }
             catch (System.Exception ex)
