@@ -35,7 +35,7 @@ namespace Kingdee.K3.Tests
             string[] sums = null;
             string remark = null;
             bool redTag = false;
-            List<string> shown = WithRows(invoice, () => Modal.Answer(() => job.showRedInvoiceForm("{\"FInterID\":\"70\",\"FClassTypeID\":\"1000000\",\"FCurUserID\":\"16394\"}"),
+            List<string> shown = InvoiceTests.WithRows(invoice, () => Modal.Answer(() => job.showRedInvoiceForm("{\"FInterID\":\"70\",\"FClassTypeID\":\"1000000\",\"FCurUserID\":\"16394\"}"),
                 DialogResult.Cancel, form =>
                 {
                     row = Modal.Find<ListViewEx>(form).Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
@@ -50,7 +50,7 @@ namespace Kingdee.K3.Tests
             Assert.Equal(new[] { "-300.00", "-39.00", "-339.00", "(负数)叁佰叁拾玖元整" }, sums);
             Assert.Equal("对应正数发票代码:044001900111 号码:12345678", remark);
             // The tax client opens, gives the next number and finds the original by its code and number.
-            Assert.Equal(new[] { "1", "13", "5" }, PwyClient.Requests.Select(Czlx));
+            Assert.Equal(new[] { "1", "13", "5" }, PwyClient.Requests.Select(InvoiceTests.Czlx));
             Assert.Contains("\"fpdm\":\"044001900111\",\"fphm\":\"12345678\"", PwyClient.Requests.Last());
         }
 
@@ -231,18 +231,6 @@ namespace Kingdee.K3.Tests
         private static Newtonsoft.Json.Linq.JObject Tag(ListViewItem item)
         {
             return Newtonsoft.Json.Linq.JObject.Parse(item.Tag.ToString());
-        }
-
-        private static string Czlx(string request)
-        {
-            return (string)Newtonsoft.Json.Linq.JObject.Parse(request)["czlx"];
-        }
-
-        /// <summary>InvoiceTests' WithRows: the work runs while the host's data component answers these rows to every query.</summary>
-        private static T WithRows<T>(DataTable rows, Func<T> work)
-        {
-            MethodInfo withRows = typeof(InvoiceTests).GetMethod("WithRows", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(typeof(T));
-            return (T)withRows.Invoke(null, new object[] { rows, work });
         }
     }
 }

@@ -130,7 +130,7 @@ namespace Kingdee.K3.Tests
             Assert.Equal("资金平台", MatchMsg.getApplicationName("05064"));
         }
 
-        private static string Czlx(string request)
+        internal static string Czlx(string request)
         {
             return (string)Newtonsoft.Json.Linq.JObject.Parse(request)["czlx"];
         }
@@ -146,7 +146,7 @@ namespace Kingdee.K3.Tests
         }
 
         /// <summary>Runs the work while the host's data component answers these rows to every query.</summary>
-        private static T WithRows<T>(DataTable rows, Func<T> work)
+        internal static T WithRows<T>(DataTable rows, Func<T> work)
         {
             Dictionary<string, Type> types = (Dictionary<string, Type>)typeof(Util)
                 .GetField("progIdTypes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);

@@ -46,7 +46,7 @@ namespace Kingdee.K3.FinARAP.Invoice.Models
         /// <summary>
         /// 内码列表（逗号分隔）写成IN列表的标记，值追加到values；没有有效内码时为NULL
         /// </summary>
-        private static string InList(string sIds, List<object> values)
+        internal static string InList(string sIds, List<object> values)
         {
             List<string> marks = new List<string>();
             foreach (string s in (sIds ?? "").Split(','))

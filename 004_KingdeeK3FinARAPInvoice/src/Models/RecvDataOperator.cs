@@ -54,34 +54,16 @@ namespace Kingdee.K3.FinARAP.Invoice.Models
             get { return new AccessFromCom(); }
         }
 
-        /// <summary>
-        /// 内码列表（逗号分隔）写成IN列表的标记，值追加到values；没有有效内码时为NULL
-        /// </summary>
-        private static string InList(string sIds, List<object> values)
-        {
-            List<string> marks = new List<string>();
-            foreach (string s in (sIds ?? "").Split(','))
-            {
-                long id;
-                if (long.TryParse(s.Trim(), out id))
-                {
-                    marks.Add("{" + values.Count + "}");
-                    values.Add(id);
-                }
-            }
-            return marks.Count == 0 ? "NULL" : string.Join(",", marks.ToArray());
-        }
-
         private static DataTable Query(string sql, string sIds, params object[] more)
         {
             List<object> values = new List<object>(more);
-            return Access.GetDataTable(sql.Replace("@IDS", InList(sIds, values)), values.ToArray());
+            return Access.GetDataTable(sql.Replace("@IDS", DataOperator.InList(sIds, values)), values.ToArray());
         }
 
         private static void Execute(string sql, string sIds, params object[] more)
         {
             List<object> values = new List<object>(more);
-            Access.UpdateExecute(sql.Replace("@IDS", InList(sIds, values)), values.ToArray());
+            Access.UpdateExecute(sql.Replace("@IDS", DataOperator.InList(sIds, values)), values.ToArray());
         }
 
         /// <summary>
