@@ -76,7 +76,7 @@ namespace Kingdee.K3.Tests
                 }));
                 string saved = HostCalls.All.Last(c => c.StartsWith("CDataAccess.UpdateExecute"));
                 Assert.Contains("SET FValue='1' WHERE FCategory='CashMonitor' and FKey='Fetch_FromXJGL'", saved);
-                Assert.Contains("SET FValue='0_0$' WHERE FCategory='CashMonitor' and FKey='Fetch_SafeAmount'", saved);
+                Assert.Contains("SET FValue='0_0$1000_5000$' WHERE FCategory='CashMonitor' and FKey='Fetch_SafeAmount'", saved);
                 Assert.Equal("0", Find<TextBox>(main, "txtSafeAmounts").Text);
 
                 HostCalls.Clear();
@@ -110,10 +110,10 @@ namespace Kingdee.K3.Tests
                 Assert.Contains(HostCalls.All, c => c.StartsWith("CDataAccess.GetDataSet") && c.Contains("t_RP_Plan_Ap") && c.Contains("t_currency.FCurrencyID = N'1'"));
 
                 HostCalls.Clear();
-                List<string> shown = Click(main, "AlarmSetting", Press<FrmSCAlarmSetting>("btnSave", f => Find<DataGridView>(f, "dgvYi").Rows.Add("1-30天", "30")));
+                List<string> shown = Click(main, "AlarmSetting", Press<FrmSCAlarmSetting>("btnSave", f => Find<DataGridView>(f, "dgvYi").Rows.Add("61-90天", "90")));
                 Assert.Contains("保存设置成功！", shown);
                 Assert.Contains("CDataAccess.UpdateExecute(delete from t_ar_scalarmsetting where FRP='P')", HostCalls.All);
-                Assert.Contains("CDataAccess.UpdateExecute(insert into t_ar_scalarmsetting (FRP,FGroupName,FDays,FColor,FExpire) values('P','1-30天',30,-1,1))", HostCalls.All);
+                Assert.Contains("CDataAccess.UpdateExecute(insert into t_ar_scalarmsetting (FRP,FGroupName,FDays,FColor,FExpire) values('P','61-90天',90,-1,1))", HostCalls.All);
             }
         }
 
@@ -250,8 +250,7 @@ namespace Kingdee.K3.Tests
 
         /// <summary>
         /// The host's part: ctlCapitalMain with the host window's handle, one page, placed in the
-        /// window and shown. The stand-in account has no currencies, so a page that needs one is
-        /// given it in its currency box, as a user would pick it.
+        /// window and shown; a currency of the account is picked in its box, as a user would pick it.
         /// </summary>
         private static ctlCapitalMain Open(Form window, Action<ctlCapitalMain> initPage, string currencyId = null)
         {
@@ -270,9 +269,7 @@ namespace Kingdee.K3.Tests
         {
             if (currencyId == null)
                 return;
-            ComboBox currency = Find<ComboBox>(page, "cboCurrency");
-            currency.Items.Add(new ComboBoxItem("RMB", currencyId));
-            currency.SelectedIndex = 0;
+            Select(Find<ComboBox>(page, "cboCurrency"), currencyId);
         }
 
         /// <summary>Every menu and toolbar item is one of the platform's MenuLists, named by its key.</summary>

@@ -24,11 +24,11 @@ namespace Kingdee.K3.Tests
         }
 
         [Fact]
-        public void AccessFromComSendsTheStatementAndReturnsAnEmptyTable()
+        public void AccessFromComSendsTheStatementAndReturnsItsRows()
         {
-            DataTable table = new AccessFromCom().GetDataTable("select 1");
-            Assert.Equal(0, table.Rows.Count);
-            Assert.Contains("CDataAccess.GetDataSet(select 1)", HostCalls.All);
+            DataTable table = new AccessFromCom().GetDataTable("SELECT FName FROM t_Currency WHERE FCurrencyID = 1000");
+            Assert.Equal("美元", table.Rows.Cast<DataRow>().Single()["FName"]);
+            Assert.Contains("CDataAccess.GetDataSet(SELECT FName FROM t_Currency WHERE FCurrencyID = 1000)", HostCalls.All);
         }
 
         [Fact]

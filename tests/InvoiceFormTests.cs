@@ -70,6 +70,8 @@ namespace Kingdee.K3.Tests
             Assert.Contains(HostCalls.All, c => c.Contains("UPDATE t_SystemProfile SET FValue = N'1' WHERE FCategory = 'EI' AND FKey = N'EnableAlive'"));
             Assert.Contains(HostCalls.All, c => c.Contains("UPDATE t_SystemProfile SET FValue = N'ws://localhost:9000/alive/' WHERE FCategory = 'EI' AND FKey = N'WssDomain'"));
             Assert.Equal("1", RecvConstInfo.EnableAlive);
+            // The account lasts for the run: the other jobs run without the keep-alive mode.
+            new CDataAccess().UpdateExecute("UPDATE t_SystemProfile SET FValue = '0' WHERE FCategory = 'EI' AND FKey = 'EnableAlive'");
         }
 
         [Fact]

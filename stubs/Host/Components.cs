@@ -1,7 +1,8 @@
 // Stand-in for the accounting client's COM components, found by ProgID: each call is written as one
-// `host: Class.Member(args)` line to standard error and kept in HostCalls. There is no account
-// database here: queries answer an empty recordset and statements run nothing; the user comes from
-// App.config; translation returns the text as given; rights are granted; lookups choose nothing.
+// `host: Class.Member(args)` line to standard error and kept in HostCalls. The account database is
+// the SQLite account of Account.cs: Account.sql (base data and a small set of business rows) runs at
+// each start, and rows are added by editing it. The user comes from App.config; translation returns
+// the text as given; rights are granted; lookups choose nothing.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -59,18 +60,22 @@ namespace Host
         public object GetDataSet(object sql)
         {
             HostCalls.Log("CDataAccess.GetDataSet", sql);
-            return new ADODB.Recordset(new DataTable());
+            return new ADODB.Recordset(Account.Run(Convert.ToString(sql)));
         }
 
         public object UpdateExecute(object sql)
         {
             HostCalls.Log("CDataAccess.UpdateExecute", sql);
+            Account.Run(Convert.ToString(sql));
             return null;
         }
 
+        /// <summary>The user's saved data (a filter scheme list) under its category and key, in T_USERPROFILE.</summary>
         public void SaveUserProfileForNET(object userId, object category, object key, object data)
         {
             HostCalls.Log("CDataAccess.SaveUserProfileForNET", userId, category, key, data);
+            Account.Run("DELETE FROM T_USERPROFILE WHERE FUserID = @p0 AND FCategory = @p1 AND FKey = @p2;"
+                + " INSERT INTO T_USERPROFILE (FUserID, FCategory, FKey, FData) VALUES (@p0, @p1, @p2, @p3)", userId, category, key, data);
         }
     }
 
@@ -130,16 +135,28 @@ namespace Host
     [ProgId("K3CommonDataAccess.CFinProxy")]
     public class CFinProxy
     {
+        /// <summary>The period's closing balances of the accounts numbered from acctStart to acctEnd, in the currency (0: all).</summary>
         public object GetCurrentBalanceSheet(object currency, object year, object period, object acctStart, object acctEnd)
         {
             HostCalls.Log("CFinProxy.GetCurrentBalanceSheet", currency, year, period, acctStart, acctEnd);
-            return new ADODB.Recordset(new DataTable());
+            return new ADODB.Recordset(Account.Run("SELECT a.FNumber, a.FName, SUM(b.FEndBalanceFor) AS FYe, SUM(b.FEndBalance) AS FYeB"
+                + " FROM t_Balance b INNER JOIN t_Account a ON a.FAccountID = b.FAccountID WHERE b.FYear = @p1 AND b.FPeriod = @p2"
+                + " AND (@p0 = '0' OR b.FCurrencyID = @p0) AND a.FNumber BETWEEN @p3 AND @p4 GROUP BY a.FNumber, a.FName ORDER BY a.FNumber",
+                currency, year, period, acctStart, acctEnd));
         }
 
+        /// <summary>
+        /// The cash position of the period: one row per currency of the cash and bank accounts (FYe in the currency,
+        /// FYeB in the local one), then the total row; currency 0 lists every currency.
+        /// </summary>
         public object GetCurrentZjtcbList(object year, object period, object currency)
         {
             HostCalls.Log("CFinProxy.GetCurrentZjtcbList", year, period, currency);
-            return new ADODB.Recordset(new DataTable());
+            const string cash = " FROM t_Balance b INNER JOIN t_Account a ON a.FAccountID = b.FAccountID INNER JOIN t_Currency c ON c.FCurrencyID = b.FCurrencyID"
+                + " WHERE (a.FIsCash = 1 OR a.FIsBank = 1) AND b.FYear = @p0 AND b.FPeriod = @p1 AND (@p2 = '0' OR b.FCurrencyID = @p2)";
+            return new ADODB.Recordset(Account.Run("SELECT * FROM (SELECT c.FName, SUM(b.FEndBalanceFor) AS FYe, SUM(b.FEndBalance) AS FYeB" + cash
+                + " GROUP BY c.FCurrencyID, c.FName ORDER BY c.FCurrencyID) UNION ALL SELECT '合计', SUM(b.FEndBalanceFor), SUM(b.FEndBalance)" + cash,
+                year, period, currency));
         }
 
         public bool ShowK3Bill(params object[] args)
@@ -151,7 +168,9 @@ namespace Host
         public string LoadUserProfile(object category, object key)
         {
             HostCalls.Log("CFinProxy.LoadUserProfile", category, key);
-            return string.Empty;
+            DataTable rows = Account.Run("SELECT CAST(FData AS varchar) FROM T_USERPROFILE WHERE FUserID = @p0 AND FCategory = @p1 AND FKey = @p2",
+                new CCurrLoginInfo().UserID, category, key);
+            return rows.Rows.Count > 0 ? Convert.ToString(rows.Rows[0][0]) : string.Empty;
         }
 
         public void DoPushOldBill(params object[] args) { HostCalls.Log("CFinProxy.DoPushOldBill", args); }

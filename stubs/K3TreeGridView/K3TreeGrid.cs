@@ -22,10 +22,69 @@ namespace K3TreeGridView
         public bool IsFullExpandCollapse { get; set; }
 
         public bool ShowLines { get; set; }
+
+        /// <summary>The rows, read by index as they stand (as in .NET), so that a loop meets the rows it inserts.</summary>
+        public new K3TreeGridRowCollection Rows
+        {
+            get { return (K3TreeGridRowCollection)base.Rows; }
+        }
+
+        protected override DataGridViewRowCollection CreateRowsInstance()
+        {
+            return new K3TreeGridRowCollection(this);
+        }
+    }
+
+    public class K3TreeGridRowCollection : DataGridViewRowCollection
+    {
+        public K3TreeGridRowCollection(DataGridView grid)
+            : base(grid)
+        {
+        }
+
+        public new System.Collections.IEnumerator GetEnumerator()
+        {
+            for (int i = 0; i < Count; i++)
+                yield return this[i];
+        }
+
+        /// <summary>Inserts a new node with the grid's cells (Mono's copy is a plain row, whose cells can't be replaced).</summary>
+        public new void InsertCopy(int indexSource, int indexDestination)
+        {
+            K3TreeGridNode node = new K3TreeGridNode();
+            node.CreateCells(DataGridView);
+            Insert(indexDestination, node);
+        }
     }
 
     public class K3TreeGridNode : DataGridViewRow
     {
+        protected override DataGridViewCellCollection CreateCellsInstance()
+        {
+            return new K3TreeGridCellCollection(this);
+        }
+    }
+
+    /// <summary>
+    /// A node's cells, one per column. Mono's indexer setter inserts the new cell beside the one it replaces, so that
+    /// the cells after it are met by the wrong names; an insert into a full row replaces the cell, as in .NET.
+    /// </summary>
+    public class K3TreeGridCellCollection : DataGridViewCellCollection
+    {
+        private readonly DataGridViewRow row;
+
+        public K3TreeGridCellCollection(DataGridViewRow row)
+            : base(row)
+        {
+            this.row = row;
+        }
+
+        public override void Insert(int index, DataGridViewCell dataGridViewCell)
+        {
+            if (row.DataGridView != null && Count >= row.DataGridView.Columns.Count)
+                RemoveAt(index);
+            base.Insert(index, dataGridViewCell);
+        }
     }
 
     public class K3TreeGridNodeCollection

@@ -888,7 +888,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 // keeps its previous or default value.
                 if (decCurBalance < cmm.dSafeAmounts)
                 {
-                    string strDateEnd = this.ItemGrid.Rows[this.ItemGrid.CurrentCell.RowIndex].Cells["FDateEnd"].Value.ToString();
+                    string strDateEnd = Convert.ToString(this.ItemGrid.Rows[this.ItemGrid.CurrentCell.RowIndex].Cells["FDateEnd"].Value);
                     decimal decCurFlowIn = 0;
                     decimal decCurFlowOut = 0;
                     // Inflows and outflows are summed from the first row through the selected row,
