@@ -101,6 +101,28 @@ namespace Kingdee.K3.Tests
         }
 
         [Fact]
+        public void SalesReconciliationUpdatesConfirmsAndUnconfirmsATickedLine()
+        {
+            using (Form window = new Form())
+            {
+                ctlCapitalMain main = Open(window, m => m.initPageSalesReconciliation());
+                DataGridView grid = Find<DataGridView>(main, "ItemGrid");
+                Func<string[]> states = () => grid.Rows.Cast<DataGridViewRow>().Where(r => r.Cells["FBillNo"].Value != null)
+                    .Select(r => r.Cells["FBillNo"].Value + " " + r.Cells["FReconStatus"].Value + " " + r.Cells["FConfirmQty"].Value).ToArray();
+                Tick(grid, "XOUT000002");
+                Click(main, "mnuUpdateNullData", null);
+                Assert.Equal(new[] { "将进行整单对账确认，是否继续？", "确认对账信息成功！" }, Click(main, "mnuConfirm", null));
+                Select(Find<ComboBox>(main, "cboStatus"), "2");
+                Modal.Answer(Find<Button>(main, "btnSearch").PerformClick);
+                Assert.Equal(new[] { "XOUT000002 已对账 5", "XOUT000001 未对账 " }, states());
+
+                Tick(grid, "XOUT000002");
+                Assert.Equal(new[] { "是否取消确认？", "取消确认成功！" }, Click(main, "mnuUnConfirm", null));
+                Assert.Equal(new[] { "XOUT000002 未对账 ", "XOUT000001 未对账 " }, states());
+            }
+        }
+
+        [Fact]
         public void PurchasePaymentSavesTheAlarmSettings()
         {
             using (Form window = new Form())
@@ -130,12 +152,14 @@ namespace Kingdee.K3.Tests
                 Find<ComboBox>(form, "cboDate").SelectedIndex = 4;
                 Find<DateTimePicker>(form, "dtpDateEnd").Value = DateTime.Today.AddDays(20);
                 Select(Find<ComboBox>(form, "cboPeriod"), "1");
-                Modal.Answer(Find<Button>(form, "btnSearch").PerformClick);
+                Assert.Empty(Modal.Answer(Find<Button>(form, "btnSearch").PerformClick));
 
                 DataGridView grid = Find<DataGridView>(form, "ItemGrid");
                 DateTime today = DateTime.Today;
                 Func<int, int, string> week = (from, to) => today.AddDays(from).ToString("yyyy-MM-dd") + "-" + today.AddDays(to).ToString("yyyy-MM-dd");
                 Assert.Equal(new[] { "期初", week(1, 7), week(8, 14), week(15, 20), "合计" }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["FIndexOne"].Value)));
+                // The account's funds (241,000.00) are under its safe amount (300,000).
+                Assert.Contains("预计资金余额241,000.00元,低于安全资金", Find<TextBox>(form, "txtHint").Text);
             }
         }
 
@@ -309,6 +333,14 @@ namespace Kingdee.K3.Tests
                 wait.Start();
                 return true;
             };
+        }
+
+        /// <summary>Clicks the tick box of the bill's line, as a user would.</summary>
+        private static void Tick(DataGridView grid, string billNo)
+        {
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["FBillNo"].Value) == billNo);
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["FSel"].Index, row.Index) });
         }
 
         private static void Select(ComboBox box, string value)

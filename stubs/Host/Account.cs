@@ -84,7 +84,7 @@ namespace Host
                                 {
                                     object[] row = new object[reader.FieldCount];
                                     reader.GetValues(row);
-                                    table.Rows.Add(Array.ConvertAll(row, v => v is double ? (object)Convert.ToDecimal(v) : v is long ? (object)Convert.ToInt32(v) : v));
+                                    table.Rows.Add(Array.ConvertAll(row, v => v is double ? (object)Convert.ToDecimal(v) : v is long && (long)v == (int)(long)v ? (object)(int)(long)v : v));
                                 }
                             } while (reader.NextResult());
                         }

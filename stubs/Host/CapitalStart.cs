@@ -19,7 +19,7 @@ namespace Host
             if (args[0] == "Platform" && args.Length > 1)
             {
                 string[] platformArgs = args.Length > 2 ? args.Skip(2).ToArray() : null;
-                // The forecast detail also takes its rows: the stand-in account has none.
+                // The forecast detail takes its rows from the forecast that opens it: by key it has none.
                 using (frmCapitalPlatform form = new frmCapitalPlatform(args[1], platformArgs, new DataTable()))
                 {
                     form.ShowDialog();

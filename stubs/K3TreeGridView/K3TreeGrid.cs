@@ -115,8 +115,10 @@ namespace K3TreeGridView
             return node;
         }
 
+        /// <summary>Clears the rows; an edit in progress ends unsaved, as .NET ends an unchanged one (Mono would write its text back).</summary>
         public void Clear()
         {
+            grid.CancelEdit();
             grid.Rows.Clear();
         }
     }
