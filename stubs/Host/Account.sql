@@ -23,7 +23,7 @@ CREATE TABLE t_AR_SendReport (FSendDate datetime, FID int, FSendType int, FSendS
 CREATE TABLE t_AR_SendReportEntry (FID int, FSendEntryID int, FSendClassID int);
 CREATE TABLE t_AuxItem (FName varchar(255), FNumber varchar(255), FItemid int);
 CREATE TABLE t_Balance (FAccountID int, FYear int, FPeriod int, FCurrencyID int, FEndBalanceFor varchar(255), FEndBalance decimal(28,10));
-CREATE TABLE t_billLogEntry (FBillID int, FSerNumber varchar(255), FInvoiceNo varchar(255), FInvoiceTime datetime, FInvoiceCode varchar(255), FTax decimal(28,10), FSum decimal(28,10), FSumTax decimal(28,10), FEleURL varchar(255), FClassTypeID int, FBillType int, FInvoiceType int, FUserName varchar(255), FMakeInvTime datetime, FOperType int);
+CREATE TABLE t_billLogEntry (FBillID int, FSerNumber varchar(255), FInvoiceNo varchar(255), FInvoiceTime datetime, FInvoiceCode varchar(255), FTax decimal(28,10), FSum decimal(28,10), FSumTax decimal(28,10), FEleURL varchar(255), FClassTypeID int, FBillType int, FInvoiceType int, FUserName varchar(255), FMakeInvTime datetime, FOperType int, FBillNo varchar(255));
 CREATE TABLE t_Currency (FCurrencyID int, FNumber varchar(255), FName varchar(255), FOperator varchar(255), FExchangeRate decimal(28,10), FScale int, FFixRate decimal(28,10), FBrNo varchar(255), FControl varchar(255), FDeleted int, FModifyTime datetime, FSystemType int, UUID varchar(255), FClassTypeID int);
 CREATE TABLE t_CustMeterialMap (FPolicy varchar(255), FInvMeterName varchar(255), FInvMeterSpec varchar(255), FTaxCode varchar(255), FMeterialCode varchar(255), FCustomer varchar(255));
 CREATE TABLE t_Department (FItemID int, FNumber varchar(255), FName varchar(255));
@@ -82,8 +82,7 @@ INSERT INTO t_SystemProfile (FCategory, FKey, FValue) VALUES
  ('CashMonitor', 'Fetch_SafeAmount', '0_300000$1000_5000$'),
  ('EI', 'IsZdyt', '1'), ('EI', 'EnableAlive', '0'), ('EI', 'qymc', '演示科技有限公司'), ('EI', 'swdjhm', '91110000000000000X'), ('EI', 'ECommerceClient', '');
 INSERT INTO t_RP_SystemProfile (FCategory, FKey, FValue) VALUES
- ('ARP', 'FARCurYear', '2026'), ('ARP', 'FARCurPeriod', '12'), ('ARP', 'FAPCurYear', '2026'), ('ARP', 'FAPCurPeriod', '12'),
- ('ARP', 'FARStartYear', '2026'), ('ARP', 'FARStartPeriod', '1'), ('ARP', 'FAPStartYear', '2026'), ('ARP', 'FAPStartPeriod', '1');
+ ('ARP', 'FARCurYear', '2026'), ('ARP', 'FARCurPeriod', '12'), ('ARP', 'FAPCurYear', '2026'), ('ARP', 'FAPCurPeriod', '12');
 INSERT INTO T_PeriodDate (FYear, FPeriod, FStartDate, FEndDate) VALUES
  (2026, 10, '2026-10-01', '2026-10-31'), (2026, 11, '2026-11-01', '2026-11-30'), (2026, 12, '2026-12-01', '2026-12-31'), (2027, 1, '2027-01-01', '2027-01-31');
 INSERT INTO t_ItemClass (FItemClassID, FName) VALUES (1, '客户'), (2, '部门'), (3, '职员'), (8, '供应商');
@@ -115,7 +114,7 @@ INSERT INTO t_Stock (FItemID, FNumber, FName, FIncludeAccounting) VALUES (601, '
 INSERT INTO t_SubMessage (FInterID, FID, FName, FTypeID, FDeleted) VALUES (101, 'FS01', '赊销', 101, 0), (252, 'CG01', '赊购', 162, 0), (14036, 'JH01', 'MTS计划模式', 22, 0);
 INSERT INTO t_PayColCondition (FID, FName) VALUES (1, '月结30天');
 INSERT INTO t_PayColConditionEntry (FID, FName) VALUES (1, '月结30天');
--- Sales invoices (1000000 VAT, 1000002 ordinary), an other receivable bill in USD and an opening balance, with their
+-- Sales invoices (1000000 ordinary, 1000002 VAT), an other receivable bill in USD and an opening balance, with their
 -- receivable plan lines; the first plan line of 1001 and the opening balance are overdue.
 INSERT INTO ICSale (FInterID, FBillNo, FClassTypeID, FTranType, FDate, FFincDate, FCustID, FItemClassID, FCurrencyID, FExchangeRate, FExchangeRateType,
  FDeptID, FEmpID, FBillerID, FCheckerID, FPosterID, FCussentAcctID, FPayCondition, FSettleID, FSaleStyle, FArApStatus, FSubSystemID, FCancellation,
@@ -145,7 +144,7 @@ INSERT INTO t_RP_Plan_Ar (FDetailID, FInterID, FEntryID, FBillID, FIsInit, FDate
  (3, 1002, 1, 0, 0, '2027-01-10', 11300, 11300, 11300, 11300),
  (4, 0, 1, 2001, 0, '2026-12-20', 14200, 2000, 14200, 2000),
  (5, 3001, 1, 0, 1, '2026-10-31', 8000, 8000, 8000, 8000);
--- Purchase invoices (1000003 VAT, 1000004 ordinary), the other payable bill and the opening payable, with their payable plan lines.
+-- Purchase invoices (1000003 ordinary, 1000004 VAT), the other payable bill and the opening payable, with their payable plan lines.
 INSERT INTO ICPurchase (FInterID, FBillNo, FClassTypeID, FTranType, FDate, FFincDate, FSupplyID, FItemClassID, FCurrencyID, FExchangeRate, FExchangeRateType,
  FDeptID, FEmpID, FBillerID, FCheckerID, FPosterID, FCussentAcctID, FPayCondition, FPOStyle, FArApStatus, FCancellation, FLockBill, FJSBillNo, FCompactNo, FNote) VALUES
  (5001, 'CGFP000001', 1000003, 75, '2026-11-25', '2026-11-25', 201, 8, 1, 1, 1, 302, 402, 16394, 16394, 0, 2202, 1, 252, 1, 0, 0, '', 'CG-2026-021', ''),
@@ -166,7 +165,8 @@ INSERT INTO t_RP_NewReceiveBill (FBillID, FNumber, FClassTypeID, FClassTypeID_cn
  (6002, 'XJSK000001', 0, 1006004, '2026-12-12', 101, 1, 1, 0, '', '', '', '现金收款', 5000, 5000, 0);
 INSERT INTO t_RP_NewReceiveBillEntry (FBillID, FEntryID, FID_SRC, FClassID_SRC, FAmountFor, FAmount, FCheckAmountFor, FCheckAmount) VALUES
  (6001, 1, 5001, 1000003, 10000, 10000, 0, 0);
--- Sales outbound (21) and purchase inbound (1) bills for the reconciliation platforms and the forecast.
+-- Sales outbound (21) and purchase inbound (1) bills for the reconciliation platforms and the forecast; 4001 and 4101
+-- are invoiced by 1001 and 5001, 4002 and 4102 not yet.
 INSERT INTO ICStockBill (FInterID, FBillNo, FTranType, FDate, FSettleDate, FSupplyID, FDeptID, FEmpID, FBillerID, FCheckerID, FCheckDate, FCancellation, FCurrencyID,
  FROB, FStatus, FHookStatus, FSaleStyle, FPOStyle, FPOMode, FMarketingStyle, FOrgBillInterID, FPayCondition, FExplanation, FPOOrdBillNo, FVchInterID) VALUES
  (4001, 'XOUT000001', 21, '2026-12-03', '2026-12-18', 101, 301, 401, 16394, 16394, '2026-12-03', 0, 1, 1, 1, 0, 101, 0, 0, 0, 0, 1, '', '', 0),
