@@ -11,6 +11,8 @@ namespace Host
         public static int Main(string[] args)
         {
             Application.EnableVisualStyles();
+            // Excel is installed beside the host: its stand-in is loaded, so that its ProgID is found as a registered one would be.
+            System.Reflection.Assembly.Load("Microsoft.Office.Interop.Excel");
             // An error in a plug-in is written out and the window stays, as in the accounting client.
             Application.ThreadException += delegate (object sender, System.Threading.ThreadExceptionEventArgs e)
             {
