@@ -76,11 +76,14 @@ namespace Host
                             command.Parameters.Add(new SqliteParameter("@p" + i, values[i]));
                         using (SqliteDataReader reader = command.ExecuteReader())
                         {
+                            // Every statement of the batch runs; the rows are those of the first that answers columns.
                             do
                             {
-                                for (int i = 0; i < reader.FieldCount && table.Columns.Count < reader.FieldCount; i++)
+                                if (table.Columns.Count > 0 || reader.FieldCount == 0)
+                                    continue;
+                                for (int i = 0; i < reader.FieldCount; i++)
                                     table.Columns.Add(table.Columns.Contains(reader.GetName(i)) ? reader.GetName(i) + i : reader.GetName(i), typeof(object));
-                                while (table.Columns.Count > 0 && reader.Read())
+                                while (reader.Read())
                                 {
                                     object[] row = new object[reader.FieldCount];
                                     reader.GetValues(row);
