@@ -7,6 +7,8 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Host;
+using Kingdee.K3.COMMON.DataAccess;
+using Kingdee.K3.COMMON.Utils;
 using Kingdee.K3.FIN.ARAP.Capital.DotNetCom;
 using Kingdee.K3.FIN.ARAP.Capital.MainForm;
 using Kingdee.K3.FIN.ARAP.Capital.Models;
@@ -119,6 +121,12 @@ namespace Kingdee.K3.Tests
                 Tick(grid, "XOUT000002");
                 Assert.Equal(new[] { "是否取消确认？", "取消确认成功！" }, Click(main, "mnuUnConfirm", null));
                 Assert.Equal(new[] { "XOUT000002 未对账 ", "XOUT000001 未对账 " }, states());
+
+                // No bill is reconciled now; the select-all box ticks the empty list.
+                Select(Find<ComboBox>(main, "cboStatus"), "1");
+                Modal.Answer(Find<Button>(main, "btnSearch").PerformClick);
+                Assert.Empty(states());
+                Modal.Find<CheckBox>(grid).Checked = true;
             }
         }
 
@@ -136,6 +144,45 @@ namespace Kingdee.K3.Tests
                 Assert.Contains("保存设置成功！", shown);
                 Assert.Contains("CDataAccess.UpdateExecute(delete from t_ar_scalarmsetting where FRP='P')", HostCalls.All);
                 Assert.Contains("CDataAccess.UpdateExecute(insert into t_ar_scalarmsetting (FRP,FGroupName,FDays,FColor,FExpire) values('P','61-90天',90,-1,1))", HostCalls.All);
+            }
+        }
+
+        [Fact]
+        public void PurchasePaymentEndorsesANoteWithTheTickedPaymentApplicationInItsCurrency()
+        {
+            using (Form window = new Form())
+            {
+                ctlCapitalMain main = Open(window, m => m.initPagePurchasePayment(), "1");
+                Tick(Find<DataGridView>(main, "ItemGrid"), "CGFP000001", "BillNoHide", "Selected");
+
+                // CGFP000001 has two payment applications: FKSQ000002 of 1,000 USD, listed first, and FKSQ000001 of
+                // 10,000 RMB; only the second is ticked.
+                frmPayApplyBill apply = null;
+                Func<Form, bool> option = Press<frmPaymentNoteOption>("btnOk", f => Find<RadioButton>(f, "rdoRecieveNote").Checked = true);
+                Func<Form, bool> applications = Press<frmPayApplyBill>("btnOK", f =>
+                {
+                    apply = f;
+                    Find<DataGridView>(f, "dgvApplyBill").Rows[0].Cells["colSelect"].Value = false;
+                });
+                HostCalls.Clear();
+                Click(main, "Bill", f => option(f) || applications(f));
+
+                Assert.Contains(HostCalls.All, c => c.StartsWith("CFinProxy.ShowBosList(1000554"));
+                Assert.Equal(1, apply.vctApply.Size);
+                Assert.Equal("1", ((KFO.Dictionary)apply.vctApply[1]).GetValue("FCurrencyIDID"));
+            }
+        }
+
+        [Fact]
+        public void SalesCollectionLogsTheTickedBillItLinksTo()
+        {
+            using (Form window = new Form())
+            {
+                ctlCapitalMain main = Open(window, m => m.initPageSalesCollection(), "1");
+                Tick(Find<DataGridView>(main, "ItemGrid"), "XSFP000002", "BillNoHide", "Selected");
+                HostCalls.Clear();
+                Click(main, "toolLianCha", null);
+                Assert.Contains("CLog.WriteLog(AR2000, 5, 联查-单据号码：XSFP000002)", HostCalls.All);
             }
         }
 
@@ -160,6 +207,22 @@ namespace Kingdee.K3.Tests
                 Assert.Equal(new[] { "期初", week(1, 7), week(8, 14), week(15, 20), "合计" }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["FIndexOne"].Value)));
                 // The account's funds (241,000.00) are under its safe amount (300,000).
                 Assert.Contains("预计资金余额241,000.00元,低于安全资金", Find<TextBox>(form, "txtHint").Text);
+
+                // A receivable plan due on the 15th day after the first is an inflow of the third week.
+                Func<decimal[]> inflows = () => grid.Rows.Cast<DataGridViewRow>().Select(r => Util.DbDecimal(r.Cells["FFlowIn"].Value, 0)).ToArray();
+                decimal[] before = inflows();
+                AccessFromCom account = new AccessFromCom();
+                account.UpdateExecute("INSERT INTO t_RP_Plan_Ar (FDetailID, FInterID, FEntryID, FBillID, FIsInit, FDate, FAmount, FAmountFor, FRemainAmount, FRemainAmountFor)"
+                    + " VALUES (99, 1001, 1, 0, 0, {0}, 777, 777, 777, 777)", today.AddDays(16).ToString("yyyy-MM-dd"));
+                try
+                {
+                    Modal.Answer(Find<Button>(form, "btnSearch").PerformClick);
+                }
+                finally
+                {
+                    account.UpdateExecute("DELETE FROM t_RP_Plan_Ar WHERE FDetailID = 99");
+                }
+                Assert.Equal(new decimal[] { 0, 0, 0, 777, 777 }, inflows().Zip(before, (after, was) => after - was));
             }
         }
 
@@ -336,11 +399,11 @@ namespace Kingdee.K3.Tests
         }
 
         /// <summary>Clicks the tick box of the bill's line, as a user would.</summary>
-        private static void Tick(DataGridView grid, string billNo)
+        private static void Tick(DataGridView grid, string billNo, string billColumn = "FBillNo", string tickColumn = "FSel")
         {
-            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["FBillNo"].Value) == billNo);
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[billColumn].Value) == billNo);
             typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["FSel"].Index, row.Index) });
+                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns[tickColumn].Index, row.Index) });
         }
 
         private static void Select(ComboBox box, string value)

@@ -158,13 +158,15 @@ INSERT INTO t_RP_Plan_Ap (FDetailID, FInterID, FEntryID, FBillID, FIsInit, FDate
  (12, 5002, 1, 0, 0, '2027-01-05', 5650, 5650, 5650, 5650),
  (13, 0, 1, 2002, 0, '2026-12-25', 3550, 500, 3550, 500),
  (14, 3002, 1, 0, 1, '2026-11-15', 4000, 4000, 4000, 4000);
--- A payment application (1000040) of 10000 against 5001, unpaid; an unposted receipt (cash 1006004) of 5000.
+-- Two payment applications (1000040) against 5001, unpaid: 10000 in RMB and 1000 in USD; an unposted receipt (cash
+-- 1006004) of 5000.
 INSERT INTO t_RP_NewReceiveBill (FBillID, FNumber, FClassTypeID, FClassTypeID_cn, FDate, FCustomer, FCurrencyID, FExchangeRate, FPayType, FRPBank, FBankAcct,
  FBankAcctName, FExplanation, FAmount_CN, FAmountFor_CN, FAccountingStatus) VALUES
  (6001, 'FKSQ000001', 1000040, 0, '2026-12-11', 201, 1, 1, 0, '工商银行', '6222000011112222', '南方材料有限公司', '首付款', 0, 0, 1),
- (6002, 'XJSK000001', 0, 1006004, '2026-12-12', 101, 1, 1, 0, '', '', '', '现金收款', 5000, 5000, 0);
+ (6002, 'XJSK000001', 0, 1006004, '2026-12-12', 101, 1, 1, 0, '', '', '', '现金收款', 5000, 5000, 0),
+ (6003, 'FKSQ000002', 1000040, 0, '2026-12-12', 201, 1000, 7.1, 0, '中国银行', '6216000033334444', '南方材料有限公司', '进口配件款', 0, 0, 1);
 INSERT INTO t_RP_NewReceiveBillEntry (FBillID, FEntryID, FID_SRC, FClassID_SRC, FAmountFor, FAmount, FCheckAmountFor, FCheckAmount) VALUES
- (6001, 1, 5001, 1000003, 10000, 10000, 0, 0);
+ (6001, 1, 5001, 1000003, 10000, 10000, 0, 0), (6003, 1, 5001, 1000003, 1000, 7100, 0, 0);
 -- Sales outbound (21) and purchase inbound (1) bills for the reconciliation platforms and the forecast; 4001 and 4101
 -- are invoiced by 1001 and 5001, 4002 and 4102 not yet.
 INSERT INTO ICStockBill (FInterID, FBillNo, FTranType, FDate, FSettleDate, FSupplyID, FDeptID, FEmpID, FBillerID, FCheckerID, FCheckDate, FCancellation, FCurrencyID,

@@ -147,15 +147,18 @@ namespace Host
 
         /// <summary>
         /// The cash position of the period: one row per cash or bank account and currency (code, name, currency, bank,
-        /// bank account, FYe in the currency, FYeB in the local one), then the total row; currency 0 lists every currency.
+        /// bank account, FYe in the currency, FYeB in the local one), each currency's subtotal row after its accounts, then the
+        /// total row; currency 0 lists every currency.
         /// </summary>
         public object GetCurrentZjtcbList(object year, object period, object currency)
         {
             HostCalls.Log("CFinProxy.GetCurrentZjtcbList", year, period, currency);
             const string cash = " FROM t_Balance b INNER JOIN t_Account a ON a.FAccountID = b.FAccountID INNER JOIN t_Currency c ON c.FCurrencyID = b.FCurrencyID"
                 + " WHERE (a.FIsCash = 1 OR a.FIsBank = 1) AND b.FYear = @p0 AND b.FPeriod = @p1 AND (@p2 = '0' OR b.FCurrencyID = @p2)";
-            return new ADODB.Recordset(Account.Run("SELECT * FROM (SELECT a.FNumber AS FKmdm, a.FName AS FKmmc, c.FName AS FBb, a.FBankName AS FYhmc,"
-                + " a.FBankAccount AS FYhzh, b.FEndBalanceFor AS FYe, b.FEndBalance AS FYeB" + cash + " ORDER BY a.FNumber, c.FCurrencyID)"
+            const string rows = "SELECT a.FNumber AS FKmdm, a.FName AS FKmmc, c.FName AS FBb, a.FBankName AS FYhmc, a.FBankAccount AS FYhzh,"
+                + " b.FEndBalanceFor AS FYe, b.FEndBalance AS FYeB, c.FCurrencyID AS FKey, 0 AS FSubtotal" + cash
+                + " UNION ALL SELECT '小计', '', c.FName, '', '', SUM(b.FEndBalanceFor), SUM(b.FEndBalance), c.FCurrencyID, 1" + cash + " GROUP BY c.FCurrencyID, c.FName";
+            return new ADODB.Recordset(Account.Run("SELECT * FROM (SELECT FKmdm, FKmmc, FBb, FYhmc, FYhzh, FYe, FYeB FROM (" + rows + ") ORDER BY FKey, FSubtotal, FKmdm)"
                 + " UNION ALL SELECT '合计', '', '', '', '', SUM(b.FEndBalanceFor), SUM(b.FEndBalance)" + cash, year, period, currency));
         }
 

@@ -33,6 +33,36 @@ namespace K3TreeGridView
         {
             return new K3TreeGridRowCollection(this);
         }
+
+        private DataGridViewCell unchangedCell;
+        private object unchangedValue;
+
+        /// <summary>
+        /// Notes an edit that ends without a change: .NET writes back only a changed edit, while Mono writes the text of
+        /// every edit it ends back into the cell, and so announces a change that was not made.
+        /// </summary>
+        protected override void OnCellValidating(DataGridViewCellValidatingEventArgs e)
+        {
+            IDataGridViewEditingControl editing = EditingControl as IDataGridViewEditingControl;
+            unchangedCell = editing != null && !editing.EditingControlValueChanged ? CurrentCell : null;
+            unchangedValue = unchangedCell == null ? null : unchangedCell.Value;
+            base.OnCellValidating(e);
+        }
+
+        /// <summary>The text of an unchanged edit is taken back unannounced; every other change is announced.</summary>
+        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+        {
+            if (unchangedCell == null || unchangedCell.RowIndex != e.RowIndex || unchangedCell.ColumnIndex != e.ColumnIndex)
+                base.OnCellValueChanged(e);
+            else
+                unchangedCell.Value = unchangedValue; // comes back here once more, with the value it already holds
+        }
+
+        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        {
+            unchangedCell = null;
+            base.OnCellEndEdit(e);
+        }
     }
 
     public class K3TreeGridRowCollection : DataGridViewRowCollection

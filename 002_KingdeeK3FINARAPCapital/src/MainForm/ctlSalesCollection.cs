@@ -1632,8 +1632,8 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                         if (ItemGrid.Rows[j].Cells["SelectedHide"].Value != null && ItemGrid.Rows[j].Cells["SelectedHide"].Value.ToString() == "True")
                         {
                             llstViewArray.Add(j);
+                            strSelectedBillNo += "," + ItemGrid.Rows[j].Cells["BillNoHide"].Value.ToString();
                         }
-                        strSelectedBillNo += "," + ItemGrid.Rows[j].Cells["BillNoHide"].Value.ToString();
                     }
                     if (!string.IsNullOrEmpty(strSelectedBillNo))
                     {

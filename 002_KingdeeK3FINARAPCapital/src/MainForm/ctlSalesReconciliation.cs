@@ -1005,7 +1005,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             ItemGrid.EndEdit();
 
             //下面的代码是为了解决数据校验并不是每选择一行数据校验一次的问题（datagridview要每选择一行进行数据校验）
-            if (ItemGrid.CurrentCell.RowIndex == 0 && ItemGrid.Rows.Count > 1)
+            if (ItemGrid.CurrentCell != null && ItemGrid.CurrentCell.RowIndex == 0 && ItemGrid.Rows.Count > 1)
             {
                 ItemGrid.CurrentCell = ItemGrid[4, 1];
                 ItemGrid.CurrentCell = ItemGrid[4, 0];

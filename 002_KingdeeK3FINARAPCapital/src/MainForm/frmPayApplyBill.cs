@@ -251,7 +251,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     dic.let_Value("FYuEFor", ref objFYuEFor);
                     object objFYuE = decAmountFor * decRate;
                     dic.let_Value("FYuE", ref objFYuE);
-                    object objFCurrencyIDID = this.dgvApplyBill.Rows[i].Cells["colCurrencyID"].Value.ToString();
+                    object objFCurrencyIDID = this.dgvApplyBill.Rows[this.lstSelRows[i]].Cells["colCurrencyID"].Value.ToString();
                     dic.let_Value("FCurrencyIDID", ref objFCurrencyIDID);
                     object objFAnaItemID = this.txtItem.Tag.ToString();
                     dic.let_Value("FAnaItemID", ref objFAnaItemID);

@@ -812,7 +812,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
             sbuSQL.Append(" > 0 then DATEDIFF(DAY,'");
             sbuSQL.Append(strCondtionDate);
             sbuSQL.Append("', FSettleDate)/");
-            sbuSQL.Append((iPeriod + 1).ToString());
+            sbuSQL.Append(strCondtionPeriod);
             sbuSQL.Append(" else DATEDIFF(DAY,'");
             sbuSQL.Append(strCondtionDate);
             sbuSQL.Append("', FSettleDate)/");
@@ -860,7 +860,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                 " case  when pa.FDate = '" + dtDateBegin.ToShortDateString() + "' then -1 " +
                 " when DATEDIFF(DAY,'"+strCondtionDate+"', pa.FDate) = 0 then 0 " +
                 " when DATEDIFF(DAY,'"+strCondtionDate+"', pa.FDate)%"+strCondtionPeriod+" = 0 then DATEDIFF(DAY,'"+strCondtionDate+"', pa.FDate)/"+strCondtionPeriod+
-                " when DATEDIFF(DAY,'"+strCondtionDate+"', pa.FDate)%"+strCondtionPeriod+" > 0 then DATEDIFF(DAY,'" +strCondtionDate+"', pa.FDate)/" +(iPeriod+1).ToString()+
+                " when DATEDIFF(DAY,'"+strCondtionDate+"', pa.FDate)%"+strCondtionPeriod+" > 0 then DATEDIFF(DAY,'" +strCondtionDate+"', pa.FDate)/" +strCondtionPeriod+
                 " else DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)/"+strCondtionPeriod+" end as period, " +
                 " case " +
                 " when FVchInterID is not null and FSaleStyle in (20298,100) then 0 "+
@@ -902,7 +902,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                 " when FSettleDate = '" + dtDateBegin.ToShortDateString() + "' then -1 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate) = 0 then 0 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%" + strCondtionPeriod + " = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/" + strCondtionPeriod +
-                "when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/" + (iPeriod + 1).ToString() +
+                "when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/" + strCondtionPeriod +
                 " else DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%" + strCondtionPeriod + " end as period, " +
                 " " + strField + " as TotalAmount " +
                 "      from ICExpensesEntry as ce" +
@@ -946,7 +946,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                 " when pa.FDate = '" + dtDateBegin.ToShortDateString() + "' then -1 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate) = 0 then 0 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)%" + strCondtionPeriod + " = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)/" + strCondtionPeriod +
-                " when DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)/" + (iPeriod + 1).ToString() +
+                " when DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)/" + strCondtionPeriod +
                 " else DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)%" + strCondtionPeriod + " end as period," +
                 "   pa." + strField + " as TotalAmount " +
                 "    from t_RP_Plan_Ar as pa" +
@@ -987,7 +987,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                 " when FDueDate = '" + dtDateBegin.ToShortDateString() + "' then -1 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate) = 0 then 0 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)%" + strCondtionPeriod + " = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)/" + strCondtionPeriod +
-                " when DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)/" + (iPeriod + 1).ToString() +
+                " when DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)/" + strCondtionPeriod +
                 " else DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)/" + strCondtionPeriod + " end as period, " + strField + " as TotalAmount " +
                 "  from t_RP_Bill" +
                 "  where FClassTypeID = 1000027 and (FStatus = 1 or FStatus = 9)" +
@@ -1020,7 +1020,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                 " when FSettleDate = '" + dtDateBegin.ToShortDateString() + "' then -1 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate) = 0 then 0 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%" + strCondtionPeriod + " = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/" + strCondtionPeriod +
-                " when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/" + (iPeriod + 1).ToString() +
+                " when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/" + strCondtionPeriod +
                 " else DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/" + strCondtionPeriod + " end as period, " +
                 "  case when b.FHookStatus = 2 then 0 else " +
                 " case when FAuxQtyInvoice = 0 then FPurchaseAmount else (be.FQty - FAuxQtyInvoice - be.FAllHookQTY + (select SUM(FAllHookQTY) " +
@@ -1059,7 +1059,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                 " when rpa.FDate = '" + dtDateBegin.ToShortDateString() + "' then -1 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate) = 0 then 0  " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)%" + strCondtionPeriod + " = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)/" + strCondtionPeriod +
-                " when DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)/" + (iPeriod + 1).ToString() +
+                " when DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)/" + strCondtionPeriod +
                 " else DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)%" + strCondtionPeriod + " end as period,  "+
                 " case  " +
                 " when FPOStyle = 251 and FVchInterID IS NOT NULL then 0 else rpa." + strField + " end as TotalAmount " +
@@ -1097,7 +1097,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
 
             // Plan rows with FPOStyle 251 are left out here. The UNION ALL below adds
             // ICPurchaseEntry amounts by settle date in their place.
-            sbuSQL.Append("select 'PurchaseInvoiceSpecial' as BillType ,  rpa.FDate as BillDate,  case   when rpa.FDate = '" + dtDateBegin.ToShortDateString() + "' then   rpa." + strField + " else 0 end as curAmount,   case   when rpa.FDate = '" + dtDateBegin.ToShortDateString() + "' then -1  when DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate) = 0 then 0   when DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)%"+strCondtionPeriod+" = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)/"+strCondtionPeriod+"  when DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)%"+strCondtionPeriod+" > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)/"+(iPeriod+1).ToString()+"  else DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)%"+strCondtionPeriod+" end as period,   rpa." + strField + " as TotalAmount   from t_RP_Plan_Ap as rpa   inner join ICPurchase as pa on pa.FInterID = rpa.FInterID   where FPOStyle <> 251 and rpa.FDate >= '" + dtDateBegin.ToShortDateString() + "' and rpa.FDate <= '" + dtDateEnd.ToShortDateString() + "' ");
+            sbuSQL.Append("select 'PurchaseInvoiceSpecial' as BillType ,  rpa.FDate as BillDate,  case   when rpa.FDate = '" + dtDateBegin.ToShortDateString() + "' then   rpa." + strField + " else 0 end as curAmount,   case   when rpa.FDate = '" + dtDateBegin.ToShortDateString() + "' then -1  when DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate) = 0 then 0   when DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)%"+strCondtionPeriod+" = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)/"+strCondtionPeriod+"  when DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)%"+strCondtionPeriod+" > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)/"+strCondtionPeriod+"  else DATEDIFF(DAY,'" + strCondtionDate + "', rpa.FDate)%"+strCondtionPeriod+" end as period,   rpa." + strField + " as TotalAmount   from t_RP_Plan_Ap as rpa   inner join ICPurchase as pa on pa.FInterID = rpa.FInterID   where FPOStyle <> 251 and rpa.FDate >= '" + dtDateBegin.ToShortDateString() + "' and rpa.FDate <= '" + dtDateEnd.ToShortDateString() + "' ");
             if (!"0".Equals(strCurrencyID))
             {
                 sbuSQL.Append(" and FCurrencyID= " + this.SafeCurrencyID()); //外币
@@ -1112,7 +1112,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
             {
                 strField = "FAmount";
             }
-            sbuSQL.Append(" select 'PurchaseInvoiceSpecial' as BillType , FSettleDate as BillDate,  case   when FSettleDate = '" + dtDateBegin.ToShortDateString() + "' then  " + strField + " else 0 end as curAmount,   case   when FSettleDate = '" + dtDateBegin.ToShortDateString() + "' then -1  when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate) = 0 then 0   when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%"+strCondtionPeriod+" = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/"+strCondtionPeriod+"  when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%"+strCondtionPeriod+" > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/"+(iPeriod+1).ToString()+"  else DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%"+strCondtionPeriod+" end as period,  " + strField + " as TotalAmount   from ICPurchaseEntry as ice   inner join ICPurchase as pa on pa.FInterID = ice.FInterID  where FSettleDate >= '" + dtDateBegin.ToShortDateString() + "' and FSettleDate <= '" + dtDateEnd.ToShortDateString() + "' ");
+            sbuSQL.Append(" select 'PurchaseInvoiceSpecial' as BillType , FSettleDate as BillDate,  case   when FSettleDate = '" + dtDateBegin.ToShortDateString() + "' then  " + strField + " else 0 end as curAmount,   case   when FSettleDate = '" + dtDateBegin.ToShortDateString() + "' then -1  when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate) = 0 then 0   when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%"+strCondtionPeriod+" = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/"+strCondtionPeriod+"  when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%"+strCondtionPeriod+" > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/"+strCondtionPeriod+"  else DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%"+strCondtionPeriod+" end as period,  " + strField + " as TotalAmount   from ICPurchaseEntry as ice   inner join ICPurchase as pa on pa.FInterID = ice.FInterID  where FSettleDate >= '" + dtDateBegin.ToShortDateString() + "' and FSettleDate <= '" + dtDateEnd.ToShortDateString() + "' ");
             if (!"0".Equals(strCurrencyID))
             {
                 sbuSQL.Append(" and FCurrencyID= " + this.SafeCurrencyID()); //外币
@@ -1144,7 +1144,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
             // always uses FAmount.
             sbuSQL.Append("select 'ExpenceInvoice' as BillType , ice.FSettleDate as BillDate, " +
                 " case   when ice.FSettleDate = '" + dtDateBegin.ToShortDateString() + "' then " + strField + "  else 0 end as curAmount,  " +
-                " case   when ice.FSettleDate = '" + dtDateBegin.ToShortDateString() + "' then -1  when DATEDIFF(DAY,'" + strCondtionDate + "', ice.FSettleDate) = 0 then 0   when DATEDIFF(DAY,'" + strCondtionDate + "', ice.FSettleDate)%" + strCondtionPeriod + " = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', ice.FSettleDate)/" + strCondtionPeriod + "  when DATEDIFF(DAY,'" + strCondtionDate + "', ice.FSettleDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', ice.FSettleDate)/" + (iPeriod + 1).ToString() + "  else DATEDIFF(DAY,'" + strCondtionDate + "', ice.FSettleDate)%" + strCondtionPeriod + " end as period, " +
+                " case   when ice.FSettleDate = '" + dtDateBegin.ToShortDateString() + "' then -1  when DATEDIFF(DAY,'" + strCondtionDate + "', ice.FSettleDate) = 0 then 0   when DATEDIFF(DAY,'" + strCondtionDate + "', ice.FSettleDate)%" + strCondtionPeriod + " = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', ice.FSettleDate)/" + strCondtionPeriod + "  when DATEDIFF(DAY,'" + strCondtionDate + "', ice.FSettleDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', ice.FSettleDate)/" + strCondtionPeriod + "  else DATEDIFF(DAY,'" + strCondtionDate + "', ice.FSettleDate)%" + strCondtionPeriod + " end as period, " +
                 " FAmount as TotalAmount " +
                 "      from ICExpensesEntry as cee" +
                 "   inner join ICExpenses as ice on ice.FInterID = cee.FInterID" +
@@ -1185,7 +1185,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                 " when FSettleDate = '" + dtDateBegin.ToShortDateString() + "' then -1 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate) = 0 then 0 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%" + strCondtionPeriod + " = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/" + strCondtionPeriod +
-                "when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/" + (iPeriod + 1).ToString() +
+                "when DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)/" + strCondtionPeriod +
                 " else DATEDIFF(DAY,'" + strCondtionDate + "', FSettleDate)%" + strCondtionPeriod + " end as period, " +
                 " " + strField + " as TotalAmount " +
                 "      from ICExpensesEntry as ce" +
@@ -1229,7 +1229,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                 " when pa.FDate = '" + dtDateBegin.ToShortDateString() + "' then -1 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate) = 0 then 0 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)%" + strCondtionPeriod + " = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)/" + strCondtionPeriod +
-                " when DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)/" + (iPeriod + 1).ToString() +
+                " when DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)/" + strCondtionPeriod +
                 " else DATEDIFF(DAY,'" + strCondtionDate + "', pa.FDate)%" + strCondtionPeriod + " end as period," +
                 "   pa." + strField + " as TotalAmount " +
                 "    from t_RP_Plan_Ap as pa" +
@@ -1270,7 +1270,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                 " when FDueDate = '" + dtDateBegin.ToShortDateString() + "' then -1 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate) = 0 then 0 " +
                 " when DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)%" + strCondtionPeriod + " = 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)/" + strCondtionPeriod +
-                " when DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)/" + (iPeriod + 1).ToString() +
+                " when DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)%" + strCondtionPeriod + " > 0 then DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)/" + strCondtionPeriod +
                 " else DATEDIFF(DAY,'" + strCondtionDate + "', FDueDate)/" + strCondtionPeriod + " end as period, " +
                 strField + " as TotalAmount " +
                 "  from t_RP_Bill" +
