@@ -105,6 +105,16 @@ namespace Kingdee.K3.Tests
             Assert.StartsWith("CDataAccess.SaveUserProfileForNET(16394, Filter, SalesCollection, byte[", calls[1]);
         }
 
+        [Fact]
+        public void FilterSchemesThatCannotBeReadAreNotOverwritten()
+        {
+            new CDataAccess().SaveUserProfileForNET(16394, "Filter", "Unreadable", new byte[] { 1, 2, 3 });
+            ctlKDFilter filter = new ctlKDFilter { iUserID = 16394, sSchemeKey = "Unreadable", sSchemeCategory = "Filter" };
+            HostCalls.Clear();
+            Assert.Equal(new[] { "获取方案失败！" }, Modal.Answer(() => filter.PageInit(new Dictionary<string, string> { { "cmbstat", "0" } })));
+            Assert.DoesNotContain(HostCalls.All, c => c.StartsWith("CDataAccess.SaveUserProfileForNET"));
+        }
+
         private static List<string> EnterSchemeName(string name, out string handedOn)
         {
             string received = null;

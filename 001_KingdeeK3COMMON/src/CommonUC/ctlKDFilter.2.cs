@@ -173,9 +173,8 @@ namespace Kingdee.K3.COMMON.CommonUC
             {
                 if (IsChange)
                 {
-                    // This assumes an item is selected. SelectedItems[0] throws when nothing is
-                    // selected.
-                    UserProfileModel curUPM = (UserProfileModel)lvSchemeList.SelectedItems[0].Tag;
+                    // When nothing is selected, the last selected scheme is used.
+                    UserProfileModel curUPM = lvSchemeList.SelectedItems.Count > 0 ? (UserProfileModel)lvSchemeList.SelectedItems[0].Tag : curSelectedUPM;
                     if (curUPM != null)
                     {
                         SaveScheme(CurrLoginInfo.UserID, sSchemeKey, sSchemeCategory, curUPM.upModel);
@@ -296,8 +295,7 @@ namespace Kingdee.K3.COMMON.CommonUC
         }       
 
         /// <summary>
-        /// On failure the message is shown and an empty table is returned, so callers see zero rows
-        /// instead of an exception.
+        /// On failure the message is shown and the exception is passed on to the caller.
         /// </summary>
         private DataTable query(string strSQL)
         {
@@ -311,6 +309,7 @@ namespace Kingdee.K3.COMMON.CommonUC
             catch (Exception ex)
             {
                 PublicFunction.ShowMessage(ex.Message, true, MessageBoxIcon.Exclamation);
+                throw;
             }
             finally
             {
@@ -416,6 +415,7 @@ namespace Kingdee.K3.COMMON.CommonUC
             catch
             {
                 PublicFunction.ShowMessage(MultiLanguage.LoadKDString("获取方案失败！", "EBO"), true, MessageBoxIcon.Exclamation);
+                lstUserProfileModel = null;
             }
         }
 
