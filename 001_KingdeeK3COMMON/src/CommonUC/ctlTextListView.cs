@@ -982,8 +982,8 @@ namespace Kingdee.K3.COMMON.CommonUC
 			}
 			catch (Exception)
 			{
-				// Rethrows query errors to the caller. Callers check only for a null result.
-				throw;
+				// Query errors give a null result. Callers check only for a null result.
+				dtb_Local=null;
 			}
 			return dtb_Local;
 		}
