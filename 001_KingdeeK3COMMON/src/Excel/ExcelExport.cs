@@ -55,6 +55,7 @@ namespace Kingdee.K3.COMMON.Excel
             COM.Worksheet objDataSheet = null;
 
             int iIndex = 0;
+            bool bExported = false;
 
             //新建Excel
             try
@@ -74,6 +75,7 @@ namespace Kingdee.K3.COMMON.Excel
 
                 ExportDataSheet(objExcel, objDataSheet, ItemGrid);
                 iIndex++;
+                bExported = true;
 
                 return true;
             }
@@ -84,7 +86,7 @@ namespace Kingdee.K3.COMMON.Excel
             finally
             {
                 //释放掉空的SHEET
-                if (objWorkBook.Worksheets.Count > iIndex)
+                if (bExported && objWorkBook.Worksheets.Count > iIndex)
                 {
                     iIndex = objWorkBook.Worksheets.Count - iIndex;
                     for (int i = 1; i <= iIndex; i++)
@@ -93,29 +95,36 @@ namespace Kingdee.K3.COMMON.Excel
                     }
                 }
 
-                objWorkBook.SaveAs(excelPath, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, COM.XlSaveAsAccessMode.xlShared, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+                try
+                {
+                    if (bExported)
+                        objWorkBook.SaveAs(excelPath, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, COM.XlSaveAsAccessMode.xlShared, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+                }
+                finally
+                {
+                    if (objWorkBook != null)
+                        objWorkBook.Close(false, Missing.Value, Missing.Value);
+
+                    if (objExcel != null && objExcel.Workbooks != null)
+                        objExcel.Workbooks.Close();
+
+                    if (objExcel != null)
+                        objExcel.Quit();
+
+                    int iCurrentGeneration = objExcel != null ? System.GC.GetGeneration(objExcel) : System.GC.MaxGeneration;
+
+                    Util.ReleaseComObject(objDataSheet);
+                    Util.ReleaseComObject(objWorkBook);
+                    Util.ReleaseComObject(objExcel);
+
+                    objDataSheet = null;
+                    objWorkBook = null;
+                    objExcel = null;
+                    GC.Collect(iCurrentGeneration);
+                }
                 
-                if (objWorkBook != null)
-                    objWorkBook.Close(Missing.Value, Missing.Value, Missing.Value);
-
-                if (objExcel.Workbooks != null)
-                    objExcel.Workbooks.Close();
-
-                if (objExcel != null)
-                    objExcel.Quit();
-
-                int iCurrentGeneration = System.GC.GetGeneration(objExcel);
-
-                Util.ReleaseComObject(objDataSheet);
-                Util.ReleaseComObject(objWorkBook);
-                Util.ReleaseComObject(objExcel);
-
-                objDataSheet = null;
-                objWorkBook = null;
-                objExcel = null;
-                GC.Collect(iCurrentGeneration);
-                
-                PublicFunction.ShowMessage(MultiLanguage.LoadKDString("成功引出", "EBO") + "\"" + System.IO.Path.GetFileName(excelPath) + "\"", true,System.Windows.Forms.MessageBoxIcon.Exclamation);
+                if (bExported)
+                    PublicFunction.ShowMessage(MultiLanguage.LoadKDString("成功引出", "EBO") + "\"" + System.IO.Path.GetFileName(excelPath) + "\"", true,System.Windows.Forms.MessageBoxIcon.Exclamation);
             }
         }
 
@@ -203,6 +212,7 @@ namespace Kingdee.K3.COMMON.Excel
             COM.Worksheet objDataSheet = null;
 
             int iIndex = 0;
+            bool bExported = false;
 
             //新建Excel
             try
@@ -223,6 +233,7 @@ namespace Kingdee.K3.COMMON.Excel
                     ExportDataTableSheet(objExcel, objDataSheet, dts[i-1]);
                     iIndex++;
                 }
+                bExported = true;
 
                 return true;
             }
@@ -233,7 +244,7 @@ namespace Kingdee.K3.COMMON.Excel
             finally
             {
                 //释放掉空的SHEET
-                if (objWorkBook.Worksheets.Count > iIndex)
+                if (bExported && objWorkBook.Worksheets.Count > iIndex)
                 {
                     iIndex = objWorkBook.Worksheets.Count - iIndex;
                     for (int i = 1; i <= iIndex; i++)
@@ -242,29 +253,36 @@ namespace Kingdee.K3.COMMON.Excel
                     }
                 }
 
-                objWorkBook.SaveAs(excelPath, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, COM.XlSaveAsAccessMode.xlShared, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+                try
+                {
+                    if (bExported)
+                        objWorkBook.SaveAs(excelPath, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, COM.XlSaveAsAccessMode.xlShared, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+                }
+                finally
+                {
+                    if (objWorkBook != null)
+                        objWorkBook.Close(false, Missing.Value, Missing.Value);
 
-                if (objWorkBook != null)
-                    objWorkBook.Close(Missing.Value, Missing.Value, Missing.Value);
+                    if (objExcel != null && objExcel.Workbooks != null)
+                        objExcel.Workbooks.Close();
 
-                if (objExcel.Workbooks != null)
-                    objExcel.Workbooks.Close();
+                    if (objExcel != null)
+                        objExcel.Quit();
 
-                if (objExcel != null)
-                    objExcel.Quit();
+                    int iCurrentGeneration = objExcel != null ? System.GC.GetGeneration(objExcel) : System.GC.MaxGeneration;
 
-                int iCurrentGeneration = System.GC.GetGeneration(objExcel);
+                    Util.ReleaseComObject(objDataSheet);
+                    Util.ReleaseComObject(objWorkBook);
+                    Util.ReleaseComObject(objExcel);
 
-                Util.ReleaseComObject(objDataSheet);
-                Util.ReleaseComObject(objWorkBook);
-                Util.ReleaseComObject(objExcel);
+                    objDataSheet = null;
+                    objWorkBook = null;
+                    objExcel = null;
+                    GC.Collect(iCurrentGeneration);
+                }
 
-                objDataSheet = null;
-                objWorkBook = null;
-                objExcel = null;
-                GC.Collect(iCurrentGeneration);
-
-                PublicFunction.ShowMessage(MultiLanguage.LoadKDString("成功引出", "EBO") + "\"" + System.IO.Path.GetFileName(excelPath) + "\"", true, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                if (bExported)
+                    PublicFunction.ShowMessage(MultiLanguage.LoadKDString("成功引出", "EBO") + "\"" + System.IO.Path.GetFileName(excelPath) + "\"", true, System.Windows.Forms.MessageBoxIcon.Exclamation);
             }
         }
 
