@@ -121,7 +121,7 @@ namespace Kingdee.K3.COMMON.Excel
                 foreach (DataRow schemaRow in schemaTable.Rows)
                 {
                     string sheetName = schemaRow["TABLE_NAME"].ToString();
-                    if (!sheetName.EndsWith("$"))
+                    if (!sheetName.EndsWith("$") && !sheetName.EndsWith("$'"))
                         continue;
 
                     dbCommand.CommandText = "SELECT * FROM [" + sheetName + "]";
