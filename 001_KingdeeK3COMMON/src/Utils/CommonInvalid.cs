@@ -98,7 +98,7 @@ namespace Kingdee.K3.COMMON.Utils
                         }
                     }
                     //输入的小数点后的字符等于Precision
-                    if (iPreDotCharCount == Precision)
+                    if (IsEnterDot && iPreDotCharCount == Precision)
                     {
                         // Once the decimals reach Precision, typing a digit after the dot with
                         // nothing selected is refused; backspace and '.' pass.
