@@ -1151,8 +1151,8 @@ namespace Kingdee.K3.COMMON.Utils
             {
                 Type type = Util.GetTypeFromProgID("K3CommonDataAccess.CClassLink");
                 object obj = Activator.CreateInstance(type);
-                // The fourth argument is always passed as true, whatever blnSave holds.
-                object[] args = new object[4] { strClassID, strKey, blnGetDeleteNo, true };
+                // The fourth argument passes blnSave through to the COM method.
+                object[] args = new object[4] { strClassID, strKey, blnGetDeleteNo, blnSave };
                 strReturn = (string)type.InvokeMember("GetThisBillNo", System.Reflection.BindingFlags.InvokeMethod, null, obj, args);
 
                 Util.ReleaseComObject(obj);
