@@ -393,6 +393,7 @@ namespace Kingdee.K3.COMMON.Utils
             StreamWriter writer = new StreamWriter(request.GetRequestStream(), Encoding.ASCII);
             writer.Write(postDataStr);
             writer.Flush();
+            writer.Close();
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
             String encoding = response.ContentEncoding;
             if (encoding == null || encoding.Length < 1)
@@ -401,6 +402,8 @@ namespace Kingdee.K3.COMMON.Utils
             }
             StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding(encoding));
             String returnContents = reader.ReadToEnd();
+            reader.Close();
+            response.Close();
             return returnContents;
         }
 
@@ -419,12 +422,15 @@ namespace Kingdee.K3.COMMON.Utils
             HttpWebRequest httpWebRequest = (HttpWebRequest)HttpWebRequest.Create(url);
             httpWebRequest.ContentType = "application/json;charset=UTF-8";
             byte[] requestBytes = encoding.GetBytes(requestParameter);
-            httpWebRequest.ContentLength = requestBytes.Length;
             httpWebRequest.Method = requestMethod;//提交表单请求POST 获取数据请求GET
-            Stream myRequestStream = httpWebRequest.GetRequestStream();
+            if (!"GET".Equals(requestMethod, StringComparison.OrdinalIgnoreCase))
+            {
+                httpWebRequest.ContentLength = requestBytes.Length;
+                Stream myRequestStream = httpWebRequest.GetRequestStream();
 
-            myRequestStream.Write(requestBytes, 0, requestBytes.Length);
-            myRequestStream.Close();
+                myRequestStream.Write(requestBytes, 0, requestBytes.Length);
+                myRequestStream.Close();
+            }
 
             HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
             Stream myResponseStream = httpWebResponse.GetResponseStream();
