@@ -103,13 +103,13 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         {
             if (mGrid.SelectedCells.Count > 0)
             {
-                // Starts one row above the current selection. With no selection it starts at 1,
+                // Starts one row above the current selection. With no selection it starts at -1,
                 // and the result is clamped to at least -1.
                 mFirstRowIndex = mGrid.SelectedCells[0].RowIndex - 1;
             }
             else
             {
-                mFirstRowIndex = 1;
+                mFirstRowIndex = -1;
             }
             if (mFirstRowIndex < -1)
                 mFirstRowIndex = -1;
