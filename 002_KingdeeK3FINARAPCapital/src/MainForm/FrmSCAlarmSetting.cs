@@ -104,7 +104,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         {
             // Column 3 is the button column. The chosen colour is kept as column 2's back colour,
             // which the save reads.
-            if (e.ColumnIndex == 3)//当点击颜色设置列，弹出颜色选择框。
+            if (e.ColumnIndex == 3 && e.RowIndex >= 0)//当点击颜色设置列，弹出颜色选择框。
             {
                 if (colorDialog.ShowDialog() == DialogResult.OK)
                 {
@@ -117,7 +117,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
 
         private void dgvYi_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 3)//当点击颜色设置列，弹出颜色选择框。
+            if (e.ColumnIndex == 3 && e.RowIndex >= 0)//当点击颜色设置列，弹出颜色选择框。
             {
                 if (colorDialog.ShowDialog() == DialogResult.OK)
                 {
@@ -144,7 +144,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             }
             // Day counts must rise strictly from row to row. Zero is exempt because a zero-day row
             // is deleted below rather than kept.
-            if (intRowIndex > 0 && dgv.Rows[intRowIndex].Cells[1].Value != null && int.Parse(dgv.Rows[intRowIndex].Cells[1].Value.ToString()) != 0 && !(int.Parse(dgv.Rows[intRowIndex].Cells[1].Value.ToString()) > int.Parse(dgv.Rows[intRowIndex - 1].Cells[1].Value.ToString())))
+            if (intRowIndex > 0 && dgv.Rows[intRowIndex].Cells[1].Value != null && int.Parse(dgv.Rows[intRowIndex].Cells[1].Value.ToString()) != 0 && (dgv.Rows[intRowIndex - 1].Cells[1].Value == null || dgv.Rows[intRowIndex - 1].Cells[1].Value.ToString() == "" || !(int.Parse(dgv.Rows[intRowIndex].Cells[1].Value.ToString()) > int.Parse(dgv.Rows[intRowIndex - 1].Cells[1].Value.ToString()))))
             {
                 PublicFunction.ShowMessage(MultiLanguage.LoadKDString("输入的账龄必须大于上一个账龄，请修改！"), true, MessageBoxIcon.Exclamation);
                 return -1;
@@ -321,7 +321,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                         // The open-ended row's label is rebuilt from the previous row's days. For
                         // example, a previous row of 90 gives "91天以上". The stored group name is
                         // used only for rows that have a real day count.
-                        dgvWei.Rows[i].Cells[0].Value = row["FDays"].ToString() == "999999" ? (int.Parse(dt.Rows[i - 1]["FDays"].ToString()) + 1).ToString() + MultiLanguage.LoadKDString("天以上") : row["FGroupName"].ToString();
+                        dgvWei.Rows[i].Cells[0].Value = row["FDays"].ToString() == "999999" && i > 0 ? (int.Parse(dt.Rows[i - 1]["FDays"].ToString()) + 1).ToString() + MultiLanguage.LoadKDString("天以上") : row["FGroupName"].ToString();
                         dgvWei.Rows[i].Cells[1].Value = row["FDays"].ToString() == "999999" ? "" : row["FDays"].ToString();//最后一行显示为空
                         // FColor holds an ARGB integer, the same form that btnSave_Click writes
                         // with ToArgb.
@@ -334,7 +334,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     {
                         row = dt.Rows[i];
                         dgvYi.Rows.Add();
-                        dgvYi.Rows[i].Cells[0].Value = row["FDays"].ToString() == "999999" ? (int.Parse(dt.Rows[i - 1]["FDays"].ToString()) + 1).ToString() + MultiLanguage.LoadKDString("天以上") : row["FGroupName"].ToString();
+                        dgvYi.Rows[i].Cells[0].Value = row["FDays"].ToString() == "999999" && i > 0 ? (int.Parse(dt.Rows[i - 1]["FDays"].ToString()) + 1).ToString() + MultiLanguage.LoadKDString("天以上") : row["FGroupName"].ToString();
                         dgvYi.Rows[i].Cells[1].Value = row["FDays"].ToString() == "999999" ? "" : row["FDays"].ToString();
                         dgvYi.Rows[i].Cells[2].Style.BackColor = Color.FromArgb(int.Parse(row["FColor"].ToString()));
                     }
