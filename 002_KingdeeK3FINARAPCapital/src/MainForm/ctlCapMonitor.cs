@@ -631,7 +631,8 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             this.ItemGrid.Columns["FFlowOut"].HeaderCell.Style.ForeColor = System.Drawing.ColorTranslator.FromHtml("#252429");
             this.ItemGrid.RowsDefaultCellStyle.BackColor = Color.FromArgb(241, 242, 244);
             this.ItemGrid.AlternatingRowsDefaultCellStyle.BackColor = Color.White;
-            this.ItemGrid.Rows[ItemGrid.Rows.Count - 1].DefaultCellStyle.BackColor = Color.LightGray;
+            if (this.ItemGrid.Rows.Count > 0)
+                this.ItemGrid.Rows[ItemGrid.Rows.Count - 1].DefaultCellStyle.BackColor = Color.LightGray;
             this.ItemGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
 
             for (int iindex = 0; iindex < this.ItemGrid.Rows.Count; iindex++)
