@@ -517,7 +517,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 decAmount = decimal.Parse(row.Cells["PlanAPApplyAmountFor"].Value.ToString());
 
                 //付款申请的金额的获取方式
-                row.Cells["PlanAPApplyAmount"].Value = decAmount * decimal.Parse(row.Cells["ExchangeRate"].Value.ToString());
+                row.Cells["PlanAPApplyAmount"].Value = decAmount * decimal.Parse(row.Cells["ExchangeRateHide"].Value.ToString());
 
                 decimal.TryParse(row.Cells["PlanAPApplyAmountForHide"].Value.ToString(), out decAmountForHide);
                 //如果修改时超过最大值，不能进行保存
@@ -3382,8 +3382,8 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 }
             }
             
-            // A click on the row-header area gives ColumnIndex -1, and Columns[-1] throws.
-            if (lst.Contains(this.ItemGrid.Columns[e.ColumnIndex].Name))
+            // A click on the row-header area gives ColumnIndex -1, which names no column.
+            if (e.ColumnIndex >= 0 && lst.Contains(this.ItemGrid.Columns[e.ColumnIndex].Name))
             {
                 this.ItemGrid.AllowUserToOrderColumns = false;
             }
