@@ -542,9 +542,10 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 // Entry "0" is always first and is selected by default, so a combined
                 // base-currency choice exists even when the lookup returns no rows.
                 cboCurrency.Items.Add(new ComboBoxItem(MultiLanguage.LoadKDString("综合本位币"), "0"));
+                cboCurrency.SelectedIndex = 0;
                 long fRetCode = PublicFunction.GetCurrency("0", "", ref dtResult);
-                // On a lookup error or an empty result the method returns before setting
-                // SelectedIndex, leaving nothing selected.
+                // On a lookup error or an empty result the method returns early, leaving entry
+                // "0" selected.
                 if (fRetCode < 0)
                 {
                     PublicFunction.ShowMessage(MultiLanguage.LoadKDString("查询币别信息出错！"), true, MessageBoxIcon.Warning);
@@ -557,8 +558,8 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 {
                     cboCurrency.Items.Add(new ComboBoxItem(dr["FName"].ToString(), dr["FCurrencyID"].ToString()));
                 }
-                // Selecting index 0 raises SelectedIndexChanged, which loads the stored amount for
-                // the first entry.
+                // Index 0 is already selected above, where SelectedIndexChanged loaded the stored
+                // amount for the first entry.
                 cboCurrency.SelectedIndex = 0;
             }
             catch (Exception ex)
