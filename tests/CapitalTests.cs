@@ -156,16 +156,30 @@ namespace Kingdee.K3.Tests
                 Tick(Find<DataGridView>(main, "ItemGrid"), "CGFP000001", "BillNoHide", "Selected");
 
                 // CGFP000001 has two payment applications: FKSQ000002 of 1,000 USD, listed first, and FKSQ000001 of
-                // 10,000 RMB; only the second is ticked.
+                // 10,000 RMB. Here the first is of another pay type (赊购), so confirming both is refused; then only
+                // the second is ticked.
                 frmPayApplyBill apply = null;
                 Func<Form, bool> option = Press<frmPaymentNoteOption>("btnOk", f => Find<RadioButton>(f, "rdoRecieveNote").Checked = true);
                 Func<Form, bool> applications = Press<frmPayApplyBill>("btnOK", f =>
                 {
                     apply = f;
+                    Find<Button>(f, "btnOK").PerformClick();
                     Find<DataGridView>(f, "dgvApplyBill").Rows[0].Cells["colSelect"].Value = false;
                 });
+                AccessFromCom account = new AccessFromCom();
+                account.UpdateExecute("UPDATE t_RP_NewReceiveBill SET FPayType = 252 WHERE FNumber = {0}", "FKSQ000002");
                 HostCalls.Clear();
-                Click(main, "Bill", f => option(f) || applications(f));
+                List<string> shown;
+                try
+                {
+                    shown = Click(main, "Bill", f => option(f) || applications(f));
+                }
+                finally
+                {
+                    account.UpdateExecute("UPDATE t_RP_NewReceiveBill SET FPayType = 0 WHERE FNumber = {0}", "FKSQ000002");
+                }
+
+                Assert.Contains("所选付款申请单的付款类型必须一致！", shown);
 
                 Assert.Contains(HostCalls.All, c => c.StartsWith("CFinProxy.ShowBosList(1000554"));
                 Assert.Equal(1, apply.vctApply.Size);

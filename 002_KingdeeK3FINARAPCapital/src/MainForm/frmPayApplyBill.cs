@@ -179,6 +179,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             KFO.Dictionary dic = null;
             decimal decAmountFor = 0;
             decimal decRate = 1;
+            this.vctApply = new KFO.VectorClass();
             // GetSelectedRows refills lstSelRows, and the loop bound is re-evaluated on every
             // pass, which rebuilds the same list each iteration. Indexes in lstSelRows are grid
             // row positions, not positions in dtApply.
@@ -186,8 +187,8 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             {
                 // Each selected row is compared only with the previous selected row. Since
                 // equality chains, this makes all selected pay types equal. On a mismatch it
-                // returns before DialogResult is set, but dictionaries already added to vctApply
-                // for earlier rows remain there.
+                // returns before DialogResult is set, and dictionaries already added to vctApply
+                // for earlier rows remain there until the next confirm starts a new vector.
                 if (i > 0)
                 {
                     if (this.dgvApplyBill.Rows[this.lstSelRows[i]].Cells["colPayType"].Value.ToString() !=
@@ -297,13 +298,13 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         }
 
         /// <summary>
-        /// Rejects text with anything other than digits, '.' or '-'. A grouped value such as
-        /// "1,000.00" fails here and the cell is blanked. Otherwise the total is recomputed from
+        /// Rejects text with anything other than digits, '.', ',' or '-', and blanks the cell.
+        /// A grouped value such as "1,000.00" is accepted. Otherwise the total is recomputed from
         /// every selected row and each one is reformatted.
         /// </summary>
         private void colReadyPayAmounFortChange(int intRow)
         {
-            Regex myreg = new Regex(@"^[0-9.-]*$");
+            Regex myreg = new Regex(@"^[0-9.,-]*$");
             if (!myreg.Match(this.dgvApplyBill.Rows[intRow].Cells["colPayAmountFor"].Value.ToString()).Success)
             {
                 this.dgvApplyBill.Rows[intRow].Cells["colPayAmountFor"].Value = "";
@@ -336,7 +337,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         /// </summary>
         private void dgvApplyBill_CellMouseUp(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (this.dgvApplyBill.Columns[e.ColumnIndex].Name == "colSelect")
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && this.dgvApplyBill.Columns[e.ColumnIndex].Name == "colSelect")
             {
                 bool blnIsSel = false;
                 decimal decPayAmountForAll = 0;
