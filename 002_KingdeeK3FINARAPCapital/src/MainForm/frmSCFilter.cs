@@ -506,6 +506,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         private void cboItemClass_SelectedIndexChanged(object sender, EventArgs e)
         {
             txtItem.Text = "";
+            txtItem.Tag = null;
             // Index 0 is the "all" entry, which turns off the item text box and hides its F7
             // button.
             txtItem.Enabled = !(0 == this.cboItemClass.SelectedIndex);
