@@ -297,8 +297,6 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MenuSetting
                         se.NewRowHeight = mRowHeight;
                         RowHeightSetMenuClicked(se);
                     }
-                    // The toolbar visibility is flipped whether or not the row height changed.
-                    this.mhostTool.Visible = !this.mhostTool.Visible;
                     break;
                 default:
                     break;
