@@ -57,6 +57,8 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
             KFO.Dictionary dicRet;               //权限SQL
 
             vectorTablesAccess = new KFO.VectorClass();
+            // Subcontract receipts (ICShop_SubcIn) use their own column names.
+            bool isSubc = string.IsNullOrEmpty(dicFilter["cboRCType"]) || dicFilter["cboRCType"] == "1002523";
 
             //供应商
             dictTableAccess = new KFO.DictionaryClass();
@@ -64,7 +66,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
             dictTableAccess["DataTable"] = "t_Supplier";
             dictTableAccess["DataCol"] = "FItemID";
             dictTableAccess["BillTableAs"] = "sb";
-            dictTableAccess["BillCol"] = "FSupplyID";
+            dictTableAccess["BillCol"] = isSubc ? "FSupplierID" : "FSupplyID";
             vectorTablesAccess.Add(dictTableAccess);
 
             //物料
@@ -83,15 +85,18 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
             dictTableAccess["DataCol"] = "FItemID";
             dictTableAccess["BillTableAs"] = "sbe";
             dictTableAccess["BillCol"] = "FDCStockID";
-            vectorTablesAccess.Add(dictTableAccess);
+            if (!isSubc)
+            {
+                vectorTablesAccess.Add(dictTableAccess);
+            }
 
             //部门
             dictTableAccess = new KFO.DictionaryClass();
             dictTableAccess["Table"] = "t_Department";
             dictTableAccess["DataTable"] = "t_Department";
             dictTableAccess["DataCol"] = "FItemID";
-            dictTableAccess["BillTableAs"] = "sb";
-            dictTableAccess["BillCol"] = "FDeptID";
+            dictTableAccess["BillTableAs"] = isSubc ? "sbe" : "sb";
+            dictTableAccess["BillCol"] = isSubc ? "FWorkShopID" : "FDeptID";
             vectorTablesAccess.Add(dictTableAccess);
 
             //业务员
@@ -101,7 +106,10 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
             dictTableAccess["DataCol"] = "FItemID";
             dictTableAccess["BillTableAs"] = "sb";
             dictTableAccess["BillCol"] = "FEmpID";
-            vectorTablesAccess.Add(dictTableAccess);
+            if (!isSubc)
+            {
+                vectorTablesAccess.Add(dictTableAccess);
+            }
 
             // When no rights SQL is returned, strFrom and strWhere keep their incoming values,
             // which are empty in CreateSQL, so no rights filter is applied.
