@@ -165,16 +165,18 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                 // Only the first item decides the link column: other receivable and payable bills
                 // link by FBillID, while every other type links by FInterID.
                 string strFilter = (lstPlanData[0]["strClassTypeID"] == "1000021" || lstPlanData[0]["strClassTypeID"] == "1000022") ? "FBillID" : "FInterID";
+                // Opening-balance bills own the FIsInit=1 lines; every other type owns the FIsInit=0 lines.
+                string strIsInit = new[] { "1000500", "1000501", "1000520", "1000502", "1000503", "1000521" }.Contains(lstPlanData[0]["strClassTypeID"]) ? "1" : "0";
 
                 if (strRP == "P")
                 {
                     // Collects every existing plan line of the bill, not only the open ones, so
                     // that all of them are deleted at the end.
-                    strDelPlanSql = "select FDetailID from t_RP_Plan_Ap where " + strFilter + " = '" + EscapeSql(lstPlanData[0]["strInterID"]) + "'";
+                    strDelPlanSql = "select FDetailID from t_RP_Plan_Ap where " + strFilter + " = '" + EscapeSql(lstPlanData[0]["strInterID"]) + "' and FIsInit = " + strIsInit;
                 }
                 else
                 {
-                    strDelPlanSql = "select FDetailID from t_RP_Plan_Ar where " + strFilter + " = '" + EscapeSql(lstPlanData[0]["strInterID"]) + "'";
+                    strDelPlanSql = "select FDetailID from t_RP_Plan_Ar where " + strFilter + " = '" + EscapeSql(lstPlanData[0]["strInterID"]) + "' and FIsInit = " + strIsInit;
                 }
 
                 DataTable tblDelPlan = null;
