@@ -152,7 +152,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                 {
                     strFirstDateWhere = " and t_RP_Plan_Ar.fdate between '" + EscapeSql(dicFilter["dtmStart"]) + "' and '" + EscapeSql(dicFilter["dtmEnd"]) + "' ";
                     strSecDateWhere = " and t_RP_Plan_Ar.fdate between '" + EscapeSql(dicFilter["dtmStart"]) + "' and '" + EscapeSql(dicFilter["dtmEnd"]) + "' ";
-                    strThrDateWhere = " and t_rp_BegData.fdate between '" + EscapeSql(dicFilter["dtmStart"]) + "' and '" + EscapeSql(dicFilter["dtmEnd"]) + "' ";
+                    strThrDateWhere = " and t_RP_Plan_Ar.fdate between '" + EscapeSql(dicFilter["dtmStart"]) + "' and '" + EscapeSql(dicFilter["dtmEnd"]) + "' ";
                 }
                 else if (dicFilter.ContainsKey("rdoBillDate") && dicFilter["rdoBillDate"] == "True")
                 {
