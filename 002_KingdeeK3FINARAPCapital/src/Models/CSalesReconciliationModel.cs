@@ -483,13 +483,13 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
             //开票状态
             if ("1".Equals(strBillingStatus))
             {
-                strSql.Append(@" AND (((ABS(ISNULL(rec.FQty,0)) = 0) AND (u1.FQty - u1.FAuxQtyInvoice <= 0))
+                strSql.Append(@" AND (((ABS(ISNULL(rec.FQty,0)) = 0) AND (u1.Fauxqty - u1.FAuxQtyInvoice <= 0))
                                 OR (((ABS(ISNULL(rec.FQty,0)) <> 0) AND (ABS(ISNULL(u1.Fauxqty,0)) - ABS(ISNULL(rec.FQty,0)) >=0) AND (ABS(ISNULL(rec.FQty,0)) - ABS(ISNULL(u1.FAuxQtyInvoice,0)) <=0)) 
                                 OR  ((ABS(ISNULL(rec.FQty,0)) <> 0) AND (ABS(ISNULL(u1.Fauxqty,0)) - ABS(ISNULL(rec.FQty,0)) < 0) AND (ABS(ISNULL(u1.Fauxqty,0)) - ABS(ISNULL(u1.FAuxQtyInvoice,0)) <=0)))) ");
             }
             else if ("2".Equals(strBillingStatus))
             {
-                strSql.Append(@" AND (((ABS(ISNULL(rec.FQty,0)) = 0) AND (u1.FQty - u1.FAuxQtyInvoice > 0))
+                strSql.Append(@" AND (((ABS(ISNULL(rec.FQty,0)) = 0) AND (u1.Fauxqty - u1.FAuxQtyInvoice > 0))
                                 OR (((ABS(ISNULL(rec.FQty,0)) <> 0) AND (ABS(ISNULL(u1.Fauxqty,0)) - ABS(ISNULL(rec.FQty,0)) >=0) AND (ABS(ISNULL(rec.FQty,0)) - ABS(ISNULL(u1.FAuxQtyInvoice,0)) >0)) 
                                 OR  ((ABS(ISNULL(rec.FQty,0)) <> 0) AND (ABS(ISNULL(u1.Fauxqty,0)) - ABS(ISNULL(rec.FQty,0)) < 0) AND (ABS(ISNULL(u1.Fauxqty,0)) - ABS(ISNULL(u1.FAuxQtyInvoice,0)) >0)))) ");
             }
