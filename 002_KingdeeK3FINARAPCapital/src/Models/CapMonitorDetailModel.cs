@@ -267,13 +267,17 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                     }
                 }
 
+                // The payment row is index 3 in the ledger layout and 1 in the cash layout; the
+                // net row is always last.
+                int iPayRow = dtMonitor.Rows.Count > 3 ? 3 : 1;
+                int iNetRow = dtMonitor.Rows.Count - 1;
                 dtMonitor.Rows[0][1] = strCurrencyName;
-                dtMonitor.Rows[1][1] = strCurrencyName;
+                dtMonitor.Rows[iPayRow][1] = strCurrencyName;
                 dtMonitor.Rows[0][2] = d_IC;
-                dtMonitor.Rows[1][2] = d_MC;
+                dtMonitor.Rows[iPayRow][2] = d_MC;
                 // The net can be negative. For example, receipts of 500 and payments of 800 give
                 // -300.
-                dtMonitor.Rows[2][2] = d_IC - d_MC;
+                dtMonitor.Rows[iNetRow][2] = d_IC - d_MC;
 
             }
 
