@@ -51,10 +51,9 @@ namespace Kingdee.K3.FinARAP.Interface
             }
             catch (Exception objEx)
             {
-                // On failure the connection is dropped and the error is not passed to the caller,
-                // so a failed update looks the same as a successful one.
+                // On failure the connection is dropped and the error is passed on to the caller.
                 _objAccess = null;
-
+                throw;
             }
 
         }
@@ -107,7 +106,7 @@ namespace Kingdee.K3.FinARAP.Interface
 
             //从物料档案中获取
             dt = CDataHelper.GetDataTable(@"SELECT im.FPolicy,ic.FName AS FIcName,ic.FModel, im.FInvMeterName, im.FInvMeterSpec, im.FTaxCode  FROM t_ICItem AS ic LEFT JOIN t_CustMeterialMap AS im " +
-                    "ON ic.fItemId = im.FMeterialCode WHERE im.FMeterialCode = " + fItemId);
+                    "ON ic.fItemId = im.FMeterialCode WHERE ic.fItemId = " + fItemId);
             if (dt?.Rows.Count > 0)
             {
                 // At this level the name and specification come from the product's own FName and
