@@ -192,10 +192,6 @@ namespace Kingdee.K3.FinARAP.Invoice
             if ((sender as TextBox).Tag is ListViewItem.ListViewSubItem)
             {
                 ListViewItem.ListViewSubItem li2 = this.m_tb.Tag as ListViewItem.ListViewSubItem;
-                // The row used for the system unit price comes from a hit test at the current
-                // cursor position, not from the edited cell.
-                Point p1 = this.PointToClient(Cursor.Position);
-                ListViewItem li = this.HitTest(p1).Item;
                 string sOldData = "";
                 double nQtyOld = 0;
                 if (li2 != null)
@@ -225,10 +221,10 @@ namespace Kingdee.K3.FinARAP.Invoice
                 ListViewItem item = items[0];
                 if (li2 != null && li2.Name == "chQty")
                 {
-                    // Index 4 is the unit column in the order LoadData builds, so this parse reads
-                    // the unit text, not the quantity.
-                    nQtyOld = double.Parse(item.SubItems[4].Text);  //明细分录数量
-                    decimal price = (decimal)double.Parse(li.SubItems[5].Text);//获取系统单价
+                    // Index 6 is the quantity column in the order LoadData builds, so this parse reads
+                    // the edited quantity.
+                    nQtyOld = double.Parse(item.SubItems[6].Text);  //明细分录数量
+                    decimal price = (decimal)double.Parse(item.SubItems[7].Text);//获取系统单价
                     decimal priceNew = 1;   //修改后的单价
                     double nEdit = double.Parse((item.Tag as DataRow)["FAuxQty"].ToString());
                     // A quantity larger in magnitude than the original row quantity, or zero, is
@@ -247,7 +243,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                     {
                         // Price is truncated to 8 decimals; for example amount 100 over quantity 3
                         // gives 33.33333333.
-                        priceNew = DecimalHelper.CutDecimalWithNZero((decimal)(double.Parse(item.SubItems[6].Text) / nQtyOld), 8);
+                        priceNew = DecimalHelper.CutDecimalWithNZero((decimal)(double.Parse(item.SubItems[8].Text) / nQtyOld), 8);
                     }
                     if (priceNew != price)
                     {
@@ -255,7 +251,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                         {
                             // InvariantCulture keeps "." as the separator so later double.Parse
                             // calls read the value back the same way.
-                            item.SubItems[5].Text = priceNew.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                            item.SubItems[7].Text = priceNew.ToString(System.Globalization.CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -265,11 +261,11 @@ namespace Kingdee.K3.FinARAP.Invoice
                 }
                 else if (li2 != null && li2.Name == "chAmount")
                 {
-                    nQtyOld = double.Parse(item.SubItems[3].Text);  //明细分录数量
+                    nQtyOld = double.Parse(item.SubItems[6].Text);  //明细分录数量
                     DataRow drEntry = (item.Tag as DataRow);
                     double nEntryAmount = double.Parse(li2.Text);
                     double nAmount = double.Parse(drEntry["FAmount"].ToString());
-                    decimal price = (decimal)double.Parse(li.SubItems[5].Text);//获取系统单价
+                    decimal price = (decimal)double.Parse(item.SubItems[7].Text);//获取系统单价
                     decimal priceNew = 1;   //修改后的单价
                     // The amount may only shrink in magnitude versus the original row amount; zero
                     // is refused with a message because removing the line is the way to zero it.
@@ -288,13 +284,13 @@ namespace Kingdee.K3.FinARAP.Invoice
                     {
                         // Unlike the quantity path, this rounds to 8 decimals instead of
                         // truncating, so the two paths can differ in the last digit.
-                        priceNew = Math.Round((decimal)(double.Parse(item.SubItems[6].Text) / nQtyOld), 8);
+                        priceNew = Math.Round((decimal)(double.Parse(item.SubItems[8].Text) / nQtyOld), 8);
                     }
                     if (priceNew != price)
                     {
                         if (System.Windows.Forms.MessageBox.Show("单价发生了改变确定要更改吗?", "金蝶提示", MessageBoxButtons.OKCancel) == System.Windows.Forms.DialogResult.OK)
                         {
-                            item.SubItems[5].Text = priceNew.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                            item.SubItems[7].Text = priceNew.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             return;
                         }
                         else
@@ -307,7 +303,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                     {
                         // Tax amount is recomputed only when the price is unchanged: amount times
                         // rate over 100, rounded to 2 places, e.g. 200 at 13 gives 26.00.
-                        item.SubItems[8].Text = Math.Round((decimal)(double.Parse(item.SubItems[6].Text) * (double.Parse(item.SubItems[7].Text) / 100)), 2).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        item.SubItems[10].Text = Math.Round((decimal)(double.Parse(item.SubItems[8].Text) * (double.Parse(item.SubItems[9].Text) / 100)), 2).ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
                 // Reached for plain text columns and for quantity edits, but not for amount edits
