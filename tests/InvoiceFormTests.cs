@@ -115,6 +115,19 @@ namespace Kingdee.K3.Tests
         }
 
         [Fact]
+        public void AGoodsNameWithAnApostropheIsShownAsItIs()
+        {
+            DataSet data = null;
+            frmInvoice bound = null;
+            Assert.Empty(Modal.Answer(() => bound = Bound(out data, "3/4' 螺丝")));
+            using (frmInvoice form = bound)
+            {
+                form.Show();
+                Assert.Equal("3/4' 螺丝", Modal.Find<ListViewEx>(form).Items[0].SubItems[0].Text);
+            }
+        }
+
+        [Fact]
         public void ThePriceSwitchShowsTheTaxInclusivePricesAndTheirTotal()
         {
             using (frmInvoice form = Bound())
@@ -186,7 +199,7 @@ namespace Kingdee.K3.Tests
             return Bound(out data);
         }
 
-        private static frmInvoice Bound(out DataSet data)
+        private static frmInvoice Bound(out DataSet data, string goods = "螺丝")
         {
             cInvDataParams invParams = new cInvDataParams { FClassTypeID = 1000000, FCurUserID = 16394, InvoiceType = "1", CustomerID = "5" };
             DataTable entries = new DataTable();
@@ -196,7 +209,7 @@ namespace Kingdee.K3.Tests
                 entries.Columns.Add(column, typeof(int));
             foreach (string column in "FQty,FOPInvQty,FAuxPrice,FPrice,FTaxRate,FDiscountRate,FStdAmount,FStdTaxAmount,FStdAmtDiscount,FStdAmountIncludeTax,FOPInvStdAmountInTax".Split(','))
                 entries.Columns.Add(column, typeof(decimal));
-            entries.Rows.Add("1001", "1", "1", "XS001", "1000000", "2026-12-01", "螺丝", "M6", "个", "", "", 1, 11, 21, 2, 2, 3m, 3m, 100m, 113m, 13m, 0m, 300m, 39m, 0m, 339m, 339m);
+            entries.Rows.Add("1001", "1", "1", "XS001", "1000000", "2026-12-01", goods, "M6", "个", "", "", 1, 11, 21, 2, 2, 3m, 3m, 100m, 113m, 13m, 0m, 300m, 39m, 0m, 339m, 339m);
             entries.Rows.Add("1002", "1", "2", "XS002", "1000000", "2026-12-01", "螺母", "M6", "个", "", "", 1, 12, 21, 2, 2, 2m, 2m, 50m, 56.5m, 13m, 0m, 100m, 13m, 0m, 113m, 113m);
             int sheets = 1;
             DataTable edit = OperBusiness.GetInvEntryInfo(invParams, entries, ref sheets);

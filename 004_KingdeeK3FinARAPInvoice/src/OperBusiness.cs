@@ -509,9 +509,8 @@ namespace Kingdee.K3.FinARAP.Invoice
                     return false;
                 }
 
-                // A red row counts as matched once per matching blue row. Because of that, a
-                // surplus of matches can hide an unmatched red row. Prices are compared after
-                // formatting with N2, so they must agree to 2 decimals.
+                // Each red row counts as matched once, however many blue rows it matches. Prices
+                // are compared after formatting with N2, so they must agree to 2 decimals.
                 var drBlueLstNew = (from drRed in drRedLst
                                     from drBlue in drBlueLst
                                     select new
@@ -523,7 +522,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                                         && t.drBlue["FUnitID"].ToString() == t.drRed["FUnitID"].ToString()
                                         && String.Format("{0:N2}",double.Parse(t.drBlue["FAuxPrice"].ToString())) == String.Format("{0:N2}",double.Parse(t.drRed["FAuxPrice"].ToString()))
                                         && t.drBlue["FTaxRate"].ToString() == t.drRed["FTaxRate"].ToString())
-                                    .Select(t => t.drRed).ToList();
+                                    .Select(t => t.drRed).Distinct().ToList();
 
                 if (drRedLst.Count() > drBlueLstNew.Count())
                 {
@@ -1294,13 +1293,12 @@ namespace Kingdee.K3.FinARAP.Invoice
                 for (int i = 0; i < dtNew.Rows.Count; i++)
                 {
                     dtNew.Rows[i].BeginEdit();
-                    // Reads precision from dtInvEntry by the same index i. This assumes dtNew rows
-                    // line up one-to-one with source rows, but after a split dtNew can hold fewer
-                    // rows than dtInvEntry.
-                    iQtyDecimal = dtInvEntry.Rows[i]["FQtyDecimal"] != null ? int.Parse(dtInvEntry.Rows[i]["FQtyDecimal"].ToString().Trim()) : iQtyDecimal;
+                    // Reads precision from the row itself, which carries the columns of the source
+                    // row it was split from.
+                    iQtyDecimal = dtNew.Rows[i]["FQtyDecimal"] != null ? int.Parse(dtNew.Rows[i]["FQtyDecimal"].ToString().Trim()) : iQtyDecimal;
                     // A precision of "0" is treated as unset, so the previous row's value or the
                     // system default is kept.
-                    iPriceDecimal = dtInvEntry.Rows[i]["FPriceDecimal"].ToString() != "0" ? int.Parse(dtInvEntry.Rows[i]["FPriceDecimal"].ToString().Trim()) : iPriceDecimal;
+                    iPriceDecimal = dtNew.Rows[i]["FPriceDecimal"].ToString() != "0" ? int.Parse(dtNew.Rows[i]["FPriceDecimal"].ToString().Trim()) : iPriceDecimal;
 
                     //税控盘使用截取值的方法，因此先截取数量、含税金额的小数位数，再进行其它计算。
                     decimal QtyDecimal = DecimalHelper.CutDecimalWithNZero((decimal)dtNew.Rows[i]["FOPInvQty"], iQtyDecimal);
@@ -1362,11 +1360,11 @@ namespace Kingdee.K3.FinARAP.Invoice
 
                     dtNew.Rows[i]["FRowId"] = i.ToString();
 
-                    // Single quotes are doubled because these values are later spliced into
-                    // DataTable.Select filter strings during merging.
-                    dtNew.Rows[i]["FMaterialName"] = string.IsNullOrEmpty(dtNew.Rows[i]["FMaterialName"].ToString()) ? "" : dtNew.Rows[i]["FMaterialName"].ToString().Replace("'", "''");
-                    dtNew.Rows[i]["FSpecModelName"] = string.IsNullOrEmpty(dtNew.Rows[i]["FSpecModelName"].ToString()) ? "" : dtNew.Rows[i]["FSpecModelName"].ToString().Replace("'", "''");
-                    dtNew.Rows[i]["FUnitName"] = string.IsNullOrEmpty(dtNew.Rows[i]["FUnitName"].ToString()) ? "" : dtNew.Rows[i]["FUnitName"].ToString().Replace("'", "''");
+                    // Single quotes are kept as entered; merging escapes them when splicing these
+                    // values into DataTable.Select filter strings.
+                    dtNew.Rows[i]["FMaterialName"] = string.IsNullOrEmpty(dtNew.Rows[i]["FMaterialName"].ToString()) ? "" : dtNew.Rows[i]["FMaterialName"].ToString();
+                    dtNew.Rows[i]["FSpecModelName"] = string.IsNullOrEmpty(dtNew.Rows[i]["FSpecModelName"].ToString()) ? "" : dtNew.Rows[i]["FSpecModelName"].ToString();
+                    dtNew.Rows[i]["FUnitName"] = string.IsNullOrEmpty(dtNew.Rows[i]["FUnitName"].ToString()) ? "" : dtNew.Rows[i]["FUnitName"].ToString();
 
                     string strFUnitName = "";
                     string strFInvCustName = "";
@@ -1714,9 +1712,9 @@ namespace Kingdee.K3.FinARAP.Invoice
                         dWholeIntPrice = decimal.Parse(dtInvEntry.Rows[i]["FPrice"].ToString());
                         dOpenQty = decimal.Parse(dtInvEntry.Rows[i]["FOPInvQty"].ToString());
 
-                        // Despite its name, this variable holds the row's full FQty, which is
+                        // Despite its name, this variable holds the row's open quantity, which is
                         // divided evenly across the split sheets.
-                        dIntStdAmountIncludeTax = decimal.Parse(dtInvEntry.Rows[i]["FQty"].ToString());
+                        dIntStdAmountIncludeTax = dOpenQty;
                         iQtyDecimal = int.Parse(dtInvEntry.Rows[i]["FQtyDecimal"].ToString().Trim());
 
                         if (iQtyDecimal == 0 & bHaveIntegerSplit)
@@ -1869,16 +1867,16 @@ namespace Kingdee.K3.FinARAP.Invoice
                     // match too.
                     if ((cInvParams.MergeType & 8) == 8)
                     {
-                        sStrExp = "FMaterialName_Edit = '" + dr["FMaterialName_Edit"].ToString() +
+                        sStrExp = "FMaterialName_Edit = '" + SafeSqlValue(dr["FMaterialName_Edit"].ToString()) +
                                    "' and FTaxCode_Edit = '" + dr["FTaxCode_Edit"].ToString() +
-                                   "' and FUnitName_Edit = '" + dr["FUnitName_Edit"].ToString() +
+                                   "' and FUnitName_Edit = '" + SafeSqlValue(dr["FUnitName_Edit"].ToString()) +
                                    "' and FTaxRate = '" + dr["FTaxRate"].ToString() + "'"
                             ;
                     }
                     else
                     {
-                        sStrExp = "FMaterialID = " + dr["FMaterialID"].ToString() + " and FMaterialName_Edit = '" + dr["FMaterialName_Edit"].ToString() +
-                                   "' and FUnitName_Edit = '" + dr["FUnitName_Edit"].ToString() +
+                        sStrExp = "FMaterialID = " + dr["FMaterialID"].ToString() + " and FMaterialName_Edit = '" + SafeSqlValue(dr["FMaterialName_Edit"].ToString()) +
+                                   "' and FUnitName_Edit = '" + SafeSqlValue(dr["FUnitName_Edit"].ToString()) +
                                    "' and FTaxRate = '" + dr["FTaxRate"].ToString() + "'"
                             ;
                     }
@@ -1896,7 +1894,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                     // 16 each row matches only itself.
                     if ((cInvParams.MergeType & 2) != 2)
                     {
-                        sStrExp = sStrExp + " and FSpecModelName_Edit = '" + dr["FSpecModelName_Edit"].ToString() + "'";
+                        sStrExp = sStrExp + " and FSpecModelName_Edit = '" + SafeSqlValue(dr["FSpecModelName_Edit"].ToString()) + "'";
                     }
                     else
                     {
@@ -2002,10 +2000,9 @@ namespace Kingdee.K3.FinARAP.Invoice
                     if (drs.Length > 1 | blnDiscount)
                     {
                         LogHelper.Info(string.Format("反算FMerAmount: {0}  FMerQty:{1}", dFMerAmt, iFMerQty));
-                        // Uses `||`, so a zero quantity with a non-zero amount still divides. The
-                        // double division then yields infinity or NaN and the decimal cast throws,
-                        // which the outer catch reports.
-                        if (dFMerAmt != decimal.Zero || iFMerQty != 0)
+                        // Prices are back-calculated only for a non-zero quantity; otherwise they
+                        // stay at zero.
+                        if (iFMerQty != 0)
                         {
                             LogHelper.Info(string.Format("反算单价精度：{0}", ConstInfo.KPriceDecimal));
                             dFMerPrice4Std = DecimalHelper.CutDecimalWithNZero((decimal)((double)dFMerAmt / iFMerQty), ConstInfo.KPriceDecimal);
