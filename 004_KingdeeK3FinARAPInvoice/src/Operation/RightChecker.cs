@@ -166,11 +166,11 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
                 {
                     if (i == 0)
                     {
-                        sFilter = " FBillID LIKE '%" + sBillIDS[i].Replace("'", "''") + "%' ";
+                        sFilter = " (',' + FBillID + ',') LIKE '%," + sBillIDS[i].Replace("'", "''") + ",%' ";
                     }
                     else
                     {
-                        sFilter += " OR FBillID LIKE '%" + sBillIDS[i].Replace("'", "''") + "%' ";
+                        sFilter += " OR (',' + FBillID + ',') LIKE '%," + sBillIDS[i].Replace("'", "''") + ",%' ";
                     }
                 }
                 DataTable dt = DataOperator.getDataTable("SELECT COUNT(1) AS FCOUNT FROM t_BilllogEntry WHERE ("
