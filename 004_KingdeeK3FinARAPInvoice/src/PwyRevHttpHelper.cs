@@ -132,13 +132,14 @@ namespace Kingdee.K3.FinARAP.Invoice
                 {
                     sRetJson = "";
                 }
+                e.Response?.Close();
             }
             return sRetJson;
         }
 
         public static string GetTimeStamp(DateTime datetime)
         {
-            return Convert.ToInt64((DateTime.UtcNow - datetime).TotalSeconds).ToString();
+            return Convert.ToInt64((datetime.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds).ToString();
         }
 
     }
