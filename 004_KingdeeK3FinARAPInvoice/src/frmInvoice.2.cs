@@ -261,7 +261,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                     item.SubItems.Add(dr["FOpInvUnit"].ToString()).Name = "FUnit";
                     // The quantity is negated with decimal and formatted "G29" so that trailing
                     // zeros are dropped. Example: "2.000" becomes "-2".
-                    item.SubItems.Add(((Decimal.MinusOne) * Decimal.Parse(dr["FOpInvQty"].ToString())).ToString("G29")).Name = "FQty";
+                    item.SubItems.Add(dr["FOpInvQty"] == DBNull.Value ? "" : ((Decimal.MinusOne) * Decimal.Parse(dr["FOpInvQty"].ToString())).ToString("G29")).Name = "FQty";
                     if (list_invoice_details.Columns[4].Text == "单价（不含税）")
                     {
                         item.SubItems.Add(tag.FAuxPrice).Name = "FAuxPrice";
