@@ -84,6 +84,8 @@ namespace Kingdee.K3.FinARAP.Invoice
         {
             // Validation runs on the worker while this modal reminder blocks the UI; the
             // RunWorkerCompleted handler closes it.
+            yfphm = tb_fphm.Text.Trim();
+            yfpdm = tb_fpdm.Text.Trim();
             backgroundWorker1.RunWorkerAsync();
             fr = new formReminder("正在校验中，请稍候......");
             fr.ShowDialog();
@@ -106,19 +108,12 @@ namespace Kingdee.K3.FinARAP.Invoice
             {
                 fr.Close();
             }
-        }
-
-        /// <summary>
-        /// Runs on the BackgroundWorker thread, yet it reads the text boxes, hides and closes the
-        /// form and shows the red invoice form from that thread. On success the original code and
-        /// number typed by the user are passed on.
-        /// </summary>
-        private void backgoundValidate(object sender, DoWorkEventArgs e)
-        {
-            yfphm = tb_fphm.Text.Trim();
-            yfpdm = tb_fpdm.Text.Trim();
-            string msg = "";
-            if (OperBusiness.checkRedRight(FClassTypeID, invoiceType, FInterID, yfpdm, yfphm, out msg))
+            if (e.Error != null)
+            {
+                return;
+            }
+            object[] result = (object[])e.Result;
+            if ((bool)result[0])
             {
                 Hide();
                 OperBusiness.showRedInvoiceForm(FInterID, FClassTypeID, FApplication, curUserID, invoiceType, merType, yfphm, yfpdm);
@@ -126,9 +121,21 @@ namespace Kingdee.K3.FinARAP.Invoice
             }
             else
             {
-                LogHelper.Debug(msg);
-                MessageBox.Show("验证不通过： " + msg);
+                LogHelper.Debug((string)result[1]);
+                MessageBox.Show("验证不通过： " + result[1]);
             }
+        }
+
+        /// <summary>
+        /// Runs on the BackgroundWorker thread and only performs the check; the completed handler
+        /// acts on the result on the UI thread. On success the original code and number typed by
+        /// the user are passed on.
+        /// </summary>
+        private void backgoundValidate(object sender, DoWorkEventArgs e)
+        {
+            string msg = "";
+            bool ok = OperBusiness.checkRedRight(FClassTypeID, invoiceType, FInterID, yfpdm, yfphm, out msg);
+            e.Result = new object[] { ok, msg };
         }
     }
 }
