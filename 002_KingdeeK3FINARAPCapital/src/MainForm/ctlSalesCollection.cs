@@ -2950,7 +2950,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             }
             // Dragging a column to a new position is turned off while a visible frozen column is
             // pressed, so frozen columns cannot be moved out of the frozen area.
-            if (frozruiCol.Contains(this.ItemGrid.Columns[e.ColumnIndex].Name))
+            if (e.ColumnIndex >= 0 && frozruiCol.Contains(this.ItemGrid.Columns[e.ColumnIndex].Name))
             {
                 this.ItemGrid.AllowUserToOrderColumns = false;
             }

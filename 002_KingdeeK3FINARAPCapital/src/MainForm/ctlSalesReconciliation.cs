@@ -391,7 +391,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             }
             // Columns cannot be reordered when the press lands on a visible frozen column. They
             // can be reordered otherwise.
-            if (lstTmp.Contains(this.ItemGrid.Columns[e.ColumnIndex].Name))
+            if (e.ColumnIndex >= 0 && lstTmp.Contains(this.ItemGrid.Columns[e.ColumnIndex].Name))
             {
                 this.ItemGrid.AllowUserToOrderColumns = false;
             }
