@@ -317,6 +317,26 @@ namespace Kingdee.K3.Tests
             }
         }
 
+        [Theory]
+        [InlineData("initPageSalesCollection")]
+        [InlineData("initPagePurchasePayment")]
+        public void ChangingTheItemClassDropsThePickedItemsFromTheSearch(string page)
+        {
+            using (Form window = new Form())
+            {
+                ctlCapitalMain main = Open(window, m => typeof(ctlCapitalMain).GetMethod(page).Invoke(m, null), "1");
+                // Customer 101 picked, then the class changed to departments.
+                Select(Find<ComboBox>(main, "cboItemClassID"), "1");
+                Find<TextBox>(main, "txtCustom").Text = "C1";
+                Find<TextBox>(main, "txtCustom").Tag = "101";
+                Select(Find<ComboBox>(main, "cboItemClassID"), "2");
+                HostCalls.Clear();
+                Modal.Answer(Find<Button>(main, "btnSearch").PerformClick);
+                Assert.Contains(HostCalls.All, c => c.Contains("t_RP_Plan_A"));
+                Assert.DoesNotContain(HostCalls.All, c => c.Contains("t_Item1.FItemID in"));
+            }
+        }
+
         [Fact]
         public void OutsourcedReconciliationTypeDisablesTheOrderFieldsAndAPayAmountMustBeANumber()
         {

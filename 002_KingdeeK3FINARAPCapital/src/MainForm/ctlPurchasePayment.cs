@@ -3019,6 +3019,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         private void cboItemClassID_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.txtCustom.Text = "";
+            this.txtCustom.Tag = null;
             // Class 0 means all accounts, so the account box and its F7 button are turned off.
             this.txtCustom.Enabled = !(0 == this.cboItemClassID.SelectedIndex);
             btnF7.Enabled = this.txtCustom.Enabled;

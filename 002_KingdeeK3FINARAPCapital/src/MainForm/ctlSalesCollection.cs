@@ -2657,6 +2657,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         {
             //默认全部
             this.txtCustom.Text = "";
+            this.txtCustom.Tag = null;
             //全部则不可选
             this.txtCustom.Enabled = 0 != cboItemClassID.SelectedIndex;
             //不能F7引用时不显示
