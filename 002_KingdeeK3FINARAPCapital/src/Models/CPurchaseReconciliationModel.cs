@@ -215,13 +215,13 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                 // because received is then the smaller.
                 if ("1".Equals(this.strBillingStatus))
                 {
-                    strSQL.Append(@" AND (((ABS(ISNULL(rec.FQty,0)) = 0) AND (sbe.FQty - sbe.FAuxQtyInvoice <= 0))
+                    strSQL.Append(@" AND (((ABS(ISNULL(rec.FQty,0)) = 0) AND (sbe.Fauxqty - sbe.FAuxQtyInvoice <= 0))
                                 OR (((ABS(ISNULL(rec.FQty,0)) <> 0) AND (ABS(ISNULL(sbe.Fauxqty,0)) - ABS(ISNULL(rec.FQty,0)) >=0) AND (ABS(ISNULL(rec.FQty,0)) - ABS(ISNULL(sbe.FAuxQtyInvoice,0)) <=0)) 
                                 OR  ((ABS(ISNULL(rec.FQty,0)) <> 0) AND (ABS(ISNULL(sbe.Fauxqty,0)) - ABS(ISNULL(rec.FQty,0)) < 0) AND (ABS(ISNULL(sbe.Fauxqty,0)) - ABS(ISNULL(sbe.FAuxQtyInvoice,0)) <=0)))) ");
                 }
                 else if ("2".Equals(this.strBillingStatus))
                 {
-                    strSQL.Append(@" AND (((ABS(ISNULL(rec.FQty,0)) = 0) AND (sbe.FQty - sbe.FAuxQtyInvoice > 0))
+                    strSQL.Append(@" AND (((ABS(ISNULL(rec.FQty,0)) = 0) AND (sbe.Fauxqty - sbe.FAuxQtyInvoice > 0))
                                 OR (((ABS(ISNULL(rec.FQty,0)) <> 0) AND (ABS(ISNULL(sbe.Fauxqty,0)) - ABS(ISNULL(rec.FQty,0)) >=0) AND (ABS(ISNULL(rec.FQty,0)) - ABS(ISNULL(sbe.FAuxQtyInvoice,0)) >0)) 
                                 OR  ((ABS(ISNULL(rec.FQty,0)) <> 0) AND (ABS(ISNULL(sbe.Fauxqty,0)) - ABS(ISNULL(rec.FQty,0)) < 0) AND (ABS(ISNULL(sbe.Fauxqty,0)) - ABS(ISNULL(sbe.FAuxQtyInvoice,0)) >0)))) ");
                 }
