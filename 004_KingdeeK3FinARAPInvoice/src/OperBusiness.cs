@@ -2010,7 +2010,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                         }
 
                     }
-                    else if (dFMerAmt != decimal.Zero || iFMerQty != 0)
+                    else if (iFMerQty != 0)
                     {
                         dFMerPrice4Std = DecimalHelper.CutDecimalWithNZero((decimal)dr["FAuxPrice_Edit"], iPriceDecimal);
                         dFMerPriceInTax = DecimalHelper.CutDecimalWithNZero((decimal)dr["FPrice_Edit"], iPriceDecimal);
@@ -2101,7 +2101,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                     param.ssflbms.Add(model);
 
 
-                    if (blnDiscount)
+                    if (blnDiscount && iFMerQty != 0)
                     {
                         double dDisQty = -1 * iFMerQty;
                         // Discount unit price is the discount amount divided by the negated
