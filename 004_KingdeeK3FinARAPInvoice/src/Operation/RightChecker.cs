@@ -119,12 +119,11 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
                 {
                     if (i == 0)
                     {
-                        // LIKE '%id%' is a substring match, so ID 12 also matches 123 and 312.
-                        sFilter = " FBillID LIKE '%" + sBillIDS[i].Replace("'", "''") + "%' ";
+                        sFilter = " (',' + FBillID + ',') LIKE '%," + sBillIDS[i].Replace("'", "''") + ",%' ";
                     }
                     else
                     {
-                        sFilter += " AND FBillID LIKE '%" + sBillIDS[i].Replace("'", "''") + "%' ";
+                        sFilter += " AND (',' + FBillID + ',') LIKE '%," + sBillIDS[i].Replace("'", "''") + ",%' ";
                     }
                 }
                 DataTable dt = DataOperator.getDataTable("SELECT COUNT(1) AS FCOUNT FROM t_BilllogEntry WHERE " + sFilter + " AND FOperType <> 1 ");
