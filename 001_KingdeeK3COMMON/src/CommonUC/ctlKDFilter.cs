@@ -1,322 +1,511 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+
+using Kingdee.K3.COMMON.Utils;
+using Kingdee.K3.COMMON.DataAccess;
+
 namespace Kingdee.K3.COMMON.CommonUC
 {
-    partial class ctlKDFilter
+    public partial class ctlKDFilter : UserControl
     {
-        /// <summary> 
-        /// 必需的设计器变量。
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-        /// <summary> 
-        /// 清理所有正在使用的资源。
-        /// </summary>
-        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
-        protected override void Dispose(bool disposing)
+        #region Attributes
+        public bool IsAutoSave = true;                              //是否自动保存
+        private bool IsChange = false;
+        private AccessFromCom objAccess = null;
+        private List<UserProfileModel> lstUserProfileModel = new List<UserProfileModel>();
+        private UserProfileModel defaultUPM = new UserProfileModel();
+        private string sDefaultSchemeName = MultiLanguage.LoadKDString("默认方案", "EBO");
+        public int iUserID;
+        public string sSchemeCategory;
+        public string sSchemeKey;
+        private UserProfileModel curSelectedUPM;
+        private string sSaveAsSchemeName;        
+        #endregion
+
+        public ctlKDFilter()
         {
-            // components owns only non-control components such as imlPic, so it is disposed only
-            // when disposing is true; child controls are disposed by base.Dispose.
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
+            InitializeComponent();
         }
 
-        #region 组件设计器生成的代码
+        #region 自定义事件声明
+        public delegate void SaveSettings(bool bIsSaveAs = false);
+        public event SaveSettings eSaveSettings;
 
-        /// <summary>
-        /// 设计器支持所需的方法 - 不要
-        /// 使用代码编辑器修改此方法的内容。
-        /// </summary>
-        private void InitializeComponent()
+        public delegate void SchemeChanged(UserProfileModel curUPM);
+        public event SchemeChanged eSchemeChanged;
+
+        public delegate void FilterOK(UserProfileModel curUPM);
+        public event FilterOK eFilterOK;
+
+        public delegate void FilterCancel();
+        public event FilterCancel eFilterCancel;
+        #endregion
+
+        #region 页面初始化
+        private void ctlKDFilter_Load(object sender, EventArgs e)
         {
-            this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ctlKDFilter));
-            this.lblSchemaName = new System.Windows.Forms.Label();
-            this.pnlMain = new System.Windows.Forms.Panel();
-            this.pnlRight = new System.Windows.Forms.Panel();
-            this.tbcMain = new System.Windows.Forms.TabControl();
-            this.tpCondition = new System.Windows.Forms.TabPage();
-            this.pnlLeft = new System.Windows.Forms.Panel();
-            this.lvSchemeList = new System.Windows.Forms.ListView();
-            this.imlPic = new System.Windows.Forms.ImageList(this.components);
-            this.tlsBar = new System.Windows.Forms.ToolStrip();
-            this.tlsBtnSave = new System.Windows.Forms.ToolStripButton();
-            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-            this.tlsBtnDelete = new System.Windows.Forms.ToolStripButton();
-            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-            this.tlsBtnSaveAs = new System.Windows.Forms.ToolStripButton();
-            this.panel1 = new System.Windows.Forms.Panel();
-            this.chkAuto = new System.Windows.Forms.CheckBox();
-            this.chkSave = new System.Windows.Forms.CheckBox();
-            this.btnCancel = new System.Windows.Forms.Button();
-            this.btnOK = new System.Windows.Forms.Button();
-            this.pnlMain.SuspendLayout();
-            this.pnlRight.SuspendLayout();
-            this.tbcMain.SuspendLayout();
-            this.pnlLeft.SuspendLayout();
-            this.tlsBar.SuspendLayout();
-            this.panel1.SuspendLayout();
-            this.SuspendLayout();
-            // 
-            // lblSchemaName
-            // 
-            this.lblSchemaName.AutoSize = true;
-            this.lblSchemaName.Dock = System.Windows.Forms.DockStyle.Top;
-            this.lblSchemaName.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.lblSchemaName.Location = new System.Drawing.Point(0, 0);
-            this.lblSchemaName.Name = "lblSchemaName";
-            this.lblSchemaName.Padding = new System.Windows.Forms.Padding(2, 8, 0, 5);
-            this.lblSchemaName.Size = new System.Drawing.Size(34, 30);
-            this.lblSchemaName.TabIndex = 0;
-            this.lblSchemaName.Text = "方案";
-            // 
-            // pnlMain
-            // 
-            this.pnlMain.Controls.Add(this.pnlRight);
-            this.pnlMain.Controls.Add(this.pnlLeft);
-            this.pnlMain.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.pnlMain.Location = new System.Drawing.Point(0, 30);
-            this.pnlMain.Name = "pnlMain";
-            this.pnlMain.Padding = new System.Windows.Forms.Padding(0, 0, 0, 50);
-            this.pnlMain.Size = new System.Drawing.Size(705, 470);
-            this.pnlMain.TabIndex = 1;
-            // 
-            // pnlRight
-            // 
-            this.pnlRight.Controls.Add(this.tbcMain);
-            this.pnlRight.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.pnlRight.Location = new System.Drawing.Point(162, 0);
-            this.pnlRight.Name = "pnlRight";
-            this.pnlRight.Padding = new System.Windows.Forms.Padding(5, 0, 0, 0);
-            this.pnlRight.Size = new System.Drawing.Size(543, 420);
-            this.pnlRight.TabIndex = 1;
-            // 
-            // tbcMain
-            // 
-            this.tbcMain.Controls.Add(this.tpCondition);
-            this.tbcMain.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tbcMain.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.tbcMain.Location = new System.Drawing.Point(5, 0);
-            this.tbcMain.Name = "tbcMain";
-            this.tbcMain.Padding = new System.Drawing.Point(10, 3);
-            this.tbcMain.SelectedIndex = 0;
-            this.tbcMain.Size = new System.Drawing.Size(538, 420);
-            this.tbcMain.TabIndex = 0;
-            // 
-            // tpCondition
-            // 
-            this.tpCondition.Location = new System.Drawing.Point(4, 26);
-            this.tpCondition.Name = "tpCondition";
-            this.tpCondition.Padding = new System.Windows.Forms.Padding(3);
-            this.tpCondition.Size = new System.Drawing.Size(530, 390);
-            this.tpCondition.TabIndex = 0;
-            this.tpCondition.Text = "条件";
-            this.tpCondition.UseVisualStyleBackColor = true;
-            // 
-            // pnlLeft
-            // 
-            this.pnlLeft.Controls.Add(this.lvSchemeList);
-            this.pnlLeft.Controls.Add(this.tlsBar);
-            this.pnlLeft.Dock = System.Windows.Forms.DockStyle.Left;
-            this.pnlLeft.Location = new System.Drawing.Point(0, 0);
-            this.pnlLeft.Name = "pnlLeft";
-            this.pnlLeft.Size = new System.Drawing.Size(162, 420);
-            this.pnlLeft.TabIndex = 0;
-            // 
-            // lvSchemeList
-            // 
-            this.lvSchemeList.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.lvSchemeList.LargeImageList = this.imlPic;
-            this.lvSchemeList.Location = new System.Drawing.Point(0, 25);
-            this.lvSchemeList.MultiSelect = false;
-            this.lvSchemeList.Name = "lvSchemeList";
-            this.lvSchemeList.Size = new System.Drawing.Size(162, 395);
-            this.lvSchemeList.TabIndex = 1;
-            this.lvSchemeList.UseCompatibleStateImageBehavior = false;
-            this.lvSchemeList.SelectedIndexChanged += new System.EventHandler(this.lvSchemeList_SelectedIndexChanged);
-            // 
-            // imlPic
-            // 
-            this.imlPic.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlPic.ImageStream")));
-            this.imlPic.TransparentColor = System.Drawing.Color.Transparent;
-            this.imlPic.Images.SetKeyName(0, "baocun.ico");
-            this.imlPic.Images.SetKeyName(1, "lingcunwei.ico");
-            this.imlPic.Images.SetKeyName(2, "shanchu.ico");
-            this.imlPic.Images.SetKeyName(3, "ye_mian.ico");
-            // 
-            // tlsBar
-            // 
-            this.tlsBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.tlsBtnSave,
-            this.toolStripSeparator1,
-            this.tlsBtnDelete,
-            this.toolStripSeparator2,
-            this.tlsBtnSaveAs});
-            this.tlsBar.Location = new System.Drawing.Point(0, 0);
-            this.tlsBar.Name = "tlsBar";
-            this.tlsBar.Size = new System.Drawing.Size(162, 25);
-            this.tlsBar.TabIndex = 0;
-            this.tlsBar.Text = "toolStrip1";
-            // 
-            // tlsBtnSave
-            // 
-            this.tlsBtnSave.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tlsBtnSave.Image = ((System.Drawing.Image)(resources.GetObject("tlsBtnSave.Image")));
-            this.tlsBtnSave.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tlsBtnSave.Name = "tlsBtnSave";
-            this.tlsBtnSave.Size = new System.Drawing.Size(23, 22);
-            this.tlsBtnSave.Text = "保存";
-            this.tlsBtnSave.Click += new System.EventHandler(this.tlsBtnSave_Click);
-            // 
-            // toolStripSeparator1
-            // 
-            this.toolStripSeparator1.Name = "toolStripSeparator1";
-            this.toolStripSeparator1.Size = new System.Drawing.Size(6, 25);
-            // 
-            // tlsBtnDelete
-            // 
-            this.tlsBtnDelete.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tlsBtnDelete.Image = ((System.Drawing.Image)(resources.GetObject("tlsBtnDelete.Image")));
-            this.tlsBtnDelete.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tlsBtnDelete.Name = "tlsBtnDelete";
-            this.tlsBtnDelete.Size = new System.Drawing.Size(23, 22);
-            this.tlsBtnDelete.Text = "删除";
-            this.tlsBtnDelete.Click += new System.EventHandler(this.tlsBtnDelete_Click);
-            // 
-            // toolStripSeparator2
-            // 
-            this.toolStripSeparator2.Name = "toolStripSeparator2";
-            this.toolStripSeparator2.Size = new System.Drawing.Size(6, 25);
-            // 
-            // tlsBtnSaveAs
-            // 
-            this.tlsBtnSaveAs.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tlsBtnSaveAs.Image = ((System.Drawing.Image)(resources.GetObject("tlsBtnSaveAs.Image")));
-            this.tlsBtnSaveAs.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tlsBtnSaveAs.Name = "tlsBtnSaveAs";
-            this.tlsBtnSaveAs.Size = new System.Drawing.Size(23, 22);
-            this.tlsBtnSaveAs.Text = "另存为";
-            this.tlsBtnSaveAs.Click += new System.EventHandler(this.tlsBtnSaveAs_Click);
-            // 
-            // panel1
-            // 
-            this.panel1.Controls.Add(this.chkAuto);
-            this.panel1.Controls.Add(this.chkSave);
-            this.panel1.Controls.Add(this.btnCancel);
-            this.panel1.Controls.Add(this.btnOK);
-            this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panel1.Location = new System.Drawing.Point(0, 430);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(705, 70);
-            this.panel1.TabIndex = 2;
-            // 
-            // chkAuto
-            // 
-            this.chkAuto.AutoSize = true;
-            this.chkAuto.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.chkAuto.Location = new System.Drawing.Point(303, 10);
-            this.chkAuto.Name = "chkAuto";
-            this.chkAuto.Size = new System.Drawing.Size(147, 21);
-            this.chkAuto.TabIndex = 38;
-            this.chkAuto.Text = "下次以本方案自动进入";
-            this.chkAuto.UseVisualStyleBackColor = true;
-            this.chkAuto.CheckedChanged += new System.EventHandler(this.chkAuto_CheckedChanged);
-            // 
-            // chkSave
-            // 
-            this.chkSave.AutoSize = true;
-            this.chkSave.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.chkSave.Location = new System.Drawing.Point(14, 10);
-            this.chkSave.Name = "chkSave";
-            this.chkSave.Size = new System.Drawing.Size(183, 21);
-            this.chkSave.TabIndex = 37;
-            this.chkSave.Text = "选择“确定”时自动保存方案";
-            this.chkSave.UseVisualStyleBackColor = true;
-            this.chkSave.CheckedChanged += new System.EventHandler(this.chkSave_CheckedChanged);
-            // 
-            // btnCancel
-            // 
-            this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnCancel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(153)))), ((int)(((byte)(153)))), ((int)(((byte)(153)))));
-            this.btnCancel.FlatAppearance.BorderSize = 0;
-            this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.btnCancel.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.btnCancel.ForeColor = System.Drawing.Color.Black;
-            this.btnCancel.Location = new System.Drawing.Point(610, 33);
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(80, 30);
-            this.btnCancel.TabIndex = 36;
-            this.btnCancel.Text = "取消";
-            this.btnCancel.UseVisualStyleBackColor = false;
-            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
-            // 
-            // btnOK
-            // 
-            this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnOK.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(77)))), ((int)(((byte)(138)))), ((int)(((byte)(248)))));
-            this.btnOK.FlatAppearance.BorderSize = 0;
-            this.btnOK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.btnOK.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.btnOK.ForeColor = System.Drawing.SystemColors.ControlLightLight;
-            this.btnOK.Location = new System.Drawing.Point(513, 33);
-            this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new System.Drawing.Size(80, 30);
-            this.btnOK.TabIndex = 35;
-            this.btnOK.Text = "确认";
-            this.btnOK.UseVisualStyleBackColor = false;
-            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
-            // 
-            // ctlKDFilter
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.panel1);
-            this.Controls.Add(this.pnlMain);
-            this.Controls.Add(this.lblSchemaName);
-            this.Name = "ctlKDFilter";
-            this.Size = new System.Drawing.Size(705, 500);
-            this.Load += new System.EventHandler(this.ctlKDFilter_Load);
-            this.pnlMain.ResumeLayout(false);
-            this.pnlRight.ResumeLayout(false);
-            this.tbcMain.ResumeLayout(false);
-            this.pnlLeft.ResumeLayout(false);
-            this.pnlLeft.PerformLayout();
-            this.tlsBar.ResumeLayout(false);
-            this.tlsBar.PerformLayout();
-            this.panel1.ResumeLayout(false);
-            this.panel1.PerformLayout();
-            this.ResumeLayout(false);
-            this.PerformLayout();
-
+            PageInit();
         }
 
+        private void PageInit()
+        {
+            this.Text = MultiLanguage.LoadKDString("过滤条件", "EBO");
+            btnOK.Text = MultiLanguage.LoadKDString("确定") + "(&O)";
+            btnCancel.Text = MultiLanguage.LoadKDString("取消", "EBO") + "(&C)";
+            tpCondition.Text = MultiLanguage.LoadKDString("条件", "EBO");
+            tlsBtnDelete.Text = MultiLanguage.LoadKDString("删除", "EBO");
+            tlsBtnSave.Text = MultiLanguage.LoadKDString("保存", "EBO");
+            tlsBtnSaveAs.Text = MultiLanguage.LoadKDString("另存为", "EBO");
+            chkSave.Text = MultiLanguage.LoadKDString("选择“确定”时自动保存方案", "EBO");
+            chkAuto.Text = MultiLanguage.LoadKDString("下次以本方案自动进入", "EBO");
+            tlsBtnDelete.ToolTipText = MultiLanguage.LoadKDString("删除", "EBO");
+            tlsBtnSave.ToolTipText = MultiLanguage.LoadKDString("保存", "EBO");
+            tlsBtnSaveAs.ToolTipText = MultiLanguage.LoadKDString("另存为", "EBO");
+        }
+        #endregion
 
+        #region 自定义事件处理
+
+        #region 保存
+
+        private void tlsBtnSave_Click(object sender, EventArgs e)
+        {
+            eSaveSettings(false);
+        }
 
         #endregion
 
+        #region 删除
+        private void tlsBtnDelete_Click(object sender, EventArgs e)
+        {
+            // A default scheme is recognised by its name in any of the three languages, so a
+            // renamed copy of it can still be deleted.
+            if (isDefaultScheme(curSelectedUPM.SchemeName))
+            {
+                PublicFunction.ShowMessage(MultiLanguage.LoadKDString("默认方案不允许删除！", "EBO"), true, MessageBoxIcon.Exclamation);
+                return;
+            }
+            if (DialogResult.Cancel == MessageBox.Show(MultiLanguage.LoadKDString("是否删除该方案？", "EBO"),
+                                                        MultiLanguage.LoadKDString("金蝶提示"),
+                                                        MessageBoxButtons.OKCancel, MessageBoxIcon.Question))
+            {
+                return;
+            }
+            int iIndex = -1;
+            // If several schemes share the name, the last match is the one removed.
+            for (int i = 0; i < lstUserProfileModel.Count; i++)
+            {
+                if (curSelectedUPM.SchemeName.Equals(lstUserProfileModel[i].SchemeName))
+                {
+                    iIndex = i;
+                }
+            }
+            if (-1 == iIndex)
+            {
+                return;
+            }
+            lstUserProfileModel.RemoveAt(iIndex);
+            SaveUPMListToDB();
+            RefreshSchemeList();
+        }
+        #endregion
+
+        #region 另存为
+        private void tlsBtnSaveAs_Click(object sender, EventArgs e)
+        {
+            frmFilterNameInput frm = new frmFilterNameInput();
+            frm.lstUserProfileModel = lstUserProfileModel;
+            frm.eInputNewFilterName += new frmFilterNameInput.InputNewFilterName(frm_NewFilterNameEvent);
+
+            if (DialogResult.OK == frm.ShowDialog())
+            {
+                eSaveSettings(true);
+                RefreshSchemeList();
+            }
+        }
+
         /// <summary>
-        /// These controls are created in InitializeComponent. PageInit replaces their designer text
-        /// with localized strings when the control loads. imlPic index 3 is the icon given to every
-        /// scheme list item.
+        /// The name is accepted only if it is non-empty and not already in the list. A rejected
+        /// name leaves sSaveAsSchemeName unchanged.
         /// </summary>
-        private System.Windows.Forms.Label lblSchemaName;
-        private System.Windows.Forms.Panel pnlMain;
-        private System.Windows.Forms.Panel pnlLeft;
-        private System.Windows.Forms.Panel pnlRight;
-        private System.Windows.Forms.ToolStrip tlsBar;
-        private System.Windows.Forms.ToolStripButton tlsBtnSave;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
-        private System.Windows.Forms.ToolStripButton tlsBtnDelete;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
-        private System.Windows.Forms.ToolStripButton tlsBtnSaveAs;
-        private System.Windows.Forms.ListView lvSchemeList;
-        private System.Windows.Forms.ImageList imlPic;
-        private System.Windows.Forms.TabControl tbcMain;
-        private System.Windows.Forms.TabPage tpCondition;
-        private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.Button btnOK;
-        private System.Windows.Forms.Button btnCancel;
-        private System.Windows.Forms.CheckBox chkAuto;
-        private System.Windows.Forms.CheckBox chkSave;
+        private void frm_NewFilterNameEvent(string strNewSchemeName)
+        {
+            if (!"".Equals(strNewSchemeName))
+            {
+                bool bIsExist = false;
+                foreach (UserProfileModel obj in lstUserProfileModel)
+                {
+                    if (strNewSchemeName.Equals(obj.SchemeName))
+                    {
+                        bIsExist = true;
+                    }
+                }
+                if (bIsExist)
+                {
+                    return;
+                }
+                else
+                {
+                    sSaveAsSchemeName = strNewSchemeName;
+                }
+            }
+        }
+
+        #endregion
+
+        #region 确定
+        /// <summary>
+        /// With auto-save on, saving is left to the host through eSaveSettings. Otherwise the
+        /// selected scheme is stored only if the selection or a checkbox has changed. eFilterOK
+        /// always fires afterwards.
+        /// </summary>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            // The checkbox overrides whatever the host assigned to IsAutoSave.
+            IsAutoSave = chkSave.Checked;
+            if (IsAutoSave)
+            {
+                eSaveSettings(false);
+            }
+            else
+            {
+                if (IsChange)
+                {
+                    // When nothing is selected, the last selected scheme is used.
+                    UserProfileModel curUPM = lvSchemeList.SelectedItems.Count > 0 ? (UserProfileModel)lvSchemeList.SelectedItems[0].Tag : curSelectedUPM;
+                    if (curUPM != null)
+                    {
+                        SaveScheme(CurrLoginInfo.UserID, sSchemeKey, sSchemeCategory, curUPM.upModel);
+                    }
+                }
+            }
+            eFilterOK(curSelectedUPM);
+        }
+        #endregion
+
+        #region 取消
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            eFilterCancel();
+        }
+        #endregion
+
+        #region 方案选择
+        /// <summary>
+        /// This also fires when an item is deselected, with Count 0. In that case only IsChange is
+        /// set. Selections made by RefreshSchemeList count as changes too.
+        /// </summary>
+        private void lvSchemeList_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (lvSchemeList.SelectedItems == null)
+            {                
+                lblSchemaName.Text = MultiLanguage.LoadKDString("方案：", "EBO");
+                curSelectedUPM = defaultUPM;
+                chkAuto.Checked = defaultUPM.AutoIn;
+                chkSave.Checked = defaultUPM.AutoSave;
+            }
+            else
+            {
+                if(lvSchemeList.SelectedItems.Count>0)
+                {
+                    lblSchemaName.Text = MultiLanguage.LoadKDString("方案：", "EBO") + lvSchemeList.SelectedItems[0].Text;
+                    curSelectedUPM = (UserProfileModel)lvSchemeList.SelectedItems[0].Tag;
+                    chkAuto.Checked = curSelectedUPM.AutoIn;
+                    chkSave.Checked = curSelectedUPM.AutoSave;
+                    eSchemeChanged(curSelectedUPM);
+                }              
+            }
+            IsChange = true;
+        }
+      
+        #endregion
+
+        #endregion
+
+        #region 方案初始化
+        /// <summary>
+        /// When nothing is stored for this user, key and category, the supplied default is added as
+        /// the only scheme, selected, and saved at once. This means later loads find a stored list.
+        /// </summary>
+        public void PageInit<T>(T defaultScheme)
+        {
+            GetAllScheme();
+            if (lstUserProfileModel == null)
+            {
+                return;
+            }
+            if (lstUserProfileModel.Count == 0 && defaultScheme != null)
+            {
+                defaultUPM.upModel = defaultScheme;
+                defaultUPM.UserID = this.iUserID;
+                defaultUPM.SchemeKey = sSchemeKey;
+                defaultUPM.SchemeCategory = sSchemeCategory;
+                defaultUPM.SchemeName = MultiLanguage.LoadKDString(sDefaultSchemeName);
+               lstUserProfileModel.Add(defaultUPM);
+               lvSchemeList.Items.Add(defaultUPM.SchemeName);
+               lvSchemeList.Items[0].Tag = defaultUPM;
+               lvSchemeList.Items[0].ImageIndex = 3;
+               curSelectedUPM = defaultUPM;
+                SaveScheme(CurrLoginInfo.UserID, sSchemeKey, sSchemeCategory, defaultUPM.upModel);
+            }
+            // RefreshSchemeList indexes Items[0], so the list must not be empty at this point.
+            RefreshSchemeList();
+        }       
+
+        /// <summary>
+        /// Marks the saved scheme as the single current one (isDefaultScheme) and clears the flag
+        /// on every other entry. A scheme matches only on user, key, category and name. With no
+        /// match, a new entry is appended and carries none of the checkbox states. The whole list
+        /// is then written to the database.
+        /// </summary>
+        public bool SaveScheme<T>(int userID, string schemeKey, string schemeCategory, T model,bool bIsSaveAs = false)
+        {
+            bool result = false;                          
+            bool isNewScheme= true;
+            UserProfileModel curUPM = new UserProfileModel();
+            curUPM.upModel = model;
+            curUPM.SchemeCategory = schemeCategory;
+            curUPM.UserID = userID;
+            curUPM.SchemeKey = schemeKey;
+            // For save-as, the name comes from frm_NewFilterNameEvent. If that name was rejected,
+            // the previously accepted name is still used.
+            curUPM.SchemeName = bIsSaveAs? sSaveAsSchemeName : curSelectedUPM.SchemeName;
+            curUPM.isDefaultScheme = true;
+            foreach (UserProfileModel obj in lstUserProfileModel)
+            {
+                obj.isDefaultScheme = false;
+                if (obj.UserID.Equals(curUPM.UserID) && obj.SchemeKey.Equals(curUPM.SchemeKey) && obj.SchemeCategory.Equals(curUPM.SchemeCategory)
+                    && obj.SchemeName.Equals(curUPM.SchemeName))
+                {
+                    obj.upModel = model;
+                    obj.AutoIn = chkAuto.Checked;
+                    obj.AutoSave = chkSave.Checked;
+                    obj.isDefaultScheme = true;
+                    isNewScheme = false;
+                }
+            }
+            if (isNewScheme)
+            {
+                lstUserProfileModel.Add(curUPM);
+            }
+            SaveUPMListToDB();
+            return result;
+        }       
+
+        /// <summary>
+        /// On failure the message is shown and the exception is passed on to the caller.
+        /// </summary>
+        private DataTable query(string strSQL)
+        {
+            DataTable dt = new DataTable();
+            try
+            {
+                objAccess = new AccessFromCom();
+                dt = objAccess.GetDataTable(strSQL);
+                objAccess = null;
+            }
+            catch (Exception ex)
+            {
+                PublicFunction.ShowMessage(ex.Message, true, MessageBoxIcon.Exclamation);
+                throw;
+            }
+            finally
+            {
+                objAccess = null;
+            }
+            return dt;
+        }
+
+        /// <summary>
+        /// Replaces the stored blob with the whole serialized list. Returns false after showing the
+        /// error when the write fails.
+        /// </summary>
+        private bool SaveUPMListToDB()
+        {
+            bool result = false;
+            byte[] data = Util.SerializeObject(getSaveList());
+            try
+            { 
+                objAccess = new AccessFromCom();
+                objAccess.SaveUserProfileForNET(sSchemeCategory, sSchemeKey, data);
+                result = true;
+            }
+            catch (Exception ex)
+            {
+                PublicFunction.ShowMessage(ex.Message, true, MessageBoxIcon.Exclamation);
+                result = false;
+            }
+            finally
+            {
+                objAccess = null;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Returns the entry flagged as current. Returns null when there is no row, when
+        /// deserialization fails, or when no entry is flagged.
+        /// </summary>
+        public UserProfileModel GetDefaultScheme(int userID, string schemeKey, string schemeCategory)
+        {
+            List<UserProfileModel> lsUPModel = new List<UserProfileModel>();
+            try
+            {
+                string sql = "SELECT FData FROM T_USERPROFILE WHERE FUserID=" + userID + " AND FKey='" + EscapeSqlValue(schemeKey) + "' AND FCATEGORY = '" + EscapeSqlValue(schemeCategory) + "'";
+                DataTable table = this.query(sql);
+
+                if (table == null || table.Rows.Count == 0)
+                {
+                    return null;
+                }
+                lsUPModel = Util.DeserializeObject<List<UserProfileModel>>((byte[])table.Rows[0]["FData"]);
+            }
+            catch
+            {
+                lsUPModel = null;
+            }
+            if (lsUPModel != null && lsUPModel.Count > 0)
+            {
+                foreach (UserProfileModel upModel in lsUPModel)
+                {
+                    if (upModel.isDefaultScheme)
+                    {
+                        return upModel;
+                    }
+                }
+                return null;
+            }
+            else
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Only the first matching row is read. Default-scheme names are localized after loading,
+        /// and getSaveList turns them back into sDefaultSchemeName before saving.
+        /// </summary>
+        private void GetAllScheme()
+        {
+            try
+            {
+                DataTable dt;
+                string strSQL = "SELECT FData FROM T_USERPROFILE WHERE FUserID=" + this.iUserID + " AND FKey='" + EscapeSqlValue(sSchemeKey) + "' AND FCATEGORY = '" + EscapeSqlValue(this.sSchemeCategory) + "'";
+                dt = query(strSQL);
+
+                if (dt != null && dt.Rows.Count > 0)
+                {
+                    // If there is no row, the list stays as it was before, normally the empty list
+                    // created at construction.
+                    lstUserProfileModel = (List<UserProfileModel>)Util.DeserializeObject<List<UserProfileModel>>((byte[])dt.Rows[0]["FData"]);
+                }
+                if (lstUserProfileModel != null && lstUserProfileModel.Count > 0)
+                {
+                    foreach (UserProfileModel upModel in lstUserProfileModel)
+                    {
+                        if (isDefaultScheme(upModel.SchemeName))
+                        {
+                            upModel.SchemeName = MultiLanguage.LoadKDString(upModel.SchemeName);
+                        }
+                    }
+                }
+            }
+            catch
+            {
+                PublicFunction.ShowMessage(MultiLanguage.LoadKDString("获取方案失败！", "EBO"), true, MessageBoxIcon.Exclamation);
+                lstUserProfileModel = null;
+            }
+        }
+
+        /// <summary>
+        /// Rebuilds the list view and selects the entry flagged as current. If none is flagged, the
+        /// first item is selected, and this throws when the list is empty.
+        /// </summary>
+        private void RefreshSchemeList()
+        {
+            bool IsExist = false ;
+            lvSchemeList.Items.Clear();
+            for (int i = 0; i < lstUserProfileModel.Count; i++)
+            {
+                UserProfileModel upModel = lstUserProfileModel[i];
+                lvSchemeList.Items.Add(upModel.SchemeName);
+                lvSchemeList.Items[i].ImageIndex = 3;
+                lvSchemeList.Items[i].Tag = upModel;
+                if (upModel.isDefaultScheme)
+                {
+                    curSelectedUPM = upModel;
+                    lvSchemeList.Items[i].Selected = true;
+                    chkSave.Checked = upModel.AutoSave;
+                    chkAuto.Checked = upModel.AutoIn;
+                    IsExist = true;
+                }
+            }
+            if (!IsExist)
+            {
+                lvSchemeList.Items[0].Selected = true;
+                curSelectedUPM = (UserProfileModel)lvSchemeList.Items[0].Tag;
+            }
+        }
+        #endregion
+
+        #region Func
+        /// <summary>
+        /// Matches the stored name in all three language variants, so the check holds whatever
+        /// language the name was loaded in.
+        /// </summary>
+        private bool isDefaultScheme(string schemeName)
+        {
+            if ("默认方案".Equals(schemeName)
+                                || "默認方案".Equals(schemeName)
+                                || "Default Scheme".Equals(schemeName))
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Doubles single quotes so the value can sit inside a quoted SQL literal; null stays null.
+        /// </summary>
+        private static string EscapeSqlValue(string value)
+        {
+            return value == null ? null : value.Replace("'", "''");
+        }
+
+        /// <summary>
+        /// This renames the entries in place, so lstUserProfileModel also holds sDefaultSchemeName
+        /// after a save.
+        /// </summary>
+        private List<UserProfileModel> getSaveList()
+        {
+            List<UserProfileModel> lstResult = new List<UserProfileModel>();
+            foreach (UserProfileModel upModel in lstUserProfileModel)
+            {
+                if (isDefaultScheme(upModel.SchemeName))
+                {
+                    upModel.SchemeName = sDefaultSchemeName;
+                }
+                lstResult.Add(upModel);
+            }
+            return lstResult;
+        }
+        #endregion
+
+        private void chkSave_CheckedChanged(object sender, EventArgs e)
+        {
+            IsChange = true;
+        }
+
+        private void chkAuto_CheckedChanged(object sender, EventArgs e)
+        {
+            IsChange = true;
+        }
+
+
     }
 }
