@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Kingdee.K3.Tests
 {
-    /// <summary>The capital platforms (002) as the host joins them, each with one of its commands.</summary>
+    /// <summary>The capital platforms as the host joins them, each with one of its commands.</summary>
     public class CapitalTests
     {
         [Fact]

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Kingdee.K3.Tests
 {
-    /// <summary>The screens of invoicing (004): the invoice form, its red reversal, the settings dialogs, the remark plug-in.</summary>
+    /// <summary>The screens of invoicing: the invoice form, its red reversal, the settings dialogs, the remark plug-in.</summary>
     public class InvoiceFormTests
     {
         [Fact]
@@ -182,7 +182,7 @@ namespace Kingdee.K3.Tests
         {
             DataSet data;
             Bound(out data).Dispose();
-            // 004 looks for the plug-in in Application.StartupPath, the host's folder; under the test runner that is the runner's
+            // Invoicing looks for the plug-in in Application.StartupPath, the host's folder; under the test runner that is the runner's
             // own folder, so the plug-in is taken from beside the Host here, as GetRemarkPlugInStr takes it, and given the data
             // the form prepared for it.
             IRemark remark = (IRemark)Activator.CreateInstance(Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory,

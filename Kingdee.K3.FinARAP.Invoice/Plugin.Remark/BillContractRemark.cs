@@ -1,4 +1,4 @@
-// An example remark plug-in (part 003's IRemark): the remark names the sales invoices the invoice is
+// An example remark plug-in (Kingdee.K3.FinARAP.Interface's IRemark): the remark names the sales invoices the invoice is
 // made from, each with its contract number when the bill has one.
 using System.Data;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The host's start modes for the capital platforms (part 002): one of the five pages of ctlCapitalMain
+// The host's start modes for the capital platforms (Kingdee.K3.FIN.ARAP.Capital): one of the five pages of ctlCapitalMain
 // placed in the host window, or frmCapitalPlatform opened by key.
 using System;
 using System.Data;

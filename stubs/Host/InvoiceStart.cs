@@ -1,4 +1,4 @@
-// The host's start mode for the invoicing entry classes (part 004): `Host.exe ARInvInterface <method> [json]`
+// The host's start mode for the invoicing entry classes (Kingdee.K3.FinARAP.Invoice): `Host.exe ARInvInterface <method> [json]`
 // or `Host.exe RecvInvInterface <method> [json]` calls that public method of a new instance, writes
 // its return value to standard output and ends.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the K3TreeGridView control library: the tree grid used flat, as part 002 uses it
+// Stand-in for the K3TreeGridView control library: the tree grid used flat, as the capital platforms use it
 // (no child nodes, images or expand/collapse), so a DataGridView whose rows are its nodes.
 using System.Drawing;
 using System.Windows.Forms;
@@ -153,7 +153,7 @@ namespace K3TreeGridView
         }
     }
 
-    /// <summary>The tree column (hidden and frozen in part 002).</summary>
+    /// <summary>The tree column (hidden and frozen in the capital platforms).</summary>
     public class K3TreeGridColumn : DataGridViewTextBoxColumn
     {
         public K3TreeGridColumn()

@@ -1,5 +1,5 @@
 // Stand-in for the tax-control client ("票无忧", a device program the invoicing part talks to with JSON).
-// No device is here: each operation, keyed by the `czlx` code of the request (the values of 004's
+// No device is here: each operation, keyed by the `czlx` code of the request (the values of invoicing's
 // ConstInfo.OperType), answers its success code and empty data. Every request is kept in Requests
 // and written as one `taxclient: {json}` line to standard error.
 using System;
