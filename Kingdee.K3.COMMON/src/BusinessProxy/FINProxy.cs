@@ -83,10 +83,10 @@ namespace Kingdee.K3.COMMON.BusinessProxy
             try
             {
                 object obj = Activator.CreateInstance(typFIN);
-                object oRecordSet = typFIN.InvokeMember("ShowK3Bill", BindingFlags.InvokeMethod, null, obj, args);
+                object oResult = typFIN.InvokeMember("ShowK3Bill", BindingFlags.InvokeMethod, null, obj, args);
                 Util.ReleaseComObject(obj);
                 // The COM result must be a boolean; null or any other type makes this cast throw.
-                return (bool)oRecordSet;
+                return (bool)oResult;
             }
             catch (Exception)
             {
@@ -106,10 +106,10 @@ namespace Kingdee.K3.COMMON.BusinessProxy
             {
                 object obj = Activator.CreateInstance(typFIN);
                 object[] args = new object[] { strCategory, strKey};
-                object oRecordSet= typFIN.InvokeMember("LoadUserProfile", BindingFlags.InvokeMethod, null, obj, args);
+                object oResult= typFIN.InvokeMember("LoadUserProfile", BindingFlags.InvokeMethod, null, obj, args);
                 Util.ReleaseComObject(obj);
                 // A null result stays null; a non-string result makes the cast throw.
-                return (string)oRecordSet;                
+                return (string)oResult;                
             }
             catch (Exception)
             {

@@ -1071,11 +1071,11 @@ namespace Kingdee.K3.COMMON.CommonUC
 
             string s = ((ComboBox)sender).Text;
             if (dgv.CurrentCell == null) return;
-            int baseId = GetDickey(s, dicMid);
+            int key = GetDickey(s, dicMid);
 
-            if (baseId != -1)
+            if (key != -1)
             {
-                dgv.CurrentCell.Tag = baseId.ToString();
+                dgv.CurrentCell.Tag = key.ToString();
             }
             dgv.CurrentCell.Value = s;
         }
@@ -1089,11 +1089,11 @@ namespace Kingdee.K3.COMMON.CommonUC
         {
             string s = ((ComboBox)sender).Text;
             if (dgv.CurrentCell == null) return;
-            int baseId = GetDickey(s, dicUnit);
+            int key = GetDickey(s, dicUnit);
 
-            if (baseId != -1)
+            if (key != -1)
             {
-                dgv.CurrentCell.Tag = baseId.ToString();
+                dgv.CurrentCell.Tag = key.ToString();
             }
             // "Is empty" and "is not empty" take no value. The cell to the right (the value
             // column, one after the comparison column) is cleared and locked. Any other comparison
@@ -1119,11 +1119,11 @@ namespace Kingdee.K3.COMMON.CommonUC
         {
             string Obj = ((ComboBox)sender).Text;
             if (dgv.CurrentCell == null) return;
-            int baseId = GetDickey(Obj, dicObject);
+            int key = GetDickey(Obj, dicObject);
 
-            if (baseId != -1)
+            if (key != -1)
             {
-                dgv.CurrentCell.Tag = baseId.ToString();
+                dgv.CurrentCell.Tag = key.ToString();
             }
             dgv.CurrentCell.Value = Obj;
         }
@@ -1171,11 +1171,11 @@ namespace Kingdee.K3.COMMON.CommonUC
         {
             string s = ((ComboBox)sender).Text;
             if (dgv.CurrentCell == null) return;
-            int baseId = GetDickey(s, dicLeft);
+            int key = GetDickey(s, dicLeft);
 
-            if (baseId != -1)
+            if (key != -1)
             {
-                dgv.CurrentCell.Tag = baseId.ToString();
+                dgv.CurrentCell.Tag = key.ToString();
             }
             dgv.CurrentCell.Value = s;
         }
@@ -1189,11 +1189,11 @@ namespace Kingdee.K3.COMMON.CommonUC
         {
             string s = ((ComboBox)sender).Text;
             if (dgv.CurrentCell == null) return;
-            int baseId = GetDickey(s, dicRight);
+            int key = GetDickey(s, dicRight);
 
-            if (baseId != -1)
+            if (key != -1)
             {
-                dgv.CurrentCell.Tag = baseId.ToString();
+                dgv.CurrentCell.Tag = key.ToString();
             }
             dgv.CurrentCell.Value = s;
         }
@@ -1493,7 +1493,7 @@ namespace Kingdee.K3.COMMON.CommonUC
             // method returns true.
             this.Filterstring = string.Empty;
             string SFilterstring = string.Empty;  //判定语句
-            string s1 = string.Empty;//对象对应的表
+            string fieldKey = string.Empty;//对象对应的字段
             bool isInt = false;//是否是数字类型
             if (dicFilter != null)
             {
@@ -1559,9 +1559,9 @@ namespace Kingdee.K3.COMMON.CommonUC
                                             // it.
                                             this.Filterstring += ("(" + pair.Value.ObjectKey + " ");
                                             if (!string.IsNullOrEmpty(pair.Value.ObjectKey)) SFilterstring += "1";
-                                            // s1 keeps the field key so that the "is empty" branch
+                                            // fieldKey keeps the field key so that the "is empty" branch
                                             // can repeat it in "is null".
-                                            s1 = pair.Value.ObjectKey;
+                                            fieldKey = pair.Value.ObjectKey;
                                             break;
                                         }
 
@@ -1623,7 +1623,7 @@ namespace Kingdee.K3.COMMON.CommonUC
                                                 // For a field that is not EnuInt, "is empty" also
                                                 // matches NULL. For example, field key F1 gives "(F1
                                                 // ='' or F1 is null ) ".
-                                                this.Filterstring += " or " + s1 + " is null ) ";
+                                                this.Filterstring += " or " + fieldKey + " is null ) ";
                                             }
                                             break;
                                         case "<>''":

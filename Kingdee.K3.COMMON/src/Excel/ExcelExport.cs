@@ -297,25 +297,25 @@ namespace Kingdee.K3.COMMON.Excel
             //写入标题
             foreach (object ColumnItem in dt.Columns)
             {
-                DataColumn uidgvc = (DataColumn)ColumnItem;
-                if (uidgvc.ReadOnly)
+                DataColumn dc = (DataColumn)ColumnItem;
+                if (dc.ReadOnly)
                 {
-                    objDataSheet.Cells[iRowIndex, iColindex] = "'" + uidgvc.Caption; //加 '        为了保证各种类型的字符都正确写入EXCEL           
+                    objDataSheet.Cells[iRowIndex, iColindex] = "'" + dc.Caption; //加 '        为了保证各种类型的字符都正确写入EXCEL           
                     iColindex++;
                 }
             }
 
             iRowIndex++;
             //写入数值
-            foreach (DataRow uidgvr in dt.Rows)
+            foreach (DataRow dr in dt.Rows)
             {
                 iColindex = 1;
                 foreach (object ColumnItem in dt.Columns)
                 {
-                    DataColumn uidgvc = (DataColumn)ColumnItem;
-                    if (uidgvc.ReadOnly)
+                    DataColumn dc = (DataColumn)ColumnItem;
+                    if (dc.ReadOnly)
                     {
-                        objDataSheet.Cells[iRowIndex, iColindex] = "'" + uidgvr[uidgvc.ColumnName].ToString();
+                        objDataSheet.Cells[iRowIndex, iColindex] = "'" + dr[dc.ColumnName].ToString();
                         iColindex++;
                     }
                 }

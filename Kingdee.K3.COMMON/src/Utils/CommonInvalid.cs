@@ -54,7 +54,7 @@ namespace Kingdee.K3.COMMON.Utils
             {
                 canInputNumber = true;
                 int iDotCount = 0;
-                int iPreDotCharCount = 0;
+                int iAfterDotCharCount = 0;
                 int iDotPos = -1;
                 bool IsEnterDot = false;
                 //计算输入的小数点的和小数点后的字符
@@ -72,7 +72,7 @@ namespace Kingdee.K3.COMMON.Utils
                     {
                         if (Char.IsNumber(txtBox.Text[i]) && keyChar != (char)8 && keyChar != '.')
                         {
-                            iPreDotCharCount = iPreDotCharCount + 1;
+                            iAfterDotCharCount = iAfterDotCharCount + 1;
                         }
                     }
                     //输入第二个小数点
@@ -98,7 +98,7 @@ namespace Kingdee.K3.COMMON.Utils
                         }
                     }
                     //输入的小数点后的字符等于Precision
-                    if (IsEnterDot && iPreDotCharCount == Precision)
+                    if (IsEnterDot && iAfterDotCharCount == Precision)
                     {
                         // Once the decimals reach Precision, typing a digit after the dot with
                         // nothing selected is refused; backspace and '.' pass.

@@ -135,8 +135,8 @@ namespace Kingdee.K3.COMMON.Utils
         /// </summary>
         public static double Calculate()
         {
-            double ch1;
-            double ch2;
+            double right;
+            double left;
             double result;
             char op;
             char[] posfix = posfixExpression.ToString().ToCharArray();
@@ -156,10 +156,10 @@ namespace Kingdee.K3.COMMON.Utils
                 else
                 {
                     // The first value popped is the right-hand operand, which is why GetValue
-                    // computes ch2 op ch1.
-                    ch1 = Convert.ToDouble(myStack.Pop());
-                    ch2 = Convert.ToDouble(myStack.Pop());
-                    result = GetValue(op, ch1, ch2);
+                    // computes left op right.
+                    right = Convert.ToDouble(myStack.Pop());
+                    left = Convert.ToDouble(myStack.Pop());
+                    result = GetValue(op, right, left);
                     myStack.Push(result);
                 }
             }
@@ -167,18 +167,18 @@ namespace Kingdee.K3.COMMON.Utils
         }
 
 
-        private static double GetValue(char op, double ch1, double ch2)
+        private static double GetValue(char op, double right, double left)
         {
             switch (op)
             {
                 case '+':
-                    return ch2 + ch1;
+                    return left + right;
                 case '-':
-                    return ch2 - ch1;
+                    return left - right;
                 case '*':
-                    return ch2 * ch1;
+                    return left * right;
                 case '/':
-                    return ch2 / ch1;
+                    return left / right;
                 // An unknown operator gives 0 rather than failing.
                 default:
                     return 0;
