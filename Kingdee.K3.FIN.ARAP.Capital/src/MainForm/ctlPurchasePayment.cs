@@ -897,7 +897,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
 
                     int intRow = 0;
                     string strBillsID = "";
-                    string strPOsID = "";
+                    string strBegInterID = "";
                     for (int idx = 0; idx < intCount; idx++)
                     {
                         // Other payables (1000022 here, and its opening-balance type 1000521 in
@@ -931,7 +931,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                             }
                             else
                             {
-                                strPOsID = strPOsID + ",'" + ItemGrid.Rows[intRow].Cells["InterID"].Value.ToString() + "'";
+                                strBegInterID = strBegInterID + ",'" + ItemGrid.Rows[intRow].Cells["InterID"].Value.ToString() + "'";
                             }
                         }
                     }//多选
@@ -942,9 +942,9 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                         ensureInvoice.strInterID = strBillsID.Substring(1);
                     }
 
-                    if (!string.IsNullOrEmpty(strPOsID))
+                    if (!string.IsNullOrEmpty(strBegInterID))
                     {
-                        ensureInvoice.strBegInterID = strPOsID.Substring(1);
+                        ensureInvoice.strBegInterID = strBegInterID.Substring(1);
                     }
 
                     // When no selected row has BillNo, intRow stays 0, so these cells are read
@@ -3080,8 +3080,8 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 object XianYu = decAmountFor * decimal.Parse(dgvr.Cells["ExchangeRateHide"].Value.ToString());
                 dicModel.let_Value("FYuE", ref XianYu);
 
-                object Namber = dgvr.Cells["CustNumberHide"].Value.ToString();
-                dicModel.let_Value("FAnaItem", ref Namber);
+                object custNumber = dgvr.Cells["CustNumberHide"].Value.ToString();
+                dicModel.let_Value("FAnaItem", ref custNumber);
                 object FAnaItemID = dgvr.Cells["CustID"].Value.ToString();
                 dicModel.let_Value("FAnaItemID", ref FAnaItemID);
                 object Name = dgvr.Cells["CustNameHide"].Value.ToString();
@@ -3194,7 +3194,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             // amount. For a positive original: 0 ≤ amount ≤ original. For a negative original:
             // original ≤ amount ≤ 0. With an original of 0 any value passes. Returns 1 when all
             // pass and -1 otherwise.
-            decimal decAmount = 0, decBad0Amount = 0;
+            decimal decAmount = 0, decOriginalAmount = 0;
             GetSelectedRows();
 
             int intRowCnt = lstSelRows.Count;
@@ -3224,18 +3224,18 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     // non-numeric cell throws and is reported as an invalid amount. For example,
                     // with an original of -200, entering -250 fails and -150 passes.
                     decAmount = decimal.Parse(dgvr.Cells["PlanAPAmountFor"].EditedFormattedValue.ToString());
-                    decBad0Amount = decimal.Parse(dgvr.Cells["PlanAPAmountForHide"].EditedFormattedValue.ToString());
-                    if (decBad0Amount > 0)
+                    decOriginalAmount = decimal.Parse(dgvr.Cells["PlanAPAmountForHide"].EditedFormattedValue.ToString());
+                    if (decOriginalAmount > 0)
                     {
-                        if (decAmount < 0 || decAmount > decBad0Amount)
+                        if (decAmount < 0 || decAmount > decOriginalAmount)
                         {
                             PublicFunction.ShowMessage(MultiLanguage.LoadKDString("输入的金额不正确，请重新输入！"), true, MessageBoxIcon.Exclamation);
                             return -1;
                         }
                     }
-                    else if (decBad0Amount < 0)
+                    else if (decOriginalAmount < 0)
                     {
-                        if (decAmount > 0 || decAmount < decBad0Amount)
+                        if (decAmount > 0 || decAmount < decOriginalAmount)
                         {
                             PublicFunction.ShowMessage(MultiLanguage.LoadKDString("输入的金额不正确，请重新输入！"), true, MessageBoxIcon.Exclamation);
                             return -1;
@@ -3259,7 +3259,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         {
             // Same rule as lngInvalidAmount, applied to the apply amount and its hidden limit. The
             // limit may be negative, as the edit handler's note says.
-            decimal decAmount = 0, decBad0Amount = 0;
+            decimal decAmount = 0, decOriginalAmount = 0;
             GetSelectedRows();
 
             int intRowCnt = lstSelRows.Count;
@@ -3286,18 +3286,18 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     }
 
                     decAmount = decimal.Parse(dgvr.Cells["PlanAPApplyAmountFor"].EditedFormattedValue.ToString());
-                    decBad0Amount = decimal.Parse(dgvr.Cells["PlanAPApplyAmountForHide"].EditedFormattedValue.ToString());
-                    if (decBad0Amount > 0)
+                    decOriginalAmount = decimal.Parse(dgvr.Cells["PlanAPApplyAmountForHide"].EditedFormattedValue.ToString());
+                    if (decOriginalAmount > 0)
                     {
-                        if (decAmount < 0 || decAmount > decBad0Amount)
+                        if (decAmount < 0 || decAmount > decOriginalAmount)
                         {
                             PublicFunction.ShowMessage(MultiLanguage.LoadKDString("输入的金额不正确，请重新输入！"), true, MessageBoxIcon.Exclamation);
                             return -1;
                         }
                     }
-                    else if (decBad0Amount < 0)
+                    else if (decOriginalAmount < 0)
                     {
-                        if (decAmount > 0 || decAmount < decBad0Amount)
+                        if (decAmount > 0 || decAmount < decOriginalAmount)
                         {
                             PublicFunction.ShowMessage(MultiLanguage.LoadKDString("输入的金额不正确，请重新输入！"), true, MessageBoxIcon.Exclamation);
                             return -1;
@@ -3328,7 +3328,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
 
             // Select-all sets every row, bill heads and followers alike, so whole bills stay
             // consistent.
-            bool blnPitchOut = ((CheckBox)sender).Checked;
+            bool blnSelect = ((CheckBox)sender).Checked;
 
             // Grid数据行的遍历
             for (int i = 0; i < this.ItemGrid.Rows.Count; i++)
@@ -3337,14 +3337,14 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     this.ItemGrid.Rows[i].Cells["BillNo"].Value.ToString() != "")
                 {
                     // 将状态更改
-                    this.ItemGrid.Rows[i].Cells["Selected"].Value = blnPitchOut;
+                    this.ItemGrid.Rows[i].Cells["Selected"].Value = blnSelect;
                 }
 
                 // 将状态更改
-                this.ItemGrid.Rows[i].Cells["SelectedHide"].Value = blnPitchOut;
+                this.ItemGrid.Rows[i].Cells["SelectedHide"].Value = blnSelect;
                 // Unchecking restores each row's stored ageing colour from its node Tag.
                 this.ItemGrid.Rows[i].DefaultCellStyle.BackColor
-                    = blnPitchOut ? Color.LightGray : System.Drawing.Color.FromArgb(int.Parse(ItemGrid.Nodes[i].Tag.ToString()));
+                    = blnSelect ? Color.LightGray : System.Drawing.Color.FromArgb(int.Parse(ItemGrid.Nodes[i].Tag.ToString()));
             }
 
             // Commits any open edit so the programmatic cell changes are not overwritten by an

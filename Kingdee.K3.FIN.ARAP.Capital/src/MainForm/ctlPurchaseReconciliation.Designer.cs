@@ -395,15 +395,15 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         /// </summary>
         private void ShowData(bool blnFirstFlag, Dictionary<string, string> dicFilter)
         {
-            CPurchaseReconciliationModel Reconciliatien = new CPurchaseReconciliationModel();
-            Reconciliatien.strSupplyID = Util.DbString(txtSupplier.Tag, "").Trim();
-            Reconciliatien.strReconciliationStatus = ((ComboBoxItem)cboStatus.SelectedItem).Value;
-            Reconciliatien.strBillingStatus = ((ComboBoxItem)cboBillingStatus.SelectedItem).Value;
+            CPurchaseReconciliationModel reconciliationModel = new CPurchaseReconciliationModel();
+            reconciliationModel.strSupplyID = Util.DbString(txtSupplier.Tag, "").Trim();
+            reconciliationModel.strReconciliationStatus = ((ComboBoxItem)cboStatus.SelectedItem).Value;
+            reconciliationModel.strBillingStatus = ((ComboBoxItem)cboBillingStatus.SelectedItem).Value;
             if (dicFilter.Count == 0)
             {
                 frmPRFilter.GetInitFilter(ref dicFilter);
             }
-            Reconciliatien.dicFilter = dicFilter;
+            reconciliationModel.dicFilter = dicFilter;
             dtResult.Clear();
             try
             {
@@ -420,7 +420,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
 
                 ItemGrid.Nodes.Clear();
                 ItemGrid.Rows.Clear();
-                dtResult = Reconciliatien.GetPurchaseReconciliationInfo();
+                dtResult = reconciliationModel.GetPurchaseReconciliationInfo();
                 if (dtResult == null || dtResult.Rows.Count == 0)
                 {
                     return;
@@ -722,7 +722,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             }
             finally
             {
-                Reconciliatien = null;
+                reconciliationModel = null;
             }
             if (addCheckBox != null)
             {
@@ -864,12 +864,12 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             }
 
             DataRow dr;
-            foreach (DataGridViewRow IzBill in ItemGrid.Rows)
+            foreach (DataGridViewRow gridRow in ItemGrid.Rows)
             {
                 dr = dt.NewRow();
                 foreach (DataColumn dataColumn1 in dt.Columns)
                 {
-                    dr[dataColumn1] = IzBill.Cells[dataColumn1.ColumnName].FormattedValue.ToString();
+                    dr[dataColumn1] = gridRow.Cells[dataColumn1.ColumnName].FormattedValue.ToString();
                 }
                 dt.Rows.Add(dr);
             }

@@ -209,17 +209,17 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                         ItemGrid.SelectedRows[i].Cells["SelectedHide"].Value = true;
                         ItemGrid.SelectedRows[i].DefaultCellStyle.BackColor = Color.LightGray;
                         //取出单据的全部行，进行同单据变色
-                        bool brs = true;
+                        bool blnFirst = true;
                         for (int prow = 0; prow < iRows; prow ++)
                         {
                             // Rows are matched by the hidden bill number, which is filled on every
                             // row. The visible BillNo is filled only on a bill's first row.
                             if (ItemGrid.Rows[prow].Cells["BillNoHide"].Value.ToString() == ItemGrid.Rows[ItemGrid.SelectedRows[i].Cells["BillNo"].RowIndex].Cells["BillNoHide"].Value.ToString())
                             {
-                                if (brs)
+                                if (blnFirst)
                                 {
                                     ItemGrid.Rows[prow].Cells["Selected"].Value = true;
-                                    brs = false;
+                                    blnFirst = false;
                                 }
                                 ItemGrid.Rows[prow].Cells["SelectedHide"].Value = true;
                                 ItemGrid.Rows[prow].DefaultCellStyle.BackColor = Color.LightGray;
@@ -232,15 +232,15 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             {
                 //正常点击,当前点击行的CheckBox置为选中,并改变显示，后续行改变为相同
                 bool blnSelect = !Util.DBBool(ItemGrid.Rows[e.RowIndex].Cells["SelectedHide"].Value, false);
-                bool brsa = true;
+                bool blnFirst = true;
                 for (int i = 0; i < iRows; i++)
                 {
                     if (ItemGrid.Rows[i].Cells["BillNoHide"].Value.ToString() == ItemGrid.Rows[e.RowIndex].Cells["BillNoHide"].Value.ToString())
                     {
-                        if (brsa)
+                        if (blnFirst)
                         {
                             ItemGrid.Rows[i].Cells["Selected"].Value = blnSelect;
-                            brsa = false;
+                            blnFirst = false;
                         }
                         ItemGrid.Rows[i].Cells["SelectedHide"].Value = blnSelect;
                         ItemGrid.Rows[i].DefaultCellStyle.BackColor = blnSelect ? Color.LightGray : Color.FromArgb(int.Parse(ItemGrid.Nodes[i].Tag.ToString())); ;
@@ -996,7 +996,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                             decimal net = 0;
                             decimal AmountDiscount = 0;
                             decimal AmountForDiscount = 0;
-                            decimal dcmrate = 0;
+                            decimal decPlanSCAmountFor = 0;
                             
                             if (!PublicFunction.CheckRight(CRightsGroupID.CN_SYSTEM, CRightsObjectID.CASH_RECEIPT, CRightsAccessMask.MASK_VIEW2))
                             {
@@ -1014,19 +1014,19 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                                 }
                                 if (ItemGrid.Rows[lstSaleArray[i]].Cells["PlanSCAmountFor"].EditedFormattedValue != null)
                                 {
-                                    decimal.TryParse(ItemGrid.Rows[lstSaleArray[i]].Cells["PlanSCAmountFor"].EditedFormattedValue.ToString(), out dcmrate);
+                                    decimal.TryParse(ItemGrid.Rows[lstSaleArray[i]].Cells["PlanSCAmountFor"].EditedFormattedValue.ToString(), out decPlanSCAmountFor);
                                 }
                                 else
                                 {
-                                    dcmrate = 0;
+                                    decPlanSCAmountFor = 0;
                                 }
                                 // Only positive entered amounts count towards the two discount
                                 // totals. Every bill's entry below carries the same totals, not
                                 // its own share.
-                                if (dcmrate > 0)
+                                if (decPlanSCAmountFor > 0)
                                 {
-                                    AmountForDiscount += dcmrate;
-                                    AmountDiscount += dcmrate * decimal.Parse(ItemGrid.Rows[lstSaleArray[i]].Cells["ExchangeRateHide"].Value.ToString());
+                                    AmountForDiscount += decPlanSCAmountFor;
+                                    AmountDiscount += decPlanSCAmountFor * decimal.Parse(ItemGrid.Rows[lstSaleArray[i]].Cells["ExchangeRateHide"].Value.ToString());
                                 }
                             }
 
@@ -1624,14 +1624,14 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 case "toolLianCha":
                     if (Counts == 0)
                         return;
-                    List<int> llstViewArray = new List<int>();
+                    List<int> lstViewArray = new List<int>();
                     strSelectedBillNo = "";
                     //遍历选中单据
                     for (int j = 0; j < Counts; j++)
                     {
                         if (ItemGrid.Rows[j].Cells["SelectedHide"].Value != null && ItemGrid.Rows[j].Cells["SelectedHide"].Value.ToString() == "True")
                         {
-                            llstViewArray.Add(j);
+                            lstViewArray.Add(j);
                             strSelectedBillNo += "," + ItemGrid.Rows[j].Cells["BillNoHide"].Value.ToString();
                         }
                     }
@@ -1639,7 +1639,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     {
                         strSelectedBillNo = strSelectedBillNo.Substring(1);
                     }
-                    int iViewSum = llstViewArray.Count;
+                    int iViewSum = lstViewArray.Count;
                     if (iViewSum <= 0)
                     {
                         return;
@@ -1647,17 +1647,17 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     PublicFunction.WriteLog("AR2000", (int)LogType.EDIT, MultiLanguage.LoadResFormat("联查-单据号码：%1", strSelectedBillNo));
                     try
                     {
-                        string strClassTypeID = ItemGrid.Rows[llstViewArray[0]].Cells["ClassTypeID"].Value.ToString();
+                        string strClassTypeID = ItemGrid.Rows[lstViewArray[0]].Cells["ClassTypeID"].Value.ToString();
                         // This reuses the strInterID declared in the Ensureinvoice case, because
                         // all switch cases share one scope.
                         strInterID = "";
                         if (strClassTypeID == "1000021")
                         {
-                            strInterID = ItemGrid.Rows[llstViewArray[0]].Cells["BillID"].Value.ToString();
+                            strInterID = ItemGrid.Rows[lstViewArray[0]].Cells["BillID"].Value.ToString();
                         }
                         else
                         {
-                            strInterID = ItemGrid.Rows[llstViewArray[0]].Cells["InterID"].Value.ToString();
+                            strInterID = ItemGrid.Rows[lstViewArray[0]].Cells["InterID"].Value.ToString();
                         }
                         object[] objViews ={ "R", strClassTypeID, strInterID };
                         //添加右键菜单查看单据，调用超级连接窗体
@@ -2940,18 +2940,18 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         /// <param name="e"></param>
         private void ItemGrid_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
-            List<string> frozruiCol = new List<string>();
+            List<string> frozenColList = new List<string>();
              //可以进行排序
             foreach (DataGridViewColumn col in this.ItemGrid.Columns)
             {
                 if (col.Frozen && col.Visible)
                 {
-                    frozruiCol.Add(col.Name);
+                    frozenColList.Add(col.Name);
                 }
             }
             // Dragging a column to a new position is turned off while a visible frozen column is
             // pressed, so frozen columns cannot be moved out of the frozen area.
-            if (e.ColumnIndex >= 0 && frozruiCol.Contains(this.ItemGrid.Columns[e.ColumnIndex].Name))
+            if (e.ColumnIndex >= 0 && frozenColList.Contains(this.ItemGrid.Columns[e.ColumnIndex].Name))
             {
                 this.ItemGrid.AllowUserToOrderColumns = false;
             }
@@ -2959,7 +2959,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             {
                 ItemGrid.AllowUserToOrderColumns = true;
             }
-            frozruiCol = null;
+            frozenColList = null;
         }
         /// <summary>
         /// 获取供应商列表

@@ -1069,7 +1069,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         private void BuildPrintData(ref string head, ref DataTable dt)
         {
             head = MultiLanguage.LoadKDString("销售对账") + "\r\n";
-            DataColumn dolTmp = null;
+            DataColumn dataColumn = null;
             dt = new DataTable();
             int iColCount = this.ItemGrid.Columns.Count;
             // Column 0 is skipped, together with hidden columns and the selection column. Only the
@@ -1078,21 +1078,21 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
             {
                 if (this.ItemGrid.Columns[i].Visible && !this.ItemGrid.Columns[i].Name.Equals("FSel"))
                 {
-                    dolTmp = new DataColumn(this.ItemGrid.Columns[i].Name);
-                    dolTmp.Caption = this.ItemGrid.Columns[i].HeaderText;
-                    dt.Columns.Add(dolTmp);
+                    dataColumn = new DataColumn(this.ItemGrid.Columns[i].Name);
+                    dataColumn.Caption = this.ItemGrid.Columns[i].HeaderText;
+                    dt.Columns.Add(dataColumn);
                 }
             }
 
             DataRow drTmp;
-            foreach (DataGridViewRow kd in ItemGrid.Rows)
+            foreach (DataGridViewRow gridRow in ItemGrid.Rows)
             {
                 drTmp = dt.NewRow();
                 foreach (DataColumn dc in dt.Columns)
                 {
                     // Each value is the displayed text, so blanked header cells and subtotal rows
                     // print as they appear on screen.
-                    drTmp[dc] = kd.Cells[dc.ColumnName].FormattedValue.ToString();
+                    drTmp[dc] = gridRow.Cells[dc.ColumnName].FormattedValue.ToString();
                 }
                 dt.Rows.Add(drTmp);
             }

@@ -293,7 +293,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         {
             if (this.dgvApplyBill.Columns[e.ColumnIndex].Name == "colPayAmountFor")
             {
-                this.colReadyPayAmounFortChange(e.RowIndex);
+                this.colPayAmountForChange(e.RowIndex);
             }
         }
 
@@ -302,7 +302,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         /// A grouped value such as "1,000.00" is accepted. Otherwise the total is recomputed from
         /// every selected row and each one is reformatted.
         /// </summary>
-        private void colReadyPayAmounFortChange(int intRow)
+        private void colPayAmountForChange(int intRow)
         {
             Regex myreg = new Regex(@"^[0-9.,-]*$");
             if (!myreg.Match(this.dgvApplyBill.Rows[intRow].Cells["colPayAmountFor"].Value.ToString()).Success)
