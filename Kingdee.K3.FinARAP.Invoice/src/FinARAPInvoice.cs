@@ -229,8 +229,8 @@ namespace Kingdee.K3.FinARAP.Invoice
         {
             // The loading window runs on its own thread so it can keep painting while the check
             // below blocks the calling thread.
-            Thread thread2 = new Thread(new ParameterizedThreadStart(new CLoadingHelper().ShowLoading));
-            thread2.Start("正在查验发票，请稍候......");
+            Thread loadingThread = new Thread(new ParameterizedThreadStart(new CLoadingHelper().ShowLoading));
+            loadingThread.Start("正在查验发票，请稍候......");
             try
             {
                 JObject jObject = JObject.Parse(strParams);
@@ -247,7 +247,7 @@ namespace Kingdee.K3.FinARAP.Invoice
             {
                 // The loading thread is aborted rather than signalled; this runs in finally so the
                 // loading window closes on success and on failure alike.
-                thread2.Abort();
+                loadingThread.Abort();
             }
         }
 
@@ -256,8 +256,8 @@ namespace Kingdee.K3.FinARAP.Invoice
         /// </summary>
         public void MatchInvoice(string strParams)
         {
-            Thread thread2 = new Thread(new ParameterizedThreadStart(new CLoadingHelper().ShowLoading));
-            thread2.Start("正在匹配发票，请稍候......");
+            Thread loadingThread = new Thread(new ParameterizedThreadStart(new CLoadingHelper().ShowLoading));
+            loadingThread.Start("正在匹配发票，请稍候......");
             try
             {
                 JObject jObject = JObject.Parse(strParams);
@@ -270,7 +270,7 @@ namespace Kingdee.K3.FinARAP.Invoice
             }
             finally
             {
-                thread2.Abort();
+                loadingThread.Abort();
             }
         }
 
@@ -388,8 +388,8 @@ namespace Kingdee.K3.FinARAP.Invoice
             {
                 return;
             }
-            Thread thread2 = new Thread(new ParameterizedThreadStart(new CLoadingHelper().ShowLoading));
-            thread2.Start("正在认证发票，请稍候......");
+            Thread loadingThread = new Thread(new ParameterizedThreadStart(new CLoadingHelper().ShowLoading));
+            loadingThread.Start("正在认证发票，请稍候......");
             try
             {
                 RecvOperBusiness.TickConfirm(invoList);
@@ -399,7 +399,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                 LogHelper.LogAndMsg(ex);
             }finally
             {
-                thread2.Abort();
+                loadingThread.Abort();
             }
         }
         

@@ -146,15 +146,15 @@ namespace Kingdee.K3.FinARAP.Invoice
         protected override void OnDoubleClick(EventArgs e)
         {
             Point p1 = this.PointToClient(Cursor.Position);
-            ListViewItem.ListViewSubItem li2 = this.HitTest(p1).SubItem;
-            if (li2 != null)
+            ListViewItem.ListViewSubItem subItem = this.HitTest(p1).SubItem;
+            if (subItem != null)
             {
                 // Only these columns can be edited; unit price, tax rate and tax amount are
                 // derived and stay read-only.
-                if (li2.Name == "chShowName" || li2.Name == "chSpec" || li2.Name == "chTaxCode" || li2.Name == "chUnit" || li2.Name == "chQty" || li2.Name == "chAmount")
+                if (subItem.Name == "chShowName" || subItem.Name == "chSpec" || subItem.Name == "chTaxCode" || subItem.Name == "chUnit" || subItem.Name == "chQty" || subItem.Name == "chAmount")
                 {
                     if (!ReadOnly)
-                        EditItem(li2);
+                        EditItem(subItem);
                 }
             }
             base.OnDoubleClick(e);
@@ -191,19 +191,19 @@ namespace Kingdee.K3.FinARAP.Invoice
 
             if ((sender as TextBox).Tag is ListViewItem.ListViewSubItem)
             {
-                ListViewItem.ListViewSubItem li2 = this.m_tb.Tag as ListViewItem.ListViewSubItem;
+                ListViewItem.ListViewSubItem subItem = this.m_tb.Tag as ListViewItem.ListViewSubItem;
                 string sOldData = "";
-                double nQtyOld = 0;
-                if (li2 != null)
+                double nQty = 0;
+                if (subItem != null)
                 {
-                    if (li2.Name == "chQty" || li2.Name == "chAmount")
+                    if (subItem.Name == "chQty" || subItem.Name == "chAmount")
                     {
                         // Text that is not a number, such as a lone "-" while typing, is left in
                         // the TextBox but not copied into the cell.
-                        if (double.TryParse(m_tb.Text.ToString(), out nQtyOld))
+                        if (double.TryParse(m_tb.Text.ToString(), out nQty))
                         {
-                            sOldData = li2.Text;
-                            li2.Text = this.m_tb.Text;
+                            sOldData = subItem.Text;
+                            subItem.Text = this.m_tb.Text;
                         }
                         else
                         {
@@ -211,7 +211,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                         }
                     }
                     else
-                        li2.Text = this.m_tb.Text;
+                        subItem.Text = this.m_tb.Text;
                 }
 
                 ListView.SelectedListViewItemCollection items = this.SelectedItems;
@@ -219,31 +219,31 @@ namespace Kingdee.K3.FinARAP.Invoice
                     return;
 
                 ListViewItem item = items[0];
-                if (li2 != null && li2.Name == "chQty")
+                if (subItem != null && subItem.Name == "chQty")
                 {
                     // Index 6 is the quantity column in the order LoadData builds, so this parse reads
                     // the edited quantity.
-                    nQtyOld = double.Parse(item.SubItems[6].Text);  //明细分录数量
+                    nQty = double.Parse(item.SubItems[6].Text);  //明细分录数量
                     decimal price = (decimal)double.Parse(item.SubItems[7].Text);//获取系统单价
                     decimal priceNew = 1;   //修改后的单价
-                    double nEdit = double.Parse((item.Tag as DataRow)["FAuxQty"].ToString());
+                    double nOrigQty = double.Parse((item.Tag as DataRow)["FAuxQty"].ToString());
                     // A quantity larger in magnitude than the original row quantity, or zero, is
                     // rejected and the cell reverts.
-                    if (Math.Abs(nQtyOld) > Math.Abs(nEdit))
+                    if (Math.Abs(nQty) > Math.Abs(nOrigQty))
                     {
-                        li2.Text = sOldData;
+                        subItem.Text = sOldData;
                         return;
                     }
-                    else if (nQtyOld == 0)
+                    else if (nQty == 0)
                     {
-                        li2.Text = sOldData;
+                        subItem.Text = sOldData;
                         return;
                     }
                     else
                     {
                         // Price is truncated to 8 decimals; for example amount 100 over quantity 3
                         // gives 33.33333333.
-                        priceNew = DecimalHelper.CutDecimalWithNZero((decimal)(double.Parse(item.SubItems[8].Text) / nQtyOld), 8);
+                        priceNew = DecimalHelper.CutDecimalWithNZero((decimal)(double.Parse(item.SubItems[8].Text) / nQty), 8);
                     }
                     if (priceNew != price)
                     {
@@ -255,15 +255,15 @@ namespace Kingdee.K3.FinARAP.Invoice
                         }
                         else
                         {
-                            li2.Text = sOldData;
+                            subItem.Text = sOldData;
                         }
                     }
                 }
-                else if (li2 != null && li2.Name == "chAmount")
+                else if (subItem != null && subItem.Name == "chAmount")
                 {
-                    nQtyOld = double.Parse(item.SubItems[6].Text);  //明细分录数量
+                    nQty = double.Parse(item.SubItems[6].Text);  //明细分录数量
                     DataRow drEntry = (item.Tag as DataRow);
-                    double nEntryAmount = double.Parse(li2.Text);
+                    double nEntryAmount = double.Parse(subItem.Text);
                     double nAmount = double.Parse(drEntry["FAmount"].ToString());
                     decimal price = (decimal)double.Parse(item.SubItems[7].Text);//获取系统单价
                     decimal priceNew = 1;   //修改后的单价
@@ -271,20 +271,20 @@ namespace Kingdee.K3.FinARAP.Invoice
                     // is refused with a message because removing the line is the way to zero it.
                     if (Math.Abs(nEntryAmount) > Math.Abs(nAmount))//大于原来金额
                     {
-                        li2.Text = sOldData;
+                        subItem.Text = sOldData;
                         return;
                     }
                     else if (nEntryAmount == 0)
                     {
-                        li2.Text = sOldData;//恢复原来值
+                        subItem.Text = sOldData;//恢复原来值
                         System.Windows.Forms.MessageBox.Show("修改金额不可为0，若需修改为0，请进行删除", "金蝶提示");
                         return;
                     }
-                    if (nQtyOld != 0)
+                    if (nQty != 0)
                     {
                         // Unlike the quantity path, this rounds to 8 decimals instead of
                         // truncating, so the two paths can differ in the last digit.
-                        priceNew = Math.Round((decimal)(double.Parse(item.SubItems[8].Text) / nQtyOld), 8);
+                        priceNew = Math.Round((decimal)(double.Parse(item.SubItems[8].Text) / nQty), 8);
                     }
                     if (priceNew != price)
                     {
@@ -295,7 +295,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                         }
                         else
                         {
-                            li2.Text = sOldData;
+                            subItem.Text = sOldData;
                             return;
                         }
                     }

@@ -331,13 +331,13 @@ namespace Kingdee.K3.FinARAP.Invoice
                     LogHelper.Debug("插件存在！" + sFileName);
                     // Every matching IRemark type runs, and the last one's remark is returned.
                     // Assembly.LoadFile loads from the startup folder on each call.
-                    Type[] _types = Assembly.LoadFile(sFileName).GetExportedTypes();
+                    Type[] types = Assembly.LoadFile(sFileName).GetExportedTypes();
                     Type typeIRemark = typeof(IRemark);
-                    foreach (var type in
-                        _types.Where(type => typeIRemark.IsAssignableFrom(type) &&
+                    foreach (var plugin in
+                        types.Where(type => typeIRemark.IsAssignableFrom(type) &&
                             !type.IsAbstract).Select(type => (IRemark)Activator.CreateInstance(type)))
                     {
-                        sRet = type.GetCustRemark(dsInvData);
+                        sRet = plugin.GetCustRemark(dsInvData);
                         b = true;
                     }
                 }
@@ -369,15 +369,15 @@ namespace Kingdee.K3.FinARAP.Invoice
                 if (File.Exists(sFileName))
                 {
                     LogHelper.Debug("插件存在！" + sFileName);
-                    Type[] _types = Assembly.LoadFile(sFileName).GetExportedTypes();
-                    Type typeIRemark = typeof(ICustomize);
-                    foreach (var type in
-                        _types.Where(type => typeIRemark.IsAssignableFrom(type) &&
+                    Type[] types = Assembly.LoadFile(sFileName).GetExportedTypes();
+                    Type typeICustomize = typeof(ICustomize);
+                    foreach (var plugin in
+                        types.Where(type => typeICustomize.IsAssignableFrom(type) &&
                             !type.IsAbstract).Select(type => (ICustomize)Activator.CreateInstance(type)))
                     {
                         // As with merging, the last implementing type decides the split. A null
                         // return here lets GetInvEntryInfo take the built-in path.
-                        dt = type.GetSplitInvEntryInfo(cInvParams, dtInvEntry, ref iTotalInvSheets);
+                        dt = plugin.GetSplitInvEntryInfo(cInvParams, dtInvEntry, ref iTotalInvSheets);
                     }
                 }
                 else
@@ -413,32 +413,32 @@ namespace Kingdee.K3.FinARAP.Invoice
                 if (File.Exists(sFileName))
                 {
                     LogHelper.Debug("插件存在！" + sFileName);
-                    Type[] _types = Assembly.LoadFile(sFileName).GetExportedTypes();
-                    Type typeIRemark = typeof(ICustomize);
-                    foreach (var type in
-                        _types.Where(type => typeIRemark.IsAssignableFrom(type) &&
+                    Type[] types = Assembly.LoadFile(sFileName).GetExportedTypes();
+                    Type typeICustomize = typeof(ICustomize);
+                    foreach (var plugin in
+                        types.Where(type => typeICustomize.IsAssignableFrom(type) &&
                             !type.IsAbstract).Select(type => (ICustomize)Activator.CreateInstance(type)))
                     {
                         // Each exported ICustomize type runs in turn, and the last non-abstract
                         // one wins. A plug-in exception returns null, which makes the caller fall
                         // back to built-in merging.
-                        dt = type.GetMergeInvEntryToPreview(cInvParams, dtInvEntry);
+                        dt = plugin.GetMergeInvEntryToPreview(cInvParams, dtInvEntry);
                         if (dt != null && dt.Rows.Count > 0)
                         {
-                            foreach (var assess in dt.Rows.Cast<DataRow>().Select(dr => new Model_ShortTaxCode_Items()
+                            foreach (var taxCodeItem in dt.Rows.Cast<DataRow>().Select(dr => new Model_ShortTaxCode_Items()
                             {
                                 ssflbm = dr["FTaxCode"].ToString()
                             }))
                             {
-                                param.ssflbms.Add(assess);
+                                param.ssflbms.Add(taxCodeItem);
                             }
                         }
                         if (dt != null && dt.Rows.Count > 0 && param.ssflbms.Count>0)
                         {
                             LogHelper.Debug("税务编码大于0");
-                            Model_ShortTaxCodeError aa = (Model_ShortTaxCodeError)InstanceManager.getOperInstance()
+                            Model_ShortTaxCodeError shortCodeReply = (Model_ShortTaxCodeError)InstanceManager.getOperInstance()
                                 .taxDskOper(ConstInfo.OperType.OPR_GET_SHORT_TAX_CODE, param);
-                            if (aa.errcode == "0000")
+                            if (shortCodeReply.errcode == "0000")
                             {
                                 LogHelper.Debug("获取税收分类编码简称成功");
 
@@ -449,7 +449,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                                         string itemTaxCode = dt.Rows[i]["FTaxCode"].ToString();
                                         // Same rule as the preview path: an unknown tax code
                                         // throws and is logged, and the row keeps no short name.
-                                        string ssflname = aa.ssflbms.Find(o => o.ssflbm == itemTaxCode).abbr;
+                                        string ssflname = shortCodeReply.ssflbms.Find(o => o.ssflbm == itemTaxCode).abbr;
                                         if (!string.IsNullOrEmpty(ssflname))
                                         {
                                             dt.Rows[i]["FTaxShortName"] = ssflname;
@@ -511,7 +511,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 
                 // Each red row counts as matched once, however many blue rows it matches. Prices
                 // are compared after formatting with N2, so they must agree to 2 decimals.
-                var drBlueLstNew = (from drRed in drRedLst
+                var drMatchedRedLst = (from drRed in drRedLst
                                     from drBlue in drBlueLst
                                     select new
                                     {
@@ -524,7 +524,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                                         && t.drBlue["FTaxRate"].ToString() == t.drRed["FTaxRate"].ToString())
                                     .Select(t => t.drRed).Distinct().ToList();
 
-                if (drRedLst.Count() > drBlueLstNew.Count())
+                if (drRedLst.Count() > drMatchedRedLst.Count())
                 {
                     CCommonHelper.ShowMessage("红字发票拥有与蓝字发票不匹配的分录信息，无法合并开票！");
                     return false;
@@ -826,17 +826,17 @@ namespace Kingdee.K3.FinARAP.Invoice
             string strNameOther = "";
             // Invoice titles maintained in t_ItemMap override the customer name when comparing.
             // Every selected bill must resolve to the same title as the first.
-            DataTable dtM = DataOperator.getDataTable("select * from t_ItemMap where FTable = 'Client'");
+            DataTable dtItemMap = DataOperator.getDataTable("select * from t_ItemMap where FTable = 'Client'");
             DataRow[] drs = null;
             for (int i = 0; i < dtInvHead.Rows.Count; i++)
             {
                 sFCustID = dtInvHead.Rows[i]["FCustID"].ToString();
                 sFItemClassID = dtInvHead.Rows[i]["FItemClassID"].ToString();
-                if (dtM.Rows.Count > 0)
+                if (dtItemMap.Rows.Count > 0)
                 {
                     // The IDs are concatenated into a Select filter, so a non-numeric customer or
                     // class ID makes Select throw.
-                    drs = dtM.Select("FItemID = " + sFCustID + " and FItemClassID = " + sFItemClassID, "FItemID");
+                    drs = dtItemMap.Select("FItemID = " + sFCustID + " and FItemClassID = " + sFItemClassID, "FItemID");
                 }
                 if (i == 0)
                 {
@@ -1371,13 +1371,13 @@ namespace Kingdee.K3.FinARAP.Invoice
                     string strFSpecModelName = "";
                     string strFTaxCode = "";
                     string sFTaxCodePolicy = "";
-                    bool b = DataOperator.linkItemName(dtNew.Rows[i]["FMaterialID"].ToString(), cInvParams.CustomerID, ref strFInvCustName, ref strFTaxCode, ref strFSpecModelName, ref sFTaxCodePolicy);
-                    bool bb = DataOperator.linkUnitName(dtNew.Rows[i]["FUnitID"].ToString(), ref strFUnitName);
+                    bool bItemLinked = DataOperator.linkItemName(dtNew.Rows[i]["FMaterialID"].ToString(), cInvParams.CustomerID, ref strFInvCustName, ref strFTaxCode, ref strFSpecModelName, ref sFTaxCodePolicy);
+                    bool bUnitLinked = DataOperator.linkUnitName(dtNew.Rows[i]["FUnitID"].ToString(), ref strFUnitName);
 
                     dtNew.Rows[i]["FTaxCode"] = strFTaxCode;
                     dtNew.Rows[i]["FTaxCodePolicy"] = sFTaxCodePolicy;
 
-                    dtNew.Rows[i]["FMaterialName"] = (b ? strFInvCustName : dtNew.Rows[i]["FMaterialName"].ToString());
+                    dtNew.Rows[i]["FMaterialName"] = (bItemLinked ? strFInvCustName : dtNew.Rows[i]["FMaterialName"].ToString());
 
                     // Merge flag 32 appends the batch number to the spec text, using
                     // BatchSplitChar as the separator.
@@ -1393,8 +1393,8 @@ namespace Kingdee.K3.FinARAP.Invoice
                         }
                     }
                     //规格型号为替代后的值
-                    dtNew.Rows[i]["FSpecModelName"] = (b ? strFSpecModelName : dtNew.Rows[i]["FSpecModelName"].ToString());
-                    dtNew.Rows[i]["FUnitName"] = (bb ? strFUnitName : dtNew.Rows[i]["FUnitName"].ToString());
+                    dtNew.Rows[i]["FSpecModelName"] = (bItemLinked ? strFSpecModelName : dtNew.Rows[i]["FSpecModelName"].ToString());
+                    dtNew.Rows[i]["FUnitName"] = (bUnitLinked ? strFUnitName : dtNew.Rows[i]["FUnitName"].ToString());
 
                     // The _Edit columns are working copies for the form to change. Merging in
                     // GetInvEntryToPreview filters and sums on these copies, not on the source
@@ -1667,7 +1667,7 @@ namespace Kingdee.K3.FinARAP.Invoice
             int iQtyDecimal = 0;
             decimal dStdAmountIncludeTax_Begin = 0, dOpenTaxAmount = 0, dStdAmountIncludeTax = 0, dMatchOpenMaxAmount = 0, dBSubMatchOpenMax = 0, dWholeIntPrice = 0;
             int iSplitSheets = 0;
-            decimal iStdAmountOpenInTax = 0, dIntOpenQty = 0, dIntStdAmountIncludeTax = 0, dOpenQty = 0, dOpenMaxAmt = (decimal)cInvParams.SplitMaxAmount;
+            decimal iStdAmountOpenInTax = 0, dIntOpenQty = 0, dOpenQty = 0, dOpenMaxAmt = (decimal)cInvParams.SplitMaxAmount;
             try
             {
                 LogHelper.Info("进入平均拆分处理逻辑_开始");
@@ -1712,9 +1712,6 @@ namespace Kingdee.K3.FinARAP.Invoice
                         dWholeIntPrice = decimal.Parse(dtInvEntry.Rows[i]["FPrice"].ToString());
                         dOpenQty = decimal.Parse(dtInvEntry.Rows[i]["FOPInvQty"].ToString());
 
-                        // Despite its name, this variable holds the row's open quantity, which is
-                        // divided evenly across the split sheets.
-                        dIntStdAmountIncludeTax = dOpenQty;
                         iQtyDecimal = int.Parse(dtInvEntry.Rows[i]["FQtyDecimal"].ToString().Trim());
 
                         if (iQtyDecimal == 0 & bHaveIntegerSplit)
@@ -1722,7 +1719,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                             LogHelper.Info("进入平均拆分处理逻辑_整拆");
                             // Whole units per sheet, rounded down. Example: 10 units over 3 sheets
                             // gives 3.
-                            dIntOpenQty = Math.Floor(dIntStdAmountIncludeTax / iSplitSheets);
+                            dIntOpenQty = Math.Floor(dOpenQty / iSplitSheets);
 
                             // When the open quantity is no larger than the sheet count, each sheet
                             // gets one unit instead of zero.
@@ -1746,7 +1743,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                         else
                         {
                             LogHelper.Info("进入平均拆分处理逻辑_非整拆");
-                            dIntOpenQty = GetMathTruncate((dIntStdAmountIncludeTax / iSplitSheets), iQtyDecimal);
+                            dIntOpenQty = GetMathTruncate((dOpenQty / iSplitSheets), iQtyDecimal);
                             iStdAmountOpenInTax = dIntOpenQty * dWholeIntPrice;
 
                             if (dOpenTaxAmount + iStdAmountOpenInTax <= dOpenMaxAmt)
@@ -1814,7 +1811,7 @@ namespace Kingdee.K3.FinARAP.Invoice
             DataTable dtNew = new DataTable();
             string sStrExp = "";
             DataRow[] drs;
-            int i = 1;
+            int iMergedRows = 1;
             bool bMerge = false; //启用合并规格型号的情况使用
 
             Model_SJD_ShortTaxCode param = new Model_SJD_ShortTaxCode()
@@ -1911,22 +1908,22 @@ namespace Kingdee.K3.FinARAP.Invoice
 
                     LogHelper.Info("合并条件" + sStrExp);
                     // drs always includes dr itself because every condition is built from dr's own
-                    // values. The floor of 1 on i only guards the jump arithmetic.
+                    // values. The floor of 1 on iMergedRows only guards the jump arithmetic.
                     drs = dtInvEntry.Select(sStrExp, "FMaterialName_Edit");
 
-                    i = drs.Length;//用于计算合并行数的
-                    if (i == 0)
-                        i = 1;
+                    iMergedRows = drs.Length;//用于计算合并行数的
+                    if (iMergedRows == 0)
+                        iMergedRows = 1;
 
                     //计算数量、不含税金额、含税金额、折扣金额
                     bool blnDiscount = false;
                     double iFMerQty = 0;//没有小数限制
                     decimal dSplitPerRowTaxAmt = 0.00M;//折扣税额
-                    decimal dSplitTaxAmt = 0.00M;//含税金额
+                    decimal dFMerAmtInTax = 0.00M;//含税金额
                     decimal dFMerPrice4Std = 0.0000M;//不含税单价
                     decimal dFMerPriceInTax = 0.0000M;//含税单价
                     decimal dFMerAmt = 0.00M;//不含税金额
-                    decimal dFMerAmtIncludeTax = 0.00M;//税额
+                    decimal dFMerTaxAmt = 0.00M;//税额
                     decimal dFMerStdAmtDiscount = 0.00M;//折扣额
 
                     int iPriceDecimal = ConstInfo.KPriceDecimal;
@@ -1938,12 +1935,10 @@ namespace Kingdee.K3.FinARAP.Invoice
                     for (int k = 0; k < drs.Length; k++)
                     {
                         iFMerQty = iFMerQty + double.Parse(drs[k]["FOPInvQty_Edit"].ToString());
-                        dFMerAmtIncludeTax = dFMerAmtIncludeTax + decimal.Parse(drs[k]["FOPInvStdTaxAmount_Edit"].ToString());
+                        dFMerTaxAmt = dFMerTaxAmt + decimal.Parse(drs[k]["FOPInvStdTaxAmount_Edit"].ToString());
                         dFMerStdAmtDiscount = dFMerStdAmtDiscount + decimal.Parse(drs[k]["FOPInvStdAmtDiscount_Edit"].ToString());
                         dFMerAmt = dFMerAmt + decimal.Parse(drs[k]["FOPInvStdAmount_Edit"].ToString());
-                        // dSplitTaxAmt holds the tax-inclusive amount before discount. Despite its
-                        // name, dFMerAmtIncludeTax holds the tax amount.
-                        dSplitTaxAmt = dSplitTaxAmt + decimal.Parse(drs[k]["FOPInvStdAmountInTax_Edit"].ToString());//不含折扣的含税金额
+                        dFMerAmtInTax = dFMerAmtInTax + decimal.Parse(drs[k]["FOPInvStdAmountInTax_Edit"].ToString());//不含折扣的含税金额
 
                         sFMaterialID = sFMaterialID + drs[k]["FMaterialID"].ToString() + ",";
                         sFUnitID = sFUnitID + drs[k]["FUnitID"].ToString() + ",";
@@ -1983,15 +1978,15 @@ namespace Kingdee.K3.FinARAP.Invoice
                         // Subtracting the negative discount adds it back, so the goods line shows
                         // the pre-discount net amount and the discount row carries the reduction.
                         dFMerAmt = DecimalHelper.CutDecimalWithNZero(dFMerAmt, iAmountDecimal) - dFMerStdAmtDiscount;
-                        dFMerAmtIncludeTax = DecimalHelper.CutDecimalWithNZero(dFMerAmtIncludeTax, iAmountDecimal) - dSplitPerRowTaxAmt;
+                        dFMerTaxAmt = DecimalHelper.CutDecimalWithNZero(dFMerTaxAmt, iAmountDecimal) - dSplitPerRowTaxAmt;
 
-                        dSplitTaxAmt = DecimalHelper.CutDecimalWithNZero(dSplitTaxAmt + (decimal)-1 * dFMerStdAmtDiscount +
+                        dFMerAmtInTax = DecimalHelper.CutDecimalWithNZero(dFMerAmtInTax + (decimal)-1 * dFMerStdAmtDiscount +
                                                         (decimal)-1 * dSplitPerRowTaxAmt, iAmountDecimal);
                     }
                     else
                     {
                         dFMerAmt = DecimalHelper.CutDecimalWithNZero(dFMerAmt, iAmountDecimal);
-                        dFMerAmtIncludeTax = DecimalHelper.CutDecimalWithNZero(dFMerAmtIncludeTax, iAmountDecimal);
+                        dFMerTaxAmt = DecimalHelper.CutDecimalWithNZero(dFMerTaxAmt, iAmountDecimal);
                         dFMerStdAmtDiscount = (decimal)0.00M;
                         dSplitPerRowTaxAmt = (decimal)0.00M;
                     }
@@ -2006,7 +2001,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                         {
                             LogHelper.Info(string.Format("反算单价精度：{0}", ConstInfo.KPriceDecimal));
                             dFMerPrice4Std = DecimalHelper.CutDecimalWithNZero((decimal)((double)dFMerAmt / iFMerQty), ConstInfo.KPriceDecimal);
-                            dFMerPriceInTax = DecimalHelper.CutDecimalWithNZero((decimal)((double)dSplitTaxAmt / iFMerQty), ConstInfo.KPriceDecimal);
+                            dFMerPriceInTax = DecimalHelper.CutDecimalWithNZero((decimal)((double)dFMerAmtInTax / iFMerQty), ConstInfo.KPriceDecimal);
                         }
 
                     }
@@ -2023,7 +2018,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                         if (Math.Abs(dDIFMerAmt - dFMerAmt) > 0.01M)
                         {
                             dFMerPrice4Std = DecimalHelper.CutDecimalWithNZero((decimal)((double)dFMerAmt / iFMerQty), ConstInfo.KPriceDecimal);
-                            dFMerPriceInTax = DecimalHelper.CutDecimalWithNZero((decimal)((double)dSplitTaxAmt / iFMerQty), ConstInfo.KPriceDecimal);
+                            dFMerPriceInTax = DecimalHelper.CutDecimalWithNZero((decimal)((double)dFMerAmtInTax / iFMerQty), ConstInfo.KPriceDecimal);
                         }
 
                     }
@@ -2077,9 +2072,9 @@ namespace Kingdee.K3.FinARAP.Invoice
                     LogHelper.Debug("含税单价：" + dFMerPriceInTax.ToString());
 
                     dr1["FAmount"] = dFMerAmt.ToString();
-                    dr1["FAmountIncludeTax"] = dSplitTaxAmt.ToString();
+                    dr1["FAmountIncludeTax"] = dFMerAmtInTax.ToString();
                     dr1["FTaxRate"] = dFRate.ToString();
-                    dr1["FTaxAmount"] = dFMerAmtIncludeTax.ToString();
+                    dr1["FTaxAmount"] = dFMerTaxAmt.ToString();
 
                     dr1["FDisQuantity"] = iFMerQty.ToString();
                     dr1["FDisAuxPrice"] = dFMerPrice4Std.ToString();
@@ -2107,7 +2102,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                         // Discount unit price is the discount amount divided by the negated
                         // quantity, so both the amount and the quantity show as negative on the
                         // discount row.
-                        decimal dMER_FOPInvStdAmtDiscount = DecimalHelper.CutDecimalWithNZero((decimal)((double)dFMerStdAmtDiscount / dDisQty), iPriceDecimal);
+                        decimal dDisAuxPrice = DecimalHelper.CutDecimalWithNZero((decimal)((double)dFMerStdAmtDiscount / dDisQty), iPriceDecimal);
 
                         DataRow dr2 = dtNew.NewRow();
                         dr2["FMaterialID"] = dr["FMaterialID"].ToString();
@@ -2133,7 +2128,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                         dr2["FTaxAmount"] = dSplitPerRowTaxAmt.ToString();
 
                         dr2["FDisQuantity"] = dDisQty.ToString();
-                        dr2["FDisAuxPrice"] = dMER_FOPInvStdAmtDiscount.ToString();
+                        dr2["FDisAuxPrice"] = dDisAuxPrice.ToString();
 
                         dr2["FNote"] = dr["FNote"].ToString();
 
@@ -2156,7 +2151,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 
                     // The loop's j-- then moves past the consumed rows. Because rows can sit at
                     // any index, this jump is approximate, but Remove keeps the table consistent.
-                    j = j - i + 1;//跳转到合并后的位置
+                    j = j - iMergedRows + 1;//跳转到合并后的位置
                 }
 
                 // Short names are looked up in one device call. A code missing from the reply
@@ -2164,9 +2159,9 @@ namespace Kingdee.K3.FinARAP.Invoice
                 if (dtNew.Rows.Count > 0 && param.ssflbms.Count > 0)
                 {
                     LogHelper.Debug("税务编码大于0");
-                    Model_ShortTaxCodeError aa = (Model_ShortTaxCodeError)InstanceManager.getOperInstance()
+                    Model_ShortTaxCodeError shortCodeReply = (Model_ShortTaxCodeError)InstanceManager.getOperInstance()
                         .taxDskOper(ConstInfo.OperType.OPR_GET_SHORT_TAX_CODE, param);
-                    if (aa.errcode == "0000")
+                    if (shortCodeReply.errcode == "0000")
                     {
                         LogHelper.Debug("获取税收分类编码简称成功");
                         for (int i1 = 0; i1 < dtNew.Rows.Count; i1++)
@@ -2176,7 +2171,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                                 string itemTaxCode = dtNew.Rows[i1]["FTaxCode"].ToString();
                                 // Find returns null for an unknown code, so `.abbr` throws and the
                                 // inner catch skips that row.
-                                string ssflname = aa.ssflbms.Find(o => o.ssflbm == itemTaxCode).abbr;
+                                string ssflname = shortCodeReply.ssflbms.Find(o => o.ssflbm == itemTaxCode).abbr;
                                 if (!string.IsNullOrEmpty(ssflname))
                                 {
                                     dtNew.Rows[i1]["FTaxShortName"] = ssflname;
@@ -2328,25 +2323,25 @@ namespace Kingdee.K3.FinARAP.Invoice
         /// <returns></returns>
         public static string getTaxCodingInfo()
         {
-            string p = "";
+            string sTaxCodeJson = "";
             try
             {
                 Model_ErrCode taxCodeInfo = (Model_ErrCode)InstanceManager.getOperInstance().taxDskOper(ConstInfo.OperType.OPR_FUN_GOOD_TAXCODE, null);
                 if (taxCodeInfo.errcode == "0000")
                 {
-                    p = JsonHelper.ObjectToJson(taxCodeInfo.nodes);
+                    sTaxCodeJson = JsonHelper.ObjectToJson(taxCodeInfo.nodes);
                     // Strips brackets and rewrites backslashes to quotes to flatten the JSON array
                     // into the form the caller expects.
-                    p = p.Replace("\\", "\"");
-                    p = p.Replace("[", "");
-                    p = p.Replace("]", "");
+                    sTaxCodeJson = sTaxCodeJson.Replace("\\", "\"");
+                    sTaxCodeJson = sTaxCodeJson.Replace("[", "");
+                    sTaxCodeJson = sTaxCodeJson.Replace("]", "");
                 }
             }
             catch (Exception err)
             {
                 CCommonHelper.ShowMessage("OperBusiness.getTaxCodingInfo()" + err.Message);
             }
-            return p;
+            return sTaxCodeJson;
         }
         /// <summary>
         /// 提交红票信息申请

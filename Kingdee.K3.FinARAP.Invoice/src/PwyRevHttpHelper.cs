@@ -105,8 +105,8 @@ namespace Kingdee.K3.FinARAP.Invoice
                     sw.Write(bstrJson);
                     sw.Flush();
                 }
-                HttpWebResponse hw = (HttpWebResponse)req.GetResponse();
-                using (StreamReader sr = new StreamReader(hw.GetResponseStream()))
+                HttpWebResponse response = (HttpWebResponse)req.GetResponse();
+                using (StreamReader sr = new StreamReader(response.GetResponseStream()))
                 {
                     var v = sr.ReadToEnd();
                     LogHelper.Info(v);
@@ -117,12 +117,12 @@ namespace Kingdee.K3.FinARAP.Invoice
             catch (WebException e)
             {
                 LogHelper.Error(e);
-                HttpWebResponse ewr = e.Response as HttpWebResponse;
-                if (ewr != null && e.Status == WebExceptionStatus.ProtocolError)
+                HttpWebResponse errorResponse = e.Response as HttpWebResponse;
+                if (errorResponse != null && e.Status == WebExceptionStatus.ProtocolError)
                 {
                     // 401 and 403 become errcode 1300 so callers can spot a rejected token; every
                     // other WebException returns an empty string.
-                    if (ewr.StatusCode == HttpStatusCode.Forbidden || ewr.StatusCode == HttpStatusCode.Unauthorized)
+                    if (errorResponse.StatusCode == HttpStatusCode.Forbidden || errorResponse.StatusCode == HttpStatusCode.Unauthorized)
                     {
                         sRetJson = "{\"errcode\":\"1300\"," +
                                                "\"description\":\"Token无效\"}";

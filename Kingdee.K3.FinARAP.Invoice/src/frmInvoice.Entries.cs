@@ -344,9 +344,10 @@ namespace Kingdee.K3.FinARAP.Invoice
                     DataTable dtNextHead = Kingdee.K3.FinARAP.Invoice.Models.DataOperator.getSaleHeadInfoByFInterID(m_strFBillID); //下一张销售单头
                     DataTable dtNextInvHeader = OperBusiness.GetInvHeaderInfo(this.m_objInvParams, dtNextHead);
                     this.BindInvHeaderInfo(dtNextInvHeader, false);
-                    // Bit 32 of MergeType is the amount-discount-in-tax flag passed to the grid.
-                    bool isAmtDisInTax = (this.m_objInvParams.MergeType & 32) == 32;
-                    this.dataGridViewEx1.DisplayEdit(this.m_dtInvEntryEdit, m_objInvParams.CustomerID, this.m_objInvParams.IsAmtDiscountInTax, isAmtDisInTax);
+                    // Bit 32 of MergeType appends the batch number to the spec, so the grid keeps
+                    // the spec column read-only.
+                    bool bSpecWithBatch = (this.m_objInvParams.MergeType & 32) == 32;
+                    this.dataGridViewEx1.DisplayEdit(this.m_dtInvEntryEdit, m_objInvParams.CustomerID, this.m_objInvParams.IsAmtDiscountInTax, bSpecWithBatch);
                     // The edit table has to be shown in the grid before LoadInvEntryInfo builds
                     // the preview from it.
                     this.LoadInvEntryInfo();
@@ -383,19 +384,19 @@ namespace Kingdee.K3.FinARAP.Invoice
             // width 1000 gives 600 and 400.
             this.panel_buyer_info.Width = totalWidth * 3 / 5;
             int width = totalWidth * 2 / 5;
-            Point ppp1 = this.panel_buyer_info.Location;
+            Point buyerPanelPos = this.panel_buyer_info.Location;
             // The cipher panel starts 2 px inside the buyer panel and is 3 px wider, so their
             // borders overlap instead of leaving a gap.
-            this.panel_secret.Location = new Point(ppp1.X + this.panel_buyer_info.Width - 2, ppp1.Y);
+            this.panel_secret.Location = new Point(buyerPanelPos.X + this.panel_buyer_info.Width - 2, buyerPanelPos.Y);
             this.panel_secret.Width = width + 3;
             this.label_sum.Width = totalWidth / 4;
             this.label_sum_tax.Width = totalWidth / 4;
 
             this.panel_sales_info.Width = totalWidth * 3 / 5;
-            Point ppp2 = this.panel_sales_info.Location;
+            Point salesPanelPos = this.panel_sales_info.Location;
             // The note panel is placed against the right edge, totalWidth - width from the sales
             // panel's X.
-            this.panel_note.Location = new Point(ppp2.X + totalWidth - width, ppp2.Y);
+            this.panel_note.Location = new Point(salesPanelPos.X + totalWidth - width, salesPanelPos.Y);
             this.panel_note.Width = width;
 
             int x = this.panel_invoice_body.Location.X + (totalWidth - this.label_titles.Width) / 2;
@@ -487,24 +488,24 @@ namespace Kingdee.K3.FinARAP.Invoice
             int totalWidth = this.list_invoice_details.Width;
             // The list width is split into ninths to place the sum labels. Example: width 900 puts
             // them at X 600, 800 and 300.
-            int xwr = totalWidth / 9;
-            this.label_sum1.Location = new Point(xwr * 6, this.label_sum1.Location.Y);
-            this.label1_sum2.Location = new Point(xwr * 8, this.label_sum1.Location.Y);
+            int iNinth = totalWidth / 9;
+            this.label_sum1.Location = new Point(iNinth * 6, this.label_sum1.Location.Y);
+            this.label1_sum2.Location = new Point(iNinth * 8, this.label_sum1.Location.Y);
 
-            this.label_sum_tax1.Location = new Point(xwr * 3, this.label_sum_tax1.Location.Y);
+            this.label_sum_tax1.Location = new Point(iNinth * 3, this.label_sum_tax1.Location.Y);
 
-            this.panel_xiaoxie.Location = new Point(xwr * 6, this.panel_xiaoxie.Location.Y);
+            this.panel_xiaoxie.Location = new Point(iNinth * 6, this.panel_xiaoxie.Location.Y);
             this.label_sum.Height = this.panel_sum_row1.Height;
 
             // The row height is 1/13 of the panel height. The loop draws 14 circle pairs, so the
             // last pair lands at the bottom edge.
             int height = this.panel_invoice_entity.Height / 13;
-            int hhh = (height / 13 - 10) / 2;
-            int xx = this.panel_invoice_entity.Width - 30;
-            for (int jj = 0; jj < 14; jj++)
+            int iCircleTop = (height / 13 - 10) / 2;
+            int iRightCircleX = this.panel_invoice_entity.Width - 30;
+            for (int row = 0; row < 14; row++)
             {
-                g.FillEllipse(brush, 10, height * jj + hhh, 20, 20);
-                g.FillEllipse(brush, xx, height * jj + hhh, 20, 20);
+                g.FillEllipse(brush, 10, height * row + iCircleTop, 20, 20);
+                g.FillEllipse(brush, iRightCircleX, height * row + iCircleTop, 20, 20);
             }
         }
 
@@ -802,7 +803,7 @@ namespace Kingdee.K3.FinARAP.Invoice
             if (btn_editMode.Text == "编辑")
             {
                 IsEditMode = true;
-                eventHandler.OnDtgNumChanged();
+                eventChange.OnDtgNumChanged();
                 return;
             }
             // dgtTig holds validation messages from the grid. Any text there blocks confirmation.

@@ -191,7 +191,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 			{
 				bool flag = false;
 				string kprq = System.DateTime.Now.ToString();
-				string text = m_objInvParams.FClassTypeID.ToString();
+				string sClassTypeId = m_objInvParams.FClassTypeID.ToString();
 				Model_InvoiceError model_InvoiceError = (Model_InvoiceError)InstanceManager.getOperInstance().taxDskOper(ConstInfo.OperType.OPR_INV_PAPER_MAKE, this.packegeData());
 				// "0" means the call itself succeeded. Each returned entry still carries its own
 				// code, and only "4011" entries are treated as issued.
@@ -211,7 +211,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 							Dictionary<string, string> dictionary = new Dictionary<string, string>();
 							dictionary.Add("FClassTypeID", "1000070");
 							dictionary.Add("FApplication", MatchMsg.getApplicationName(m_objInvParams.FApplication));
-							dictionary.Add("FBillType", MatchMsg.getInvoiceTypeName(text));
+							dictionary.Add("FBillType", MatchMsg.getInvoiceTypeName(sClassTypeId));
 							dictionary.Add("FBillNo", this.m_strFBillNo);
 							dictionary.Add("FInvoiceType", MatchMsg.getInvoiceName(m_objInvParams.InvoiceType.ToString()));
 							dictionary.Add("FUserName", this.m_sCurUserName);
@@ -227,11 +227,11 @@ namespace Kingdee.K3.FinARAP.Invoice
 							dictionary.Add("FCellPhone", this.txt_selphone.Text.ToString());
 							if (m_objInvParams.IsRedInvBill)
 							{
-								if (text == "1000000")
+								if (sClassTypeId == "1000000")
 								{
 									dictionary.Add("FRemark", "原蓝字发票号码为：" + this.m_Yfphm);
 								}
-								else if (text == "1000002")
+								else if (sClassTypeId == "1000002")
 								{
 									dictionary.Add("FRemark", string.Concat(new string[]
 									{
@@ -247,17 +247,17 @@ namespace Kingdee.K3.FinARAP.Invoice
 								dictionary.Add("FOperType", "2");
 							}
 							DataOperator.writeLog(dictionary);
-							DataOperator.WriteInvoideRecord(DataOperator.ConvertInvoideRecordType(m_objInvParams.IsRedInvBill, ConstInfo.InvoiceType.PaperInvoice, text), model_lists.kprq);
+							DataOperator.WriteInvoideRecord(DataOperator.ConvertInvoideRecordType(m_objInvParams.IsRedInvBill, ConstInfo.InvoiceType.PaperInvoice, sClassTypeId), model_lists.kprq);
 							if (flag)
 							{
-								this.printInvoice(model_lists.fpdm, model_lists.fphm, MatchMsg.getInvoiceType(text), "1");
+								this.printInvoice(model_lists.fpdm, model_lists.fphm, MatchMsg.getInvoiceType(sClassTypeId), "1");
 								if (m_objInvParams.IsRedInvBill)
 								{
 									this.SetBlueInvMakeRed();
 								}
 								else if (this.list_invoice_details.Items.Count > 8 && System.Windows.Forms.MessageBox.Show("是否继续打印物料清单？", "系统提示", MessageBoxButtons.OKCancel) == System.Windows.Forms.DialogResult.OK)
 								{
-									this.PrintList(model_lists.fpdm, model_lists.fphm, MatchMsg.getInvoiceType(text));
+									this.PrintList(model_lists.fpdm, model_lists.fphm, MatchMsg.getInvoiceType(sClassTypeId));
 								}
 							}
 						}
@@ -319,7 +319,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 			try
 			{
 				string kprq = System.DateTime.Now.ToString();
-				string text = m_objInvParams.FClassTypeID.ToString();
+				string sClassTypeId = m_objInvParams.FClassTypeID.ToString();
 				Model_EleError model_EleError = (Model_EleError)InstanceManager.getOperInstance().taxDskOper(ConstInfo.OperType.OPR_INV_RELECT_MAKE_NEW, this.packegeDataNew());
 				// Electronic issuing reports success as "0000", unlike the paper code "0".
 				if (model_EleError.errcode == "0000")
@@ -333,7 +333,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 					Dictionary<string, string> dictionary = new Dictionary<string, string>();
 					dictionary.Add("FClassTypeID", "1000070");
 					dictionary.Add("FApplication", MatchMsg.getApplicationName(m_objInvParams.FApplication));
-					dictionary.Add("FBillType", MatchMsg.getInvoiceTypeName(text));
+					dictionary.Add("FBillType", MatchMsg.getInvoiceTypeName(sClassTypeId));
 					dictionary.Add("FInvoiceType", MatchMsg.getInvoiceName(m_objInvParams.InvoiceType.ToString()));
 					dictionary.Add("FBillNo", this.m_strFBillNo);
 					dictionary.Add("FUserName", this.m_sCurUserName);
@@ -348,7 +348,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 					dictionary.Add("FCustName", this.cob_buyer_name.Text);
 					dictionary.Add("FCellPhone", this.txt_selphone.Text.ToString());
 					DataOperator.writeLog(dictionary);
-					DataOperator.WriteInvoideRecord(DataOperator.ConvertInvoideRecordType(false, ConstInfo.InvoiceType.EleInvoice, text), kprq);
+					DataOperator.WriteInvoideRecord(DataOperator.ConvertInvoideRecordType(false, ConstInfo.InvoiceType.EleInvoice, sClassTypeId), kprq);
 					if (flag && !this.LoadNextInvoiceInfo())
 					{
 						base.Close();
@@ -385,7 +385,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 			{
 				LogHelper.Debug("进入makeEleCancel");
 				string kprq = System.DateTime.Now.ToString();
-				string text = m_objInvParams.FClassTypeID.ToString();
+				string sClassTypeId = m_objInvParams.FClassTypeID.ToString();
 				TaxDiskOperator operInstance = InstanceManager.getOperInstance();
 				Model_EleCancelSJD model_EleCancelSJD = new Model_EleCancelSJD();
 				// The reversal is requested with the serial number of the original invoice, looked
@@ -406,7 +406,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 					Dictionary<string, string> dictionary = new Dictionary<string, string>();
 					dictionary.Add("FClassTypeID", "1000070");
 					dictionary.Add("FApplication", MatchMsg.getApplicationName(m_objInvParams.FApplication));
-					dictionary.Add("FBillType", MatchMsg.getInvoiceTypeName(text));
+					dictionary.Add("FBillType", MatchMsg.getInvoiceTypeName(sClassTypeId));
 					dictionary.Add("FInvoiceType", MatchMsg.getInvoiceName(m_objInvParams.InvoiceType.ToString()));
 					dictionary.Add("FBillNo", this.m_strFBillNo);
 					dictionary.Add("FUserName", this.m_sCurUserName);
@@ -420,14 +420,14 @@ namespace Kingdee.K3.FinARAP.Invoice
 					dictionary.Add("FCellPhone", this.txt_selphone.Text);
 					if (m_objInvParams.IsRedInvBill)
 					{
-						if (text == "1000000")
+						if (sClassTypeId == "1000000")
 						{
 							dictionary.Add("FRemark", "原蓝字发票号码为：" + this.m_Yfphm);
 						}
 						dictionary.Add("FOperType", "2");
 					}
 					DataOperator.writeLog(dictionary);
-					DataOperator.WriteInvoideRecord(DataOperator.ConvertInvoideRecordType(true, ConstInfo.InvoiceType.EleInvoice, text), kprq);
+					DataOperator.WriteInvoideRecord(DataOperator.ConvertInvoideRecordType(true, ConstInfo.InvoiceType.EleInvoice, sClassTypeId), kprq);
 					base.Close();
 				}
 				else
@@ -516,7 +516,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 		private void OpenRebateForm(ConstInfo.RebateType type)
 		{
 			Forms.frmRebate frmRebate = new Forms.frmRebate();
-			double num = double.Parse(this.label_sum1.Tag.ToString());
+			double dAmount = double.Parse(this.label_sum1.Tag.ToString());
 			// The price mode is captured when the dialog opens. Rows added by the dialog use this
 			// mode even if the user toggles it later.
 			ConstInfo.PriceShowType priceType = (this.list_invoice_details.Columns[4].Text == "单价（含税）") ? ConstInfo.PriceShowType.IncludeTax : ConstInfo.PriceShowType.ExcludeTax;
@@ -524,11 +524,11 @@ namespace Kingdee.K3.FinARAP.Invoice
 			{
 				// A row rebate uses that line's tax-exclusive amount as its base, whatever the
 				// column currently shows.
-				num = double.Parse(JsonHelper.JsonToObject<Model_ItemsTag>(this.list_invoice_details.SelectedItems[0].Tag.ToString()).FAmount);
+				dAmount = double.Parse(JsonHelper.JsonToObject<Model_ItemsTag>(this.list_invoice_details.SelectedItems[0].Tag.ToString()).FAmount);
 			}
-			double num2 = (type == ConstInfo.RebateType.EntireRebate) ? double.Parse(this.label1_sum2.Tag.ToString()) : double.Parse(this.list_invoice_details.SelectedItems[0].SubItems[7].Text);
-			int num3 = (type == ConstInfo.RebateType.RowRebate) ? this.list_invoice_details.Items.IndexOf(this.list_invoice_details.SelectedItems[0]) : 0;
-			frmRebate.SetData(num3, num, num2, type);
+			double dTax = (type == ConstInfo.RebateType.EntireRebate) ? double.Parse(this.label1_sum2.Tag.ToString()) : double.Parse(this.list_invoice_details.SelectedItems[0].SubItems[7].Text);
+			int iIndex = (type == ConstInfo.RebateType.RowRebate) ? this.list_invoice_details.Items.IndexOf(this.list_invoice_details.SelectedItems[0]) : 0;
+			frmRebate.SetData(iIndex, dAmount, dTax, type);
 			frmRebate.AddRebateRowEvent += delegate(int index, string amount, ConstInfo.RebateAmtType amtType)
 			{
 				this.list_invoice_details.AddRow(index, amount, amtType, priceType);
@@ -597,9 +597,9 @@ namespace Kingdee.K3.FinARAP.Invoice
 			if (list.Count > 0)
 			{
 				// The rows are processed in ascending list order. Every inserted row pushes the
-				// later rows down by one, so num adds that shift to each stored index.
+				// later rows down by one, so iInserted adds that shift to each stored index.
 				list = list.OrderBy((RebateInfo r) => r.Index).ToList<RebateInfo>();
-				int num = 0;
+				int iInserted = 0;
 				using (List<RebateInfo>.Enumerator enumerator = list.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
@@ -609,12 +609,12 @@ namespace Kingdee.K3.FinARAP.Invoice
 						// row. No new row is inserted, so the offset does not grow.
 						if (current.HasDiscountRow)
 						{
-							this.list_invoice_details.AddRebate2Discount(current.Index + num, current.RebateAmount.ToString(System.Globalization.CultureInfo.InvariantCulture), amtType, priceType);
+							this.list_invoice_details.AddRebate2Discount(current.Index + iInserted, current.RebateAmount.ToString(System.Globalization.CultureInfo.InvariantCulture), amtType, priceType);
 						}
 						else
 						{
-							this.list_invoice_details.AddRow(current.Index + num, current.RebateAmount.ToString(System.Globalization.CultureInfo.InvariantCulture), amtType, priceType);
-							num++;
+							this.list_invoice_details.AddRow(current.Index + iInserted, current.RebateAmount.ToString(System.Globalization.CultureInfo.InvariantCulture), amtType, priceType);
+							iInserted++;
 						}
 					}
 					return;
@@ -649,8 +649,8 @@ namespace Kingdee.K3.FinARAP.Invoice
 						if (rebateInfo.HasDiscountRow)
 						{
 							Model_ItemsTag model_ItemsTag2 = JsonHelper.JsonToObject<Model_ItemsTag>(this.list_invoice_details.Items[listViewItem.Index + 1].Tag.ToString());
-							string text = (amtType == ConstInfo.RebateAmtType.IncludeTax) ? model_ItemsTag2.FAmountIncludeTax : model_ItemsTag2.FAmount;
-							rebateInfo.OrgAmount = decimal.Parse((amtType == ConstInfo.RebateAmtType.IncludeTax) ? model_ItemsTag.FAmountIncludeTax : model_ItemsTag.FAmount) + decimal.Parse(text);
+							string sDiscountRowAmt = (amtType == ConstInfo.RebateAmtType.IncludeTax) ? model_ItemsTag2.FAmountIncludeTax : model_ItemsTag2.FAmount;
+							rebateInfo.OrgAmount = decimal.Parse((amtType == ConstInfo.RebateAmtType.IncludeTax) ? model_ItemsTag.FAmountIncludeTax : model_ItemsTag.FAmount) + decimal.Parse(sDiscountRowAmt);
 						}
 						else
 						{
@@ -662,20 +662,20 @@ namespace Kingdee.K3.FinARAP.Invoice
 				}
 				// Any parse or division failure here is only logged. The caller still gets
 				// whatever rows were collected.
-				decimal num = decimal.Parse(sAmount);
-				decimal num2 = list.Sum((RebateInfo d) => d.OrgAmount);
-				decimal num3 = 0m;
+				decimal dRebateTotal = decimal.Parse(sAmount);
+				decimal dOrgTotal = list.Sum((RebateInfo d) => d.OrgAmount);
+				decimal dAllocated = 0m;
 				foreach (RebateInfo current in list)
 				{
 					// The split uses the same tax basis (inclusive or exclusive) that the user
 					// chose for the rebate amount.
-					current.RebateAmount = DecimalHelper.CutDecimalWithN(current.OrgAmount / num2 * num, 2);
-					num3 += current.RebateAmount;
+					current.RebateAmount = DecimalHelper.CutDecimalWithN(current.OrgAmount / dOrgTotal * dRebateTotal, 2);
+					dAllocated += current.RebateAmount;
 				}
 				// Only the first row with the maximum share absorbs the remainder, even if several
 				// rows tie.
-				decimal num4 = list.Max((RebateInfo r) => r.RebateAmount);
-				decimal rebateAmount = num - (num3 - num4);
+				decimal dMaxShare = list.Max((RebateInfo r) => r.RebateAmount);
+				decimal rebateAmount = dRebateTotal - (dAllocated - dMaxShare);
 				list.OrderByDescending((RebateInfo r) => r.RebateAmount).FirstOrDefault<RebateInfo>().RebateAmount = DecimalHelper.CalcDecimalAmount(rebateAmount);
 			}
 			catch (System.Exception ex)

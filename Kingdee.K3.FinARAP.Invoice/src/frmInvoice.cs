@@ -50,7 +50,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 
 		private Pen linePens = new Pen(Color.FromArgb(28, 103, 209));
 
-		private EventChange eventHandler = InstanceManager.getInstance();
+		private EventChange eventChange = InstanceManager.getInstance();
 
 		private string m_Yfphm = "";
 
@@ -301,14 +301,13 @@ namespace Kingdee.K3.FinARAP.Invoice
 
 		private void ResetInvCodeNum()
 		{
-			string text = "";
-			string text2 = "";
+			string sInvoiceCode = "";
+			string sInvoiceNo = "";
 			// getTaxInvoiceInfo is always queried with class type 1000000 here, whatever type the
-			// form was opened for; the first out value is shown as the invoice code and the second
-			// as the invoice number.
-			OperBusiness.getTaxInvoiceInfo("1000000", out text, out text2);
-			lbfpdm.Text = text;
-			lbInoviceNum.Text = text2;
+			// form was opened for.
+			OperBusiness.getTaxInvoiceInfo("1000000", out sInvoiceCode, out sInvoiceNo);
+			lbfpdm.Text = sInvoiceCode;
+			lbInoviceNum.Text = sInvoiceNo;
 		}
 
 		private bool IsEditMode
@@ -400,7 +399,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 			btn_exit.Text = MultiLanguage.LoadKDString("直接退出", "EBO");
 			// The shared event instance is given the list, the grid and the total labels, so
 			// totals can be recalculated from either view.
-			eventHandler.setControl(list_invoice_details, dataGridViewEx1, label_sum1, label1_sum2, label_sum_tax1, label_sum_tax2);
+			eventChange.setControl(list_invoice_details, dataGridViewEx1, label_sum1, label1_sum2, label_sum_tax1, label_sum_tax2);
 			panel_invoice_body.Paint += new PaintEventHandler(panel_buyer_info_Paint);
 			panel_secret.Paint += new PaintEventHandler(panel_buyer_info_Paint);
 			panel_sum.Paint += new PaintEventHandler(panel_buyer_info_Paint);
@@ -473,10 +472,10 @@ namespace Kingdee.K3.FinARAP.Invoice
 					BindInvHeaderInfo(dsInvData.Tables["InvHeaderInfo"], true);
 					BindInvSalesPartyInfo(dsInvData.Tables["SalesPartyInfo"]);
 					BindInvBuyerPartyInfo(m_dtInvBuyerParty);
-					// Bit 32 of MergeType is passed to the editable grid as a flag; other bits are
-					// ignored here.
-					bool flag = (objInvParams.MergeType & 32) == 32;
-					dataGridViewEx1.DisplayEdit(m_dtInvEntryEdit, objInvParams.CustomerID, objInvParams.IsAmtDiscountInTax, flag);
+					// Bit 32 of MergeType appends the batch number to the spec, so the grid keeps
+					// the spec column read-only; other bits are ignored here.
+					bool bSpecWithBatch = (objInvParams.MergeType & 32) == 32;
+					dataGridViewEx1.DisplayEdit(m_dtInvEntryEdit, objInvParams.CustomerID, objInvParams.IsAmtDiscountInTax, bSpecWithBatch);
 					OperBusiness.GetCurrInvFBillInfoStr(m_dtInvEntryEdit, ref m_strFBillID, ref m_strFBillNo);
 					LoadInvSheetsInfo();
 				}
@@ -515,19 +514,16 @@ namespace Kingdee.K3.FinARAP.Invoice
 		{
 			// The sClassTypeId argument is not read; the class type always comes from
 			// m_objRedInvParams, so that field must be set before this call.
-			string letter = "";
-			string num = "";
-			// The out arguments are named num and letter, but num lands in the invoice code label
-			// and letter in the number label, the same order SetNextAppCodeNum uses. Swapping them
-			// would show the code and number in each other's place.
-			OperBusiness.getTaxInvoiceInfo(m_objRedInvParams.FClassTypeID, out num, out letter);
+			string sInvoiceNo = "";
+			string sInvoiceCode = "";
+			OperBusiness.getTaxInvoiceInfo(m_objRedInvParams.FClassTypeID, out sInvoiceCode, out sInvoiceNo);
 			lbNumTitle.Visible = true;
 			lbInoviceNum.Visible = true;
 			lbDateTitle.Visible = true;
 			lbDate.Visible = true;
 			lbfpdm.Visible = true;
-			lbfpdm.Text = num;
-			lbInoviceNum.Text = letter;
+			lbfpdm.Text = sInvoiceCode;
+			lbInoviceNum.Text = sInvoiceNo;
 			lbDate.Text = DateTime.Now.ToString("yyyy年MM月dd日");
 		}
 
@@ -595,35 +591,35 @@ namespace Kingdee.K3.FinARAP.Invoice
 			m_Yfpdm = "";
 			m_Yfphm = "";
 			// Both tables must hold at least one row; row 0 of each is read without a check.
-			DataRow dataRow = dtSellParty.Rows[0];
-			DataRow dataRow2 = dtAppInfo.Rows[0];
+			DataRow drSellParty = dtSellParty.Rows[0];
+			DataRow drAppInfo = dtAppInfo.Rows[0];
 			cob_buyer_name.DataSource = null;
 			cob_buyer_name.Items.Clear();
-			cob_buyer_name.Items.Add(dataRow2["FBuyerName"].ToString());
-			cob_buyer_name.SelectedItem = dataRow2["FBuyerName"].ToString();
-			txt_buyer_number.Text = dataRow2["FBuyerTaxpayerCode"].ToString();
+			cob_buyer_name.Items.Add(drAppInfo["FBuyerName"].ToString());
+			cob_buyer_name.SelectedItem = drAppInfo["FBuyerName"].ToString();
+			txt_buyer_number.Text = drAppInfo["FBuyerTaxpayerCode"].ToString();
 			// The buyer address and bank fields are cleared because the application data used here
 			// carries only the name and taxpayer code.
 			txt_buyer_contactInfo.Text = "";
 			txt_buyer_bank.Text = "";
-			sales_name.Text = dataRow["EnterName"].ToString();
-			sales_number.Text = dataRow["TaxpayerCode"].ToString();
-			m_sSalesEnterAddr = dataRow["EnterAddr"].ToString();
-			m_sSalesEnterTel = dataRow["EnterTel"].ToString();
+			sales_name.Text = drSellParty["EnterName"].ToString();
+			sales_number.Text = drSellParty["TaxpayerCode"].ToString();
+			m_sSalesEnterAddr = drSellParty["EnterAddr"].ToString();
+			m_sSalesEnterTel = drSellParty["EnterTel"].ToString();
 			sales_conctInfo.Text = m_sSalesEnterAddr + " " + m_sSalesEnterTel;
-			sales_bank.Text = dataRow["EnterBank"].ToString();
-			sYjshjje = dataRow2["FAmountIncludeTax"].ToString();
+			sales_bank.Text = drSellParty["EnterBank"].ToString();
+			sYjshjje = drAppInfo["FAmountIncludeTax"].ToString();
 			// The item count is taken from the raw entry table before any row is displayed.
 			m_iItemCount = dtEntry.Rows.Count;
 			// The remark depends on class type: 1000000 refers to the original invoice code and
 			// number, 1000002 to the red-info form number, and any other type leaves it empty.
 			if (m_objInvParams.FClassTypeID.ToString() == "1000000")
 			{
-				tb_remark.Text = "对应正数发票代码:" + dataRow2["FInvoiceCode"] + " 号码:" + dataRow2["FInvoiceNo"];
+				tb_remark.Text = "对应正数发票代码:" + drAppInfo["FInvoiceCode"] + " 号码:" + drAppInfo["FInvoiceNo"];
 			}
 			else if (m_objInvParams.FClassTypeID.ToString() == "1000002")
 			{
-				tb_remark.Text = "开具红字增值税专用发票信息表编号" + dataRow2["FInfoNo"];
+				tb_remark.Text = "开具红字增值税专用发票信息表编号" + drAppInfo["FInfoNo"];
 			}
 			else
 			{
