@@ -975,11 +975,9 @@ namespace Kingdee.K3.COMMON.CommonUC
         /// <returns></returns>
         private string SetBaseValue(int baseid,bool ReturnCode)
         {
-            int tempBaseID = baseid;
-            string  returnStr = string.Empty;
             // The lookup form is opened for the given reference type. It returns a code, or an
             // empty string.
-            BaseInfoLookUp baseFrm = new BaseInfoLookUp(tempBaseID, 0, string.Empty, 0);
+            BaseInfoLookUp baseFrm = new BaseInfoLookUp(baseid, 0, string.Empty, 0);
             string s = baseFrm.InvokeF7();
             if (!string.IsNullOrEmpty(s))
             {

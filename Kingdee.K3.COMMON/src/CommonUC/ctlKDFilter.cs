@@ -399,7 +399,7 @@ namespace Kingdee.K3.COMMON.CommonUC
                 {
                     // If there is no row, the list stays as it was before, normally the empty list
                     // created at construction.
-                    lstUserProfileModel = (List<UserProfileModel>)Util.DeserializeObject<List<UserProfileModel>>((byte[])dt.Rows[0]["FData"]);
+                    lstUserProfileModel = Util.DeserializeObject<List<UserProfileModel>>((byte[])dt.Rows[0]["FData"]);
                 }
                 if (lstUserProfileModel != null && lstUserProfileModel.Count > 0)
                 {

@@ -79,7 +79,6 @@ namespace Kingdee.K3.COMMON.DataAccess
         public DataTable GetDataTable(Recordset retSet)
         {
             DataTable retTable = new DataTable();
-            Type printType = typeof(string);
             //判断记录集是否有效
             if (retSet == null || retSet.RecordCount <= 0)
             {
@@ -120,7 +119,6 @@ namespace Kingdee.K3.COMMON.DataAccess
 
                 DataTable retTable = new DataTable();
 
-                Type printType = typeof(string);
                 //判断记录集是否有效
                 if (rsRetSet == null || rsRetSet.RecordCount <= 0)
                 {
