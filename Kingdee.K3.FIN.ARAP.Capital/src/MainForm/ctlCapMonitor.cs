@@ -470,12 +470,12 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 decValue = Math.Round(decValue, iCurCurrencyAccuracy, MidpointRounding.AwayFromZero);
                 // A rounded value of zero is shown as an empty cell rather than "0", matching how
                 // SetAccuracy blanks zero amounts in every amount column.
-                this.ItemGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = decValue == 0 ? "" : Kingdee.K3.COMMON.Utils.TextUtil.DecimalFormat(decValue, 2).ToString();
+                this.ItemGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = decValue == 0 ? "" : Kingdee.K3.COMMON.Utils.TextUtil.DecimalFormat(decValue, 2);
                 // The grid column index is shifted down by one to address dtMonitor, so this
                 // relies on the grid carrying exactly one extra leading column in front of the
                 // data columns; reordering or adding grid columns before the data would write the
                 // value into the wrong field.
-                dtMonitor.Rows[e.RowIndex][e.ColumnIndex - 1] = Kingdee.K3.COMMON.Utils.TextUtil.DecimalFormat(decValue, 2).ToString();
+                dtMonitor.Rows[e.RowIndex][e.ColumnIndex - 1] = Kingdee.K3.COMMON.Utils.TextUtil.DecimalFormat(decValue, 2);
                 // The model works on the edited table, so it must receive it before RefreshModel
                 // recalculates the running balances; the style pass afterwards recolours the
                 // balance cells from the new values.
@@ -911,7 +911,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     sbHint.Append(MultiLanguage.LoadKDString("元,预计流出"));
                     sbHint.Append(strCurFlowOut);
                     sbHint.Append(MultiLanguage.LoadKDString("元,预计资金余额"));
-                    sbHint.Append(Kingdee.K3.COMMON.Utils.TextUtil.DecimalFormat(decCurBalance, iCurCurrencyAccuracy).ToString());
+                    sbHint.Append(Kingdee.K3.COMMON.Utils.TextUtil.DecimalFormat(decCurBalance, iCurCurrencyAccuracy));
                     sbHint.Append(MultiLanguage.LoadKDString("元,低于安全资金,建议做好资金规划。金蝶互联网金融以打造中小微企业互联网金融服务生态为导向，以数据创造财富为使命，全力做最优质的服务桥梁，为您提供无抵押、低利率贷款，以支持您的企业发展，您可以："));
                     txtHint.Text = sbHint.ToString();
                     txtHint.Visible = true;

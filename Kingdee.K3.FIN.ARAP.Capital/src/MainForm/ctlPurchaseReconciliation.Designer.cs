@@ -734,7 +734,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
 
         void ckBox_CheckedChanged(object sender, EventArgs e)
         {
-            for (int r = 0; r < (int)(ItemGrid.Rows.Count); r++)
+            for (int r = 0; r < ItemGrid.Rows.Count; r++)
             {
                 if (!Util.DbString(ItemGrid.Rows[r].Cells["FRowIndex"].Value, "").Equals(MultiLanguage.LoadKDString("小计")))
                 {

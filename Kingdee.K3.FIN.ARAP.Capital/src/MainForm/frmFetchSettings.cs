@@ -558,9 +558,6 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 {
                     cboCurrency.Items.Add(new ComboBoxItem(dr["FName"].ToString(), dr["FCurrencyID"].ToString()));
                 }
-                // Index 0 is already selected above, where SelectedIndexChanged loaded the stored
-                // amount for the first entry.
-                cboCurrency.SelectedIndex = 0;
             }
             catch (Exception ex)
             {

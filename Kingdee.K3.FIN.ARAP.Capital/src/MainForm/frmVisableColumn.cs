@@ -98,7 +98,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     // Only Enum_ColVisble.True counts as shown; any other remaining value starts
                     // unchecked.
                     isVisible = head.Visible == Enum_ColVisble.True ? true : false;
-                    colName = head.Name.ToString();
+                    colName = head.Name;
                     colKey = head.Key;
 
                     //行选择框的名称不允许出现在这个里面来

@@ -147,7 +147,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.UserInfo
                             width = (int)Convert.ToDecimal(dr["FWidth"].ToString());
                             // Only a stored 1 counts as visible. Any other value, including the
                             // code saved for NeverShow, is read as hidden.
-                            bVisible = (int)Convert.ToDecimal(dr["FVisible"].ToString()) == (int)1 ? true : false;
+                            bVisible = (int)Convert.ToDecimal(dr["FVisible"].ToString()) == 1;
                             index = (int)Convert.ToDecimal(dr["FOrder"].ToString());
                             UpdateOneColSet(key, width, bVisible, index);
                         }
