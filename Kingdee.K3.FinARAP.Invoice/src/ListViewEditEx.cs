@@ -119,9 +119,7 @@ namespace Kingdee.K3.FinARAP.Invoice
             if (this.SelectedItems.Count <= 0)
                 return;
 
-            Rectangle rtC = rt;
-
-            this.m_cb.Bounds = rtC;
+            this.m_cb.Bounds = rt;
             this.m_cb.BringToFront();
             this.m_cb.Items.Add(subItem.Text);
             this.m_cb.Text = subItem.Text;
@@ -200,7 +198,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                     {
                         // Text that is not a number, such as a lone "-" while typing, is left in
                         // the TextBox but not copied into the cell.
-                        if (double.TryParse(m_tb.Text.ToString(), out nQty))
+                        if (double.TryParse(m_tb.Text, out nQty))
                         {
                             sOldData = subItem.Text;
                             subItem.Text = this.m_tb.Text;

@@ -1362,9 +1362,9 @@ namespace Kingdee.K3.FinARAP.Invoice
 
                     // Single quotes are kept as entered; merging escapes them when splicing these
                     // values into DataTable.Select filter strings.
-                    dtNew.Rows[i]["FMaterialName"] = string.IsNullOrEmpty(dtNew.Rows[i]["FMaterialName"].ToString()) ? "" : dtNew.Rows[i]["FMaterialName"].ToString();
-                    dtNew.Rows[i]["FSpecModelName"] = string.IsNullOrEmpty(dtNew.Rows[i]["FSpecModelName"].ToString()) ? "" : dtNew.Rows[i]["FSpecModelName"].ToString();
-                    dtNew.Rows[i]["FUnitName"] = string.IsNullOrEmpty(dtNew.Rows[i]["FUnitName"].ToString()) ? "" : dtNew.Rows[i]["FUnitName"].ToString();
+                    dtNew.Rows[i]["FMaterialName"] = dtNew.Rows[i]["FMaterialName"].ToString();
+                    dtNew.Rows[i]["FSpecModelName"] = dtNew.Rows[i]["FSpecModelName"].ToString();
+                    dtNew.Rows[i]["FUnitName"] = dtNew.Rows[i]["FUnitName"].ToString();
 
                     string strFUnitName = "";
                     string strFInvCustName = "";
@@ -1987,8 +1987,8 @@ namespace Kingdee.K3.FinARAP.Invoice
                     {
                         dFMerAmt = DecimalHelper.CutDecimalWithNZero(dFMerAmt, iAmountDecimal);
                         dFMerTaxAmt = DecimalHelper.CutDecimalWithNZero(dFMerTaxAmt, iAmountDecimal);
-                        dFMerStdAmtDiscount = (decimal)0.00M;
-                        dSplitPerRowTaxAmt = (decimal)0.00M;
+                        dFMerStdAmtDiscount = 0.00M;
+                        dSplitPerRowTaxAmt = 0.00M;
                     }
 
                     //合并或有折扣时反算单价
@@ -2136,12 +2136,9 @@ namespace Kingdee.K3.FinARAP.Invoice
                         dr2["FDetailIDs"] = sFDetailID;
                         dr2["FUnitIDs"] = sFUnitID;
 
-                        if (iFMerQty != 0)
-                        {
-                            // The discount row is inserted at index 1, directly under its goods
-                            // line at index 0.
-                            dtNew.Rows.InsertAt(dr2, 1);
-                        }
+                        // The discount row is inserted at index 1, directly under its goods
+                        // line at index 0.
+                        dtNew.Rows.InsertAt(dr2, 1);
                     }
 
                     for (int x = 0; x < drs.Length; x++)

@@ -108,9 +108,8 @@ namespace Kingdee.K3.FinARAP.Invoice
                 HttpWebResponse response = (HttpWebResponse)req.GetResponse();
                 using (StreamReader sr = new StreamReader(response.GetResponseStream()))
                 {
-                    var v = sr.ReadToEnd();
-                    LogHelper.Info(v);
-                    sRetJson = v;
+                    sRetJson = sr.ReadToEnd();
+                    LogHelper.Info(sRetJson);
                 }
 
             }

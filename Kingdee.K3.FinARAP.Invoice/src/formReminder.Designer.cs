@@ -74,9 +74,9 @@ namespace Kingdee.K3.FinARAP.Invoice
 
         private void formReminder_Resize(object sender, System.EventArgs e)
         {
-            lbReminder.Top = ((int)this.Height - (int)lbReminder.Height) / 2;
+            lbReminder.Top = (this.Height - lbReminder.Height) / 2;
 
-            lbReminder.Left = ((int)this.Width - (int)lbReminder.Width) / 2;
+            lbReminder.Left = (this.Width - lbReminder.Width) / 2;
         }
     }
 }

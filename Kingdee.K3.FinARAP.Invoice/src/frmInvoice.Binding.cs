@@ -482,7 +482,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                     sYjshjje = resultModel.jshjje;
                     m_iItemCount = resultModel.items.Count;
                     //备注
-                    tb_remark.Text = tb_remark.Text = "对应正数发票代码:" + sInvoiceCode + " 号码:" + sInvoiceNo;
+                    tb_remark.Text = "对应正数发票代码:" + sInvoiceCode + " 号码:" + sInvoiceNo;
                 }
                 return true;
             }

@@ -10,7 +10,7 @@ namespace Kingdee.K3.FinARAP.Invoice
             // Each empty or whitespace-only code, number or date argument falls back to the value
             // shown on the form; a null argument throws on Trim. label_sum_tax2.Tag must be set
             // before saving, or ToString throws.
-            System.Collections.Generic.Dictionary<string, string> _InvHeader = new System.Collections.Generic.Dictionary<string, string>()
+            return new System.Collections.Generic.Dictionary<string, string>()
             {
                 { "FInvoiceCode", sInvoiceCode.Trim().Length > 0 ? sInvoiceCode : lbfpdm.Text },
                 { "FJSBillNo", sInvoiceNo.Trim().Length > 0 ? sInvoiceNo : lbInoviceNum.Text },
@@ -38,10 +38,10 @@ namespace Kingdee.K3.FinARAP.Invoice
                 //发票电子URL
                 { "FInvElecUrl", "" },
                 //发票收款人、复核人、开票人、备注
-                { "FPayee", FHooker.Text.ToString().Trim() },
-                { "FReviewer", FChecker.Text.ToString().Trim() },
-                { "FInvoicedby", FBillerID.Text.ToString().Trim() },
-                { "FRemark", tb_remark.Text.ToString().Trim() },
+                { "FPayee", FHooker.Text.Trim() },
+                { "FReviewer", FChecker.Text.Trim() },
+                { "FInvoicedby", FBillerID.Text.Trim() },
+                { "FRemark", tb_remark.Text.Trim() },
                 //发票参数Json
                 { "FJson", JsonHelper.ObjectToJson(m_objInvParams) },
                 //是否是红蓝对冲发票
@@ -51,8 +51,6 @@ namespace Kingdee.K3.FinARAP.Invoice
                 //对应蓝字发票编号
                 { "FSrcBlueID", m_objInvParams.IsRedInvBill ? m_objRedInvParams.FInterID : "" },
             };
-
-            return _InvHeader;
         }
 
         /// <summary>

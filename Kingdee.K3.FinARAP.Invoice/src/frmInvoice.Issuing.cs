@@ -224,7 +224,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 							dictionary.Add("FSum", model_lists.hjbhsje);
 							dictionary.Add("FSumTax", model_lists.jshjje);
 							dictionary.Add("FCustName", this.m_sBuyerName);
-							dictionary.Add("FCellPhone", this.txt_selphone.Text.ToString());
+							dictionary.Add("FCellPhone", this.txt_selphone.Text);
 							if (m_objInvParams.IsRedInvBill)
 							{
 								if (sClassTypeId == "1000000")
@@ -346,7 +346,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 					dictionary.Add("FBillID", this.m_strFBillID);
 					dictionary.Add("FSerNumber", model_EleError.data.serialnum);
 					dictionary.Add("FCustName", this.cob_buyer_name.Text);
-					dictionary.Add("FCellPhone", this.txt_selphone.Text.ToString());
+					dictionary.Add("FCellPhone", this.txt_selphone.Text);
 					DataOperator.writeLog(dictionary);
 					DataOperator.WriteInvoideRecord(DataOperator.ConvertInvoideRecordType(false, ConstInfo.InvoiceType.EleInvoice, sClassTypeId), kprq);
 					if (flag && !this.LoadNextInvoiceInfo())

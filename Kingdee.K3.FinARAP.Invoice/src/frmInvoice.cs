@@ -275,7 +275,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 			// and number are refreshed to match it.
 			if (m_objInvParams != null)
 			{
-				btn_selRoll.Visible = (m_objInvParams.FClassTypeID.ToString() == "1000000") && (m_objInvParams.InvoiceType == "1") ? true : false;
+				btn_selRoll.Visible = (m_objInvParams.FClassTypeID.ToString() == "1000000") && (m_objInvParams.InvoiceType == "1");
 			}
 			else
 			{
@@ -285,7 +285,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 				// parameters are loaded; this branch also logs an error and shows a message.
 				if (m_objRedInvParams != null)
 				{
-					btn_selRoll.Visible = ((m_objRedInvParams.FClassTypeID).ToString() == "1000000") ? true : false;
+					btn_selRoll.Visible = ((m_objRedInvParams.FClassTypeID).ToString() == "1000000");
 				}
 			}
 			if (btn_selRoll.Visible)
@@ -704,7 +704,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 					if (double.Parse(dataRow["FOpInvTaxRate"].ToString()) != 0.0)
 					{
 						LogHelper.Debug("税率不等于0");
-						listViewItem.SubItems.Add(DecimalHelper.CutZero(dataRow["FOpInvTaxRate"].ToString()).ToString()).Name = "FTaxRate";
+						listViewItem.SubItems.Add(DecimalHelper.CutZero(dataRow["FOpInvTaxRate"].ToString())).Name = "FTaxRate";
 					}
 					else
 					{
