@@ -1,7 +1,6 @@
 using System;
 using ADODB;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using Kingdee.K3.COMMON.Utils;
 
 namespace Kingdee.K3.COMMON.BusinessProxy

@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
-using System.Runtime.InteropServices;
 using System.Reflection;
 using System.Windows.Forms;
 using ADODB;

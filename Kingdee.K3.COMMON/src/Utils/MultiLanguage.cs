@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using System.Reflection;
 
 namespace Kingdee.K3.COMMON.Utils
