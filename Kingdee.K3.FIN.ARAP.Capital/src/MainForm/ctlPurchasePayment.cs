@@ -893,7 +893,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                         return;
                     }
 
-                    PublicFunction.WriteLog("AP2000", 5, MultiLanguage.LoadResFormat("税控发票-单据号码：%1", this.strSelectedBillNo));
+                    PublicFunction.WriteLog("AP2000", (int)LogType.EDIT, MultiLanguage.LoadResFormat("税控发票-单据号码：%1", this.strSelectedBillNo));
 
                     int intRow = 0;
                     string strBillsID = "";
@@ -959,11 +959,11 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     if (ensureInvoice.ShowDialog() == DialogResult.OK)
                     {
                         ShowData(dicFilterTmp);
-                        PublicFunction.WriteLog("AP2000", 3, MultiLanguage.LoadResFormat("税控发票-单据号码：%1", this.strSelectedBillNo));
+                        PublicFunction.WriteLog("AP2000", (int)LogType.MODIFY, MultiLanguage.LoadResFormat("税控发票-单据号码：%1", this.strSelectedBillNo));
                     }
                     else
                     {
-                        PublicFunction.WriteLog("AP2000", 2, MultiLanguage.LoadResFormat("税控发票-单据号码：%1", this.strSelectedBillNo));
+                        PublicFunction.WriteLog("AP2000", (int)LogType.UNMODIFY, MultiLanguage.LoadResFormat("税控发票-单据号码：%1", this.strSelectedBillNo));
                     }
                     break;
                 case "CapMonitor":  //资金预测
@@ -1657,7 +1657,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     {
                         return;
                     }
-                    PublicFunction.WriteLog("AP2000", 5, MultiLanguage.LoadResFormat("票据-单据号码：%1", this.strSelectedBillNo));
+                    PublicFunction.WriteLog("AP2000", (int)LogType.EDIT, MultiLanguage.LoadResFormat("票据-单据号码：%1", this.strSelectedBillNo));
 
                     // Same checks as payment, except an empty-string amount is not caught here. It
                     // fails later when parsed.
@@ -1907,7 +1907,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     {
                         return;
                     }
-                    PublicFunction.WriteLog("AP2000", 5, MultiLanguage.LoadResFormat("核销-单据号码：%1", this.strSelectedBillNo));
+                    PublicFunction.WriteLog("AP2000", (int)LogType.EDIT, MultiLanguage.LoadResFormat("核销-单据号码：%1", this.strSelectedBillNo));
 
                     KFO.Dictionary dicWOModel = null;
                     KFO.Vector vecWOModel = new KFO.VectorClass();
@@ -2030,7 +2030,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     {
                         return;
                     }
-                    PublicFunction.WriteLog("AP2000", 5, MultiLanguage.LoadResFormat("计划调整-单据号码：%1", this.strSelectedBillNo));
+                    PublicFunction.WriteLog("AP2000", (int)LogType.EDIT, MultiLanguage.LoadResFormat("计划调整-单据号码：%1", this.strSelectedBillNo));
                     try
                     {
                         for (int idx = 0; idx < intCnt; idx++)
@@ -2080,11 +2080,11 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                         }.ShowDialog() == DialogResult.OK)
                         {
                             ShowData(dicFilterTmp);
-                            PublicFunction.WriteLog("AP2000", 3, MultiLanguage.LoadResFormat("计划调整-单据号码：%1", this.strSelectedBillNo));
+                            PublicFunction.WriteLog("AP2000", (int)LogType.MODIFY, MultiLanguage.LoadResFormat("计划调整-单据号码：%1", this.strSelectedBillNo));
                         }
                         else
                         {
-                            PublicFunction.WriteLog("AP2000", 2, MultiLanguage.LoadResFormat("计划调整-单据号码：%1", this.strSelectedBillNo));
+                            PublicFunction.WriteLog("AP2000", (int)LogType.UNMODIFY, MultiLanguage.LoadResFormat("计划调整-单据号码：%1", this.strSelectedBillNo));
                         }
                     }
                     catch (Exception)
@@ -2137,7 +2137,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     {
                         return;
                     }
-                    PublicFunction.WriteLog("AP2000", 5, MultiLanguage.LoadResFormat("联查-单据号码：%1", this.strSelectedBillNo));
+                    PublicFunction.WriteLog("AP2000", (int)LogType.EDIT, MultiLanguage.LoadResFormat("联查-单据号码：%1", this.strSelectedBillNo));
                     try
                     {
                         // Linked view uses only the first selected row.
@@ -2239,7 +2239,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     if (m_ctlCapitalMain == null)
                         this.ParentForm.Close();
                     else
-                        SendMessage(new IntPtr((int)m_ctlCapitalMain.ucP), 0x10, 0, IntPtr.Zero);
+                        SendMessage(new IntPtr((int)m_ctlCapitalMain.ucP), Win32.WM_CLOSE, 0, IntPtr.Zero);
                     break;
                 default:
                     break;
@@ -2273,7 +2273,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
         /// </summary>
         public override void FisrtLoadData()
         {
-            PublicFunction.WriteLog("AP2000", 1, MultiLanguage.LoadKDString("进入采购付款平台"));
+            PublicFunction.WriteLog("AP2000", (int)LogType.START, MultiLanguage.LoadKDString("进入采购付款平台"));
             // The grid columns must exist before ShowData fills cells by name and before the
             // select-all checkbox finds the "Selected" column.
             InitialItemGridStyle();

@@ -1093,7 +1093,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     if (m_ctlCapitalMain == null)
                         this.ParentForm.Close();
                     else
-                        SendMessage(new IntPtr((int)m_ctlCapitalMain.ucP), 0x10, 0, new IntPtr(0));
+                        SendMessage(new IntPtr((int)m_ctlCapitalMain.ucP), Win32.WM_CLOSE, 0, new IntPtr(0));
                     break;
             }
         }

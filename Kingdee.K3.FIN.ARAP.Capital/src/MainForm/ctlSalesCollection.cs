@@ -1725,7 +1725,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     if (m_ctlCapitalMain == null)
                         this.ParentForm.Close();
                     else
-                        SendMessage(new IntPtr((int)this.m_ctlCapitalMain.ucP), 16, 0, IntPtr.Zero);
+                        SendMessage(new IntPtr((int)this.m_ctlCapitalMain.ucP), Win32.WM_CLOSE, 0, IntPtr.Zero);
                     break;
                 #endregion
                 //查看菜单  单据查看/收款查看/票据查看/核销日志/发送报告查看/应收汇总表

@@ -24,17 +24,13 @@ namespace Kingdee.K3.FIN.ARAP.Capital.UserStyles
             // property never returns anything else by default.
             get
             {
-                // These tests use literal numbers, while GetDefaultColSet compares against
-                // ARAPBillType members. If an enum value is renumbered, or a new kind is added,
-                // both places must be kept in step or the header type and the column set will
-                // describe different layouts.
-                if (CPurchaseReconciliationStyle.intRCType == 1)
+                if (CPurchaseReconciliationStyle.intRCType == (int)ARAPBillType.Enum_ARAP_ReconciliationPO)
                 {
                     // This is the header for purchase receipt reconciliation, selected when
                     // intRCType is 1, which is also the static default.
                     return ColStyleType.Enum_ARAP_PurchaseReconciliation;
                 }
-                else if (CPurchaseReconciliationStyle.intRCType == 5)
+                else if (CPurchaseReconciliationStyle.intRCType == (int)ARAPBillType.Enum_ARAP_ReconciliationSCRK)
                 {
                     // This is the header for outsourced processing receipt reconciliation,
                     // selected when intRCType is 5.
