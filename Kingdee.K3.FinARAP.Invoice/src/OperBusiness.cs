@@ -1226,7 +1226,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                 {
                     // SplitType is a bit set: 2 selects rolling split, 4 selects average split,
                     // and 1 allows whole-quantity splitting. Rolling wins if both 2 and 4 are set.
-                    if ((cInvParams.SplitType & 2) == 2)
+                    if ((cInvParams.SplitType & cInvDataModel.INV_SPLITTYPE_ROLLING) == cInvDataModel.INV_SPLITTYPE_ROLLING)
                     {
                         //滚动拆分   
                         LogHelper.Info("滚动拆分");
@@ -1238,7 +1238,7 @@ namespace Kingdee.K3.FinARAP.Invoice
                             return null;
                         }
                     }
-                    else if ((cInvParams.SplitType & 4) == 4)
+                    else if ((cInvParams.SplitType & cInvDataModel.INV_SPLITTYPE_AVERAGE) == cInvDataModel.INV_SPLITTYPE_AVERAGE)
                     {
                         //平均拆分
                         LogHelper.Info("平均拆分");
@@ -1444,7 +1444,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 
                 // Bit 1 of SplitType allows whole-unit splitting for materials with zero quantity
                 // decimals.
-                if ((cInvParams.SplitType & 1) == 1)//允许按物料精度整拆
+                if ((cInvParams.SplitType & cInvDataModel.INV_SPLITTYPE_INTEGER) == cInvDataModel.INV_SPLITTYPE_INTEGER)//允许按物料精度整拆
                     bHaveIntegerSplit = true;
 
                 for (int i = 0; i < dtInvEntry.Rows.Count; i++)
@@ -1672,7 +1672,7 @@ namespace Kingdee.K3.FinARAP.Invoice
             {
                 LogHelper.Info("进入平均拆分处理逻辑_开始");
 
-                if ((cInvParams.SplitType & 1) == 1)//允许按物料精度整拆
+                if ((cInvParams.SplitType & cInvDataModel.INV_SPLITTYPE_INTEGER) == cInvDataModel.INV_SPLITTYPE_INTEGER)//允许按物料精度整拆
                     bHaveIntegerSplit = true;
 
                 for (int i = 0; i < dtInvEntry.Rows.Count; i++)

@@ -63,13 +63,13 @@ namespace Kingdee.K3.FinARAP.Invoice
         /// <param name="e"></param>
         private void frmRedBill_KeyDown(object sender, KeyEventArgs e)
         {
-            // Key 13 is Enter and confirms; key 27 is Escape and cancels. KeyPreview is on, so
-            // these work whatever control has focus.
-            if (e.KeyValue == 13)
+            // Enter confirms and Escape cancels. KeyPreview is on, so these work whatever
+            // control has focus.
+            if (e.KeyCode == Keys.Enter)
             {
                 bt_ok_Click(sender, e);
             }
-            if (e.KeyValue == 27)
+            if (e.KeyCode == Keys.Escape)
             {
                 bt_cancel_Click(sender, e);
             }

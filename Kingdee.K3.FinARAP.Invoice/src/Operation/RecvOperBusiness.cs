@@ -69,14 +69,14 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
                 {
                     JObject joRet = JObject.Parse(ret);
                     string errcode = joRet["errcode"].ToString();
-                    if (errcode == "0000")
+                    if (errcode == RecvConstInfo.ApiSuccCode)
                     {
                         // On full success every selected id gets the new status, so the
                         // per-invoice list is not needed here.
                         RecvDataOperator.SetTickStatus(jo["SelInterId"].ToString(), bTick);
                         CCommonHelper.ShowMessage(joRet["description"].ToString());
                     }
-                    else if (errcode == "5004")
+                    else if (errcode == RecvConstInfo.ApiFpCheckPartFailed)
                     {
                         // errcode 5004 means partial success. The invoices listed in failed_list
                         // are taken out of the selection by code and number, and only the rest get
@@ -130,7 +130,7 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
                 if (!string.IsNullOrEmpty(ret))
                 {
                     JObject joRet = JObject.Parse(ret);
-                    if (joRet["errcode"].ToString() == "0000")
+                    if (joRet["errcode"].ToString() == RecvConstInfo.ApiSuccCode)
                     {
                         List<ModInvoice> lstAdd;
                         List<ModInvoice> lstUnAdd;
@@ -184,7 +184,7 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
                 if (!string.IsNullOrEmpty(ret))
                 {
                     JObject joRet = JObject.Parse(ret);
-                    if (joRet["errcode"].ToString() == "0000")
+                    if (joRet["errcode"].ToString() == RecvConstInfo.ApiSuccCode)
                     {
                         // An empty return value means the lookup failed. Callers such as
                         // GetAuthRequestDataNow check for that and skip the request.
@@ -229,7 +229,7 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
                 if (!string.IsNullOrEmpty(ret))
                 {
                     JObject joRet = JObject.Parse(ret);
-                    if (joRet["errcode"].ToString() == "0000")
+                    if (joRet["errcode"].ToString() == RecvConstInfo.ApiSuccCode)
                     {
                         // The out lists are replaced only on success. On any error they stay as
                         // the empty lists created above.
@@ -270,7 +270,7 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
                 if (!string.IsNullOrEmpty(ret))
                 {
                     JObject joRet = JObject.Parse(ret);
-                    if (joRet["errcode"].ToString() == "0000")
+                    if (joRet["errcode"].ToString() == RecvConstInfo.ApiSuccCode)
                     {
                         RecvDataOperator.WriteInvoceDtl(JArray.Parse(joRet["invoice"].ToString()), out lstAdd, out lstUnAdd, out lstInterId);
                     }
@@ -341,7 +341,7 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
                     if (!string.IsNullOrEmpty(ret))
                     {
                         JObject joRet = JObject.Parse(ret);
-                        if (joRet["errcode"].ToString() == "0000")
+                        if (joRet["errcode"].ToString() == RecvConstInfo.ApiSuccCode)
                         {
                             arrAll.Add(joRet["data"]);
                         }
@@ -418,7 +418,7 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
                     if (!string.IsNullOrEmpty(ret))
                     {
                         JObject joRet = JObject.Parse(ret);
-                        if (joRet["errcode"].ToString() == "0000")
+                        if (joRet["errcode"].ToString() == RecvConstInfo.ApiSuccCode)
                         {
                             arrAll.Add(joRet["data"]);
                         }
@@ -680,7 +680,7 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
                 if (!string.IsNullOrEmpty(ret))
                 {
                     JObject joRet = JObject.Parse(ret);
-                    if (joRet["errcode"].ToString() == "0000")
+                    if (joRet["errcode"].ToString() == RecvConstInfo.ApiSuccCode)
                     {
                         // The tax period is looked up one invoice at a time only after the confirm
                         // succeeds. Each lookup logs its own failure and does not stop the rest.
@@ -723,7 +723,7 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
                 if (!string.IsNullOrEmpty(ret))
                 {
                     JObject joRet = JObject.Parse(ret);
-                    if (joRet["errcode"].ToString() == "0000")
+                    if (joRet["errcode"].ToString() == RecvConstInfo.ApiSuccCode)
                     {
                         // The taxbelong value is written only on errcode "0000". Otherwise the
                         // stored tax period is left unchanged.

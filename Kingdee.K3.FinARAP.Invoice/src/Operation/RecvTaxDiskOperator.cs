@@ -77,7 +77,7 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
             {
                 // Error code "1300" marks an expired token. Invalid JSON or a missing errcode
                 // throws, gets logged, and counts as not expired.
-                if (((JValue)JObject.Parse(sJson)["errcode"]).ToString() == "1300")
+                if (((JValue)JObject.Parse(sJson)["errcode"]).ToString() == RecvConstInfo.TokenExpireErrCode)
                 {
                     ret = true;
                 }
@@ -124,7 +124,7 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
             // a retry.
             JObject js = JObject.Parse(PostFunc(GetApiParam(RecvConstInfo.RecvOperType.OPR_AUTH_TOKEN), JsonConvert.SerializeObject(ri)));
             // "0000" is the success code; any other code triggers another attempt.
-            if (((JValue)js["errcode"]).ToString() != "0000")
+            if (((JValue)js["errcode"]).ToString() != RecvConstInfo.ApiSuccCode)
             {
                 // 失败重试
                 retryCount++;
