@@ -16,8 +16,9 @@ namespace Kingdee.K3.COMMON.DataAccess
         Type _staticCom;
 
         /// <summary>
-        /// Type.GetTypeFromProgID returns null rather than throwing when the ProgID is not
-        /// registered, so a missing component surfaces at the first call.
+        /// Util.GetTypeFromProgID returns null rather than throwing when the ProgID is not
+        /// registered and no loaded type carries that [ProgId], so a missing component surfaces at
+        /// the first call.
         /// </summary>
         public AccessFromCom()
         {
@@ -124,8 +125,8 @@ namespace Kingdee.K3.COMMON.DataAccess
                 }
                 else
                 {
-                    // The OleDbDataAdapter.Fill overload that takes an ADODB Recordset copies
-                    // its columns and rows into the DataTable.
+                    // Util.ConvertRecordSetToTable copies the recordset's columns and rows into a
+                    // new DataTable, then releases the recordset.
                     //释放记录集，但未关闭相应数据库连接
                     retTable = Util.ConvertRecordSetToTable(rsRetSet);
                 }
