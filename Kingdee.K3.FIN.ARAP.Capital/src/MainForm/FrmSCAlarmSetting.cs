@@ -109,7 +109,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                 if (colorDialog.ShowDialog() == DialogResult.OK)
                 {
                     dgvWei.Rows[e.RowIndex].Cells[2].Style.BackColor = colorDialog.Color;
-                    // This field is written here but is not read by the code shown.
+                    // This field is written here but never read.
                     intColorWei1 = colorDialog.Color.ToArgb();
                 }
             }

@@ -2235,7 +2235,8 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     break;
                 case "Exit":
                     SaveSetting();
-                    // 0x10 is WM_CLOSE. The hosting window is closed after the setting is saved.
+                    // The setting is saved first. Without a main control the parent form is closed,
+                    // else WM_CLOSE is sent to the host panel's handle.
                     if (m_ctlCapitalMain == null)
                         this.ParentForm.Close();
                     else

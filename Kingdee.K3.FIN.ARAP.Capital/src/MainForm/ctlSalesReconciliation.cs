@@ -590,8 +590,8 @@ namespace Kingdee.K3.FIN.ARAP.Capital.MainForm
                     ShowData(false, dicFilterTmp);
                     break;
                 case "mnuExit":
-                    // The close request is posted to the host window, which leads to the
-                    // WM_DESTROY handling above.
+                    // Without a main control the parent form is closed. Otherwise WM_CLOSE is sent
+                    // to the host panel's handle, which leads to the WM_DESTROY handling above.
                     if (m_ctlCapitalMain == null)
                         this.ParentForm.Close();
                     else

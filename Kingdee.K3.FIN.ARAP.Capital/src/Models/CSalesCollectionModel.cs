@@ -145,9 +145,8 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
             if (dicFilter != null && dicFilter.Count > 0)
             {
                 // Each date mode fills three clauses, one per union branch: {0} is invoices, {1}
-                // is receivable bills and {11} is opening balances. In the due-date mode the first
-                // two both filter on the plan date, because the invoice and bill branches share
-                // t_RP_Plan_Ar.
+                // is receivable bills and {11} is opening balances. In the due-date mode all three
+                // filter on the plan date, t_RP_Plan_Ar.fdate.
                 if (dicFilter.ContainsKey("rdoARDate") && dicFilter["rdoARDate"] == "True")
                 {
                     strFirstDateWhere = " and t_RP_Plan_Ar.fdate between '" + EscapeSql(dicFilter["dtmStart"]) + "' and '" + EscapeSql(dicFilter["dtmEnd"]) + "' ";

@@ -17,7 +17,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
     public class CapitalMonitorModel
     {
         /// <summary>
-        /// Grid this model is bound to. The methods shown here update only the K3TreeGrid passed in
+        /// Grid this model is bound to. The methods update only the K3TreeGrid passed in
         /// by reference.
         /// </summary>
         protected DataGridView _dataGridView;
