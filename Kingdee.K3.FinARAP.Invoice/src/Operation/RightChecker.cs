@@ -102,8 +102,8 @@ namespace Kingdee.K3.FinARAP.Invoice.Operation
         }
 
         /// <summary>
-        /// Returns true only when some non-type-1 log row has FBillID containing every selected ID
-        /// (AND); a single ID returns false.
+        /// Returns true only when some non-type-1 log row has an FBillID that lists every selected
+        /// ID as a whole comma-delimited entry (AND); a single ID returns false.
         /// </summary>
         public static bool isCombine(string FInterID)
         {
