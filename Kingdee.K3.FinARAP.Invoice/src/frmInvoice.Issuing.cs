@@ -532,7 +532,6 @@ namespace Kingdee.K3.FinARAP.Invoice
 			frmRebate.AddRebateRowEvent += delegate(int index, string amount, ConstInfo.RebateAmtType amtType)
 			{
 				this.list_invoice_details.AddRow(index, amount, amtType, priceType);
-				EventChange eventChange = InstanceManager.getInstance();
 				eventChange.OnNumChanged();
 				eventChange.ListViewColorChange();
 				this.SetRemarkPluginVal();
@@ -540,7 +539,6 @@ namespace Kingdee.K3.FinARAP.Invoice
 			frmRebate.AddEntireRebateEvent += delegate(string amount, ConstInfo.RebateAmtType amtType)
 			{
 				this.AddRebateAll(amount, amtType);
-				EventChange eventChange = InstanceManager.getInstance();
 				eventChange.OnNumChanged();
 				eventChange.ListViewColorChange();
 				this.SetRemarkPluginVal();
@@ -558,7 +556,6 @@ namespace Kingdee.K3.FinARAP.Invoice
 					if (JsonHelper.JsonToObject<Model_ItemsTag>(selectedItems[0].Tag.ToString()).FInvRowType == "1")
 					{
 						this.list_invoice_details.RemoveRebateRow(this.list_invoice_details.Items.IndexOf(this.list_invoice_details.SelectedItems[0]));
-						EventChange eventChange = InstanceManager.getInstance();
 						eventChange.OnNumChanged();
 						eventChange.ListViewColorChange();
 						this.SetRemarkPluginVal();
