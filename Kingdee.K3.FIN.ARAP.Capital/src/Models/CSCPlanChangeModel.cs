@@ -170,19 +170,19 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
 
                 if (strRP == "P")
                 {
-                    // Collects every existing plan line of the bill, not only the open ones, so
-                    // that all of them are deleted at the end.
-                    strDelPlanSql = "select FDetailID from t_RP_Plan_Ap where " + strFilter + " = '" + EscapeSql(lstPlanData[0]["strInterID"]) + "' and FIsInit = " + strIsInit;
+                    // Collects the open plan lines of the bill, the ones lngGetSCPlanData loads, so
+                    // that they are deleted at the end; settled lines stay.
+                    strDelPlanSql = "select FDetailID from t_RP_Plan_Ap where " + strFilter + " = '" + EscapeSql(lstPlanData[0]["strInterID"]) + "' and FIsInit = " + strIsInit + " and FRemainAmountFor<>0";
                 }
                 else
                 {
-                    strDelPlanSql = "select FDetailID from t_RP_Plan_Ar where " + strFilter + " = '" + EscapeSql(lstPlanData[0]["strInterID"]) + "' and FIsInit = " + strIsInit;
+                    strDelPlanSql = "select FDetailID from t_RP_Plan_Ar where " + strFilter + " = '" + EscapeSql(lstPlanData[0]["strInterID"]) + "' and FIsInit = " + strIsInit + " and FRemainAmountFor<>0";
                 }
 
                 DataTable tblDelPlan = null;
                 tblDelPlan = acccom.GetDataTable(strDelPlanSql);
 
-                // With no existing line there is no row to copy the bill-level columns from, so
+                // With no open line there is no row to copy the bill-level columns from, so
                 // nothing is inserted.
                 if (tblDelPlan == null || tblDelPlan.Rows.Count <= 0)
                 {
@@ -194,7 +194,7 @@ namespace Kingdee.K3.FIN.ARAP.Capital.Models
                 string strPlanCheckAmount = "FPlanCheckAmount";
                 string strPlanCheckAmountFor = "FPlanCheckAmountFor";
                 // Each new line copies FOrgID, FType, FExplanation, FInterID, FBillID, FRP and
-                // FIsInit from the first existing line and takes its date and amounts from the
+                // FIsInit from the first open line and takes its date and amounts from the
                 // edited row.
                 for (int i = 0; i < count; i++)
                 {
