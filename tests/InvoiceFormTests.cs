@@ -38,20 +38,37 @@ namespace Kingdee.K3.Tests
             List<string> shown = InvoiceTests.WithRows(invoice, () => Modal.Answer(() => job.showRedInvoiceForm("{\"FInterID\":\"70\",\"FClassTypeID\":\"1000000\",\"FCurUserID\":\"16394\"}"),
                 DialogResult.Cancel, form =>
                 {
+                    // The reminder closes itself once the invoice is issued.
+                    if (!(form is frmInvoice))
+                        return form is formReminder;
                     row = Modal.Find<ListViewEx>(form).Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
                     sums = new[] { "label_sum1", "label1_sum2", "label_sum_tax2" }.Select(n => (string)Label(form, n).Tag).Concat(new[] { Label(form, "label_sum_tax1").Text }).ToArray();
                     remark = Modal.Find<TextBox>(form, t => t.Name == "tb_remark").Text;
                     redTag = Label(form, "lb_redBillTag").Visible;
-                    return false;
+                    // Issued with the checks of cross-thread calls on, as Windows makes them.
+                    form.BeginInvoke((Action)delegate
+                    {
+                        Control.CheckForIllegalCrossThreadCalls = true;
+                        try
+                        {
+                            Button(form, "btn_save").PerformClick();
+                        }
+                        finally
+                        {
+                            Control.CheckForIllegalCrossThreadCalls = false;
+                        }
+                        form.DialogResult = DialogResult.Cancel;
+                    });
+                    return true;
                 }));
-            Assert.Equal(new[] { "K/3 WISE 税务开票" }, shown);
+            Assert.Equal(new[] { "K/3 WISE 税务开票", "formReminder", "" }, shown);
             Assert.True(redTag);
             Assert.Equal(new[] { "螺丝", "M6", "个", "-3", "100", "-300.00", "13", "-39.00" }, row);
             Assert.Equal(new[] { "-300.00", "-39.00", "-339.00", "(负数)叁佰叁拾玖元整" }, sums);
             Assert.Equal("对应正数发票代码:044001900111 号码:12345678", remark);
-            // The tax client opens, gives the next number and finds the original by its code and number.
-            Assert.Equal(new[] { "1", "13", "5" }, PwyClient.Requests.Select(InvoiceTests.Czlx));
-            Assert.Contains("\"fpdm\":\"044001900111\",\"fphm\":\"12345678\"", PwyClient.Requests.Last());
+            // The tax client opens, gives the next number, finds the original by its code and number and issues the red invoice.
+            Assert.Equal(new[] { "1", "13", "5", "3" }, PwyClient.Requests.Select(InvoiceTests.Czlx));
+            Assert.Contains("\"fpdm\":\"044001900111\",\"fphm\":\"12345678\"", PwyClient.Requests[2]);
         }
 
         [Fact]

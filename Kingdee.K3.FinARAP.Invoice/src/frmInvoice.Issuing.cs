@@ -51,10 +51,10 @@ namespace Kingdee.K3.FinARAP.Invoice
 			{
 				return;
 			}
-			// The invoice work runs on a worker thread while the modal reminder below blocks the
-			// UI. The finally block closes the reminder whatever the outcome, which releases
-			// ShowDialog.
-			new System.Threading.Thread((System.Threading.ThreadStart)delegate
+			// The invoice work reads and writes this form's controls, so it runs on the UI thread
+			// once the modal reminder below is shown. The finally block closes the reminder
+			// whatever the outcome, which releases ShowDialog.
+			this.BeginInvoke((MethodInvoker)delegate
 			{
 				try
 				{
@@ -83,7 +83,7 @@ namespace Kingdee.K3.FinARAP.Invoice
 						this.fr.Close();
 					}
 				}
-			}).Start();
+			});
 			this.fr = new formReminder(MultiLanguage.LoadKDString("正在努力加载，请稍候......", "EBO"));
 			this.fr.ShowDialog();
 		}
