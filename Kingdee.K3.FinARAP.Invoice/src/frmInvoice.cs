@@ -541,13 +541,14 @@ namespace Kingdee.K3.FinARAP.Invoice
 				Dictionary<string, string> dictionary = DataOperator.linkUserName(cFinParm.FCurUserID);
 				// The drawer name from linkUserName is used when non-empty; otherwise the plain
 				// user name is used. The dictionary must contain the DrawerName key, or this
-				// throws and is caught below.
+				// throws and is caught and shown below.
 				FBillerID.Text = ((dictionary["DrawerName"] != "") ? dictionary["DrawerName"] : DataOperator.getUserName(cFinParm.FCurUserID));
 				SetInvCodeNo(m_objRedInvParams.FClassTypeID);
 			}
 			catch (Exception ex)
 			{
-				LogHelper.Error(ex.StackTrace);
+				// The form would show the bill incomplete, so the user is told why.
+				LogHelper.LogAndMsg(ex);
 			}
 		}
 
@@ -671,19 +672,21 @@ namespace Kingdee.K3.FinARAP.Invoice
 					// makes double.Parse throw as well.
 					model_ItemsTag.FAmount = DecimalHelper.CutDecimalWithNZero((decimal)double.Parse(dataRow["FOpInvAmount"].ToString()), 2).ToString();
 					model_ItemsTag.FAmountIncludeTax = DecimalHelper.CutDecimalWithNZero((decimal)(double.Parse(dataRow["FOpInvAmount"].ToString()) + double.Parse(dataRow["FOpInvTaxAmount"].ToString())), 2).ToString();
-					// The unit price is amount divided by quantity. A quantity of zero gives
-					// infinity or NaN, and the cast to decimal then throws OverflowException,
-					// which aborts the whole binding loop.
-					model_ItemsTag.FAuxPrice = DecimalHelper.CutDecimalWithNZero((decimal)(double.Parse(dataRow["FOpInvAmount"].ToString()) / double.Parse(dataRow["FOpInvQty"].ToString())), ConstInfo.KPriceDecimal).ToString(CultureInfo.InvariantCulture);
+					// The unit price is amount divided by quantity. A line without a quantity, such
+					// as a discount line, has no unit price and shows no quantity, as in
+					// BindExtraRedInfoEntryInfo2RedBill.
+					double dQty;
+					bool bHasQty = double.TryParse(dataRow["FOpInvQty"].ToString(), out dQty) && dQty != 0.0;
+					model_ItemsTag.FAuxPrice = !bHasQty ? "" : DecimalHelper.CutDecimalWithNZero((decimal)(double.Parse(dataRow["FOpInvAmount"].ToString()) / double.Parse(dataRow["FOpInvQty"].ToString())), ConstInfo.KPriceDecimal).ToString(CultureInfo.InvariantCulture);
 					// The tax-inclusive price uses (amount + tax) / quantity. For example, amount
 					// 100, tax 13 and quantity 4 give 28.25, truncated to KPriceDecimal places.
-					model_ItemsTag.FPrice = DecimalHelper.CutDecimalWithNZero((decimal)((double.Parse(dataRow["FOpInvAmount"].ToString()) + double.Parse(dataRow["FOpInvTaxAmount"].ToString())) / double.Parse(dataRow["FOpInvQty"].ToString())), ConstInfo.KPriceDecimal).ToString(CultureInfo.InvariantCulture);
+					model_ItemsTag.FPrice = !bHasQty ? "" : DecimalHelper.CutDecimalWithNZero((decimal)((double.Parse(dataRow["FOpInvAmount"].ToString()) + double.Parse(dataRow["FOpInvTaxAmount"].ToString())) / double.Parse(dataRow["FOpInvQty"].ToString())), ConstInfo.KPriceDecimal).ToString(CultureInfo.InvariantCulture);
 					text = JsonHelper.ObjectToJson(model_ItemsTag);
 					listViewItem.Tag = text;
 					listViewItem.Text = dataRow["FTaxServicesName"].ToString();
 					listViewItem.SubItems.Add(dataRow["FOpInvModel"].ToString()).Name = "FType";
 					listViewItem.SubItems.Add(dataRow["FOpInvUnit"].ToString()).Name = "FUnit";
-					listViewItem.SubItems.Add(double.Parse(dataRow["FOpInvQty"].ToString()).ToString()).Name = "FQty";
+					listViewItem.SubItems.Add(!bHasQty ? "" : double.Parse(dataRow["FOpInvQty"].ToString()).ToString()).Name = "FQty";
 					// Column 4's header text decides whether the grid shows tax-exclusive or
 					// tax-inclusive values. Both branches still name the sub-items FAuxPrice and
 					// FAmount, so code that reads by name gets whichever variant is displayed.
