@@ -98,36 +98,35 @@ namespace Kingdee.K3.FinARAP.Invoice.Forms
             try
             {
                 Thread threadWX;
-                // The worker reads the text boxes, combo boxes and date pickers from a thread
-                // other than the UI thread. The request is built inside the worker, so its values
-                // are read after Start and not captured beforehand.
+                // The request is built here on the UI thread, from the text boxes, combo boxes
+                // and date pickers; the worker only sends it.
+                ModRecvInvRequestData _ModRecvInvRequestData = new ModRecvInvRequestData();
+                _ModRecvInvRequestData.fpdm = tb_fpdm.Text;
+                _ModRecvInvRequestData.fphm = tb_fphm.Text;
+                _ModRecvInvRequestData.fplx = cb_fplx.SelectedValue.ToString();
+                _ModRecvInvRequestData.fpzt = cb_fpzt.SelectedValue.ToString();
+                _ModRecvInvRequestData.xfsbh = tb_xfsbh.Text;
+                _ModRecvInvRequestData.rzzt = cb_rzzt.SelectedValue.ToString();
+                _ModRecvInvRequestData.rq_q = Convert.ToDateTime(dtp_startdate.Text).ToString("yyyy-MM-dd");
+                _ModRecvInvRequestData.rq_z = Convert.ToDateTime(dtp_enddate.Text).ToString("yyyy-MM-dd");
                 threadWX = new Thread(() =>
                 {
-
-                    ModRecvInvRequestData _ModRecvInvRequestData = new ModRecvInvRequestData();
-                    _ModRecvInvRequestData.fpdm = tb_fpdm.Text;
-                    _ModRecvInvRequestData.fphm = tb_fphm.Text;
-                    _ModRecvInvRequestData.fplx = cb_fplx.SelectedValue.ToString();
-                    _ModRecvInvRequestData.fpzt = cb_fpzt.SelectedValue.ToString();
-                    _ModRecvInvRequestData.xfsbh = tb_xfsbh.Text;
-                    _ModRecvInvRequestData.rzzt = cb_rzzt.SelectedValue.ToString();
-                    _ModRecvInvRequestData.rq_q = Convert.ToDateTime(dtp_startdate.Text).ToString("yyyy-MM-dd");
-                    _ModRecvInvRequestData.rq_z = Convert.ToDateTime(dtp_enddate.Text).ToString("yyyy-MM-dd");
                     RecvOperBusiness.ReceiveInvoiceHead(_ModRecvInvRequestData);
 
 
-                    // The thread starts once _frm is shown, so this closes the shown dialog.
+                    // The thread starts once _frm is shown, so this closes the shown dialog, on
+                    // the UI thread that owns it.
                     if (_frm != null)
                     {
-                        _frm.Close();
+                        _frm.BeginInvoke((MethodInvoker)_frm.Close);
                     }
                     
                 });
 
                 _frm = new formReminder("正在获取收票数据中，请稍后......");
                 _frm.Shown += delegate { threadWX.Start(); };
-                // Blocks the form until the wait dialog closes. The worker thread calls Close on
-                // it when the fetch ends, and the finally block closes it again and then closes
+                // Blocks the form until the wait dialog closes. The worker thread has it closed
+                // when the fetch ends, and the finally block closes it again and then closes
                 // this form.
                 _frm.ShowDialog();
 
