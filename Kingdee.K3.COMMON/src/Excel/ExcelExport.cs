@@ -295,10 +295,11 @@ namespace Kingdee.K3.COMMON.Excel
             int iColindex = 1;
 
             //写入标题
+            // Every column but a hidden one is written, as the grid export writes the visible ones.
             foreach (object ColumnItem in dt.Columns)
             {
                 DataColumn dc = (DataColumn)ColumnItem;
-                if (dc.ReadOnly)
+                if (dc.ColumnMapping != MappingType.Hidden)
                 {
                     objDataSheet.Cells[iRowIndex, iColindex] = "'" + dc.Caption; //加 '        为了保证各种类型的字符都正确写入EXCEL           
                     iColindex++;
@@ -313,7 +314,7 @@ namespace Kingdee.K3.COMMON.Excel
                 foreach (object ColumnItem in dt.Columns)
                 {
                     DataColumn dc = (DataColumn)ColumnItem;
-                    if (dc.ReadOnly)
+                    if (dc.ColumnMapping != MappingType.Hidden)
                     {
                         objDataSheet.Cells[iRowIndex, iColindex] = "'" + dr[dc.ColumnName].ToString();
                         iColindex++;
