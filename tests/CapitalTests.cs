@@ -206,7 +206,7 @@ namespace Kingdee.K3.Tests
             AccessFromCom account = new AccessFromCom();
             // XSFP000002 had a first plan line of 500, settled already, beside its open line of 11,300.
             account.UpdateExecute("INSERT INTO t_RP_Plan_Ar (FDetailID, FInterID, FEntryID, FBillID, FIsInit, FDate, FAmount, FAmountFor, FRemainAmount, FRemainAmountFor)"
-                + " VALUES (98, 1002, 1, 0, 0, '2026-12-01', 500, 500, 0, 0)");
+                + " VALUES (90, 1002, 1, 0, 0, '2026-12-01', 500, 500, 0, 0)");
             try
             {
                 using (Form window = new Form())
@@ -216,11 +216,11 @@ namespace Kingdee.K3.Tests
                     Click(main, "PlanChange", Press<frmSCPlanChange>("btnOK", f => Find<DataGridView>(f, "dgvPlan").Rows[0].Cells["colARDate"].Value = "2027-01-11"));
                 }
                 DataTable plans = account.GetDataTable("SELECT FDetailID, FDate, FRemainAmountFor FROM t_RP_Plan_Ar WHERE FInterID = 1002 ORDER BY FDate");
-                Assert.Equal(new[] { "98 0", "2027-01-11 11300" }, plans.Rows.Cast<DataRow>().Select(r => ((int)Util.DbDecimal(r["FDetailID"]) == 98 ? "98" : Util.DbDateTime(r["FDate"]).ToString("yyyy-MM-dd")) + " " + Util.DbDecimal(r["FRemainAmountFor"]).ToString("0")));
+                Assert.Equal(new[] { "90 0", "2027-01-11 11300" }, plans.Rows.Cast<DataRow>().Select(r => ((int)Util.DbDecimal(r["FDetailID"]) == 90 ? "90" : Util.DbDateTime(r["FDate"]).ToString("yyyy-MM-dd")) + " " + Util.DbDecimal(r["FRemainAmountFor"]).ToString("0")));
             }
             finally
             {
-                account.UpdateExecute("DELETE FROM t_RP_Plan_Ar WHERE FDetailID = 98");
+                account.UpdateExecute("DELETE FROM t_RP_Plan_Ar WHERE FDetailID = 90");
             }
         }
 
