@@ -84,6 +84,26 @@ namespace Kingdee.K3.Tests
             Assert.Equal(7, Evaluate("9-(3-1)"));
             Assert.Equal(2, Evaluate("8/(2+2)"));
             Assert.Equal(4, Evaluate("2*(3-1)"));
+            Assert.Equal(5, Evaluate("9-2*(3-1)"));
+            Assert.Equal(2, Evaluate("8/(2*2)"));
+            Assert.Equal(4, Evaluate("8/(2+2)*2"));
+        }
+
+        [Fact]
+        public void FormulaParserExpandsOnlyTheFactorsNextToABracket()
+        {
+            Assert.Equal(19, Evaluate("5+2*(3+4)"));
+            Assert.Equal(19, Evaluate("(3+4)*2+5"));
+            Assert.Equal(18, Evaluate("2*(1+2)*3"));
+        }
+
+        [Fact]
+        public void FormulaParserExpandsNestedBrackets()
+        {
+            Assert.Equal(12, Evaluate("2*((1+2)+3)"));
+            Assert.Equal(10, Evaluate("2*(1+(2*(1+1)))"));
+            Assert.Equal(18, Evaluate("((1+2)*3)+(4+5)"));
+            Assert.Equal(0, Evaluate("(9-1-2*(3+1))"));
         }
 
         private static double Evaluate(string formula)

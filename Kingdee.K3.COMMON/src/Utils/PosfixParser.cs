@@ -231,7 +231,7 @@ namespace Kingdee.K3.COMMON.Utils
 
         /// <summary>
         /// Repeats until no '(' remains, or until a pass leaves a bracket that cannot be expanded
-        /// (a sum under a division); Parse evaluates such a bracket as it stands.
+        /// (one under a division); Parse evaluates such a bracket as it stands.
         /// </summary>
         public void Convrt()
         {
@@ -255,6 +255,8 @@ namespace Kingdee.K3.COMMON.Utils
             if (strExpression.Length > 0)
             {
                 int deep = 0;
+                // The '(' still open, innermost last, so that each ')' is paired with its own '('.
+                Stack<int> openpositions = new Stack<int>();
                 int leftposition_now = 0;
                 int leftposition_first = 0;
                 int rightposition_last = 0;
@@ -273,13 +275,14 @@ namespace Kingdee.K3.COMMON.Utils
                             MaxDeep = deep;
                             PreDeep = deep - 1;
                         }
-                        leftposition_now = i;
+                        openpositions.Push(i);
                         deep++;
                     }
                     if (strExpression[i].Equals(')'))
                     {
                         deep--;
                         rightposition_last = i;
+                        leftposition_now = openpositions.Pop();
                         if (deep == 0)
                         {
                             // A closing bracket back at depth 0 records the span from the first
@@ -336,7 +339,16 @@ namespace Kingdee.K3.COMMON.Utils
                         strConvert = expression.Substring(brackItmeInfo.LeftPosition + 1, brackItmeInfo.RightPosition - brackItmeInfo.LeftPosition - 1);
                     }
                 }
-                strResult = RebuildString(strLeftString, strRightString, strConvert);
+                // Only the factors next to the bracket are multiplied out; the terms before and
+                // after them stay as they are.
+                int iFactorPosition = FixPosition("left", strLeftString);
+                int iRestPosition = FixPosition("right", strRightString);
+                if (iRestPosition > 0)
+                {
+                    strRestString = strRightString.Substring(iRestPosition);
+                    strRightString = strRightString.Substring(0, iRestPosition);
+                }
+                strResult = strLeftString.Substring(0, iFactorPosition) + RebuildString(strLeftString.Substring(iFactorPosition), strRightString, strConvert, strRestString, strLeftString.Substring(0, iFactorPosition).EndsWith("-"));
                 expression = strResult;
             }
 
@@ -351,7 +363,8 @@ namespace Kingdee.K3.COMMON.Utils
                         Column_Rightposition = brackItmeInfo.RightPosition + 1;
                         strConvert = expression.Substring(brackItmeInfo.LeftPosition + 1, brackItmeInfo.RightPosition - brackItmeInfo.LeftPosition - 1);
                     }
-                    if (brackItmeInfo.Deep == PreDeep)
+                    // The enclosing pair is the one that holds the innermost pair taken above.
+                    if (brackItmeInfo.Deep == PreDeep && brackItmeInfo.LeftPosition < Column_Leftposition)
                     {
                         Next_Leftposition = brackItmeInfo.LeftPosition + 1;
                         Next_Rightposition = brackItmeInfo.RightPosition;
@@ -380,7 +393,7 @@ namespace Kingdee.K3.COMMON.Utils
                         strRightString = expression.Substring(Column_Rightposition, Next_Rightposition - Column_Rightposition);
                     }
                 }
-                strResult = RebuildString(strLeftString, strRightString, strConvert, strRestString);
+                strResult = RebuildString(strLeftString, strRightString, strConvert, strRestString, expression[Next_Leftposition - 1] == '-');
                 if (Next_Leftposition > 0)
                 {
                     strLeftString = expression.Substring(0, Next_Leftposition);
@@ -391,7 +404,8 @@ namespace Kingdee.K3.COMMON.Utils
                 }
                 if (Next_Rightposition == expression.Length - 1)
                 {
-                    strRightString = "";
+                    // The enclosing group's ')' ends the expression and stays.
+                    strRightString = ")";
                 }
                 else
                 {
@@ -405,7 +419,11 @@ namespace Kingdee.K3.COMMON.Utils
 
         }
 
-        private string RebuildString(string left, string right, string input, string reststring = "")
+        /// <summary>
+        /// Multiplies the bracket's content out over the factor on its left or right; negate says
+        /// that a minus stands before the factor.
+        /// </summary>
+        private string RebuildString(string left, string right, string input, string reststring = "", bool negate = false)
         {
             string strResult = string.Empty;
             string mark = "none";
@@ -419,14 +437,19 @@ namespace Kingdee.K3.COMMON.Utils
             }
             if (input.Length > 0)
             {
-                // A sum cannot be spread under a division on its left: the bracket stays as it is.
-                if (mark == "left" && left[left.Length - 1] == '/' && input.IndexOfAny(new[] { '+', '-' }) >= 0)
+                // Nothing can be spread under a division on its left: the bracket stays as it is.
+                if (left.Length > 0 && left[left.Length - 1] == '/')
                 {
                     return left + "(" + input + ")" + right + reststring;
                 }
                 // Minus signs become "+^" so splitting on '+' keeps the sign as a '^' marker on
                 // each term; for example "A-B" splits into "A" and "^B".
                 input = input.Replace("-", "+^");
+                if (negate)
+                {
+                    // A minus before the bracket or its factor turns the sign of every later term.
+                    input = input.Replace("+^", "\u0001").Replace("+", "+^").Replace("\u0001", "+");
+                }
                 switch (mark)
                 {
                     case "left":
@@ -446,33 +469,31 @@ namespace Kingdee.K3.COMMON.Utils
                         for (int i = 0; i < splits_right.Length; i++)
                         {
                             var str = splits_right[i];
-                            strResult = strResult + str + right + "+";
+                            // A factor on the left as well goes onto each term too.
+                            strResult = strResult + (str[0] == '^' ? "^" + left + str.Substring(1) : left + str) + right + "+";
                         }
                         strResult = strResult.Substring(0, strResult.Length - 1);
-                        strResult = left + strResult + reststring;
+                        strResult = strResult + reststring;
                         break;
                     default:
-                        if (left.Length > 0 && left[left.Length - 1] == '-')
-                        {
-                            // A minus before the bracket turns the sign of every later term.
-                            input = input.Replace("+^", "\u0001").Replace("+", "+^").Replace("\u0001", "+");
-                        }
                         strResult = left + input + right + reststring;
                         break;
                 }
             }
-            // The '^' markers become minus signs again.
-            return strResult.Replace("+^", "-");
+            // The '^' markers become minus signs again, also one that leads the result.
+            return strResult.Replace("+^", "-").Replace('^', '-');
         }
 
         /// <summary>
-        /// For "left" returns the offset just past the last '+' that starts the factor; for "right"
-        /// returns the index of the first '+' outside any bracket, or 0.
+        /// For "left" returns the offset just past the last '+' or '-' that starts the factor; for
+        /// "right" returns the index of the first '+' or '-' outside any bracket, or 0.
         /// </summary>
         private int FixPosition(string flag, string input)
         {
             int result = 0;
-            input = input.Replace("-", "+^");
+            // A minus splits terms as a plus does; the string keeps its length, so the offset
+            // fits the text it was taken from.
+            input = input.Replace("-", "+");
             bool bAdjust = false;
             switch (flag)
             {
@@ -488,7 +509,8 @@ namespace Kingdee.K3.COMMON.Utils
                     if (input.IndexOf("(") < 0) bAdjust = true;
                     result = input.LastIndexOf("+");
                     if (result < input.LastIndexOf(")")) result = 0;
-                    if (bAdjust) result++;
+                    // A '+' after the last ')' is passed over too.
+                    if (bAdjust || result > 0) result++;
                     break;
                 case "right":
                     result = input.IndexOf("+");
