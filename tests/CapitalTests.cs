@@ -215,8 +215,8 @@ namespace Kingdee.K3.Tests
                     Tick(Find<DataGridView>(main, "ItemGrid"), "XSFP000002", "BillNoHide", "Selected");
                     Click(main, "PlanChange", Press<frmSCPlanChange>("btnOK", f => Find<DataGridView>(f, "dgvPlan").Rows[0].Cells["colARDate"].Value = "2027-01-11"));
                 }
-                DataTable plans = account.GetDataTable("SELECT FDetailID, FDate, FRemainAmountFor FROM t_RP_Plan_Ar WHERE FInterID = 1002 ORDER BY FDate");
-                Assert.Equal(new[] { "90 0", "2027-01-11 11300" }, plans.Rows.Cast<DataRow>().Select(r => ((int)Util.DbDecimal(r["FDetailID"]) == 90 ? "90" : Util.DbDateTime(r["FDate"]).ToString("yyyy-MM-dd")) + " " + Util.DbDecimal(r["FRemainAmountFor"]).ToString("0")));
+                DataTable plans = account.GetDataTable("SELECT FDate, FRemainAmountFor FROM t_RP_Plan_Ar WHERE FInterID = 1002 ORDER BY FDate");
+                Assert.Equal(new[] { "2026-12-01 0", "2027-01-11 11300" }, plans.Rows.Cast<DataRow>().Select(r => Util.DbDateTime(r["FDate"]).ToString("yyyy-MM-dd") + " " + Util.DbDecimal(r["FRemainAmountFor"]).ToString("0")));
             }
             finally
             {
