@@ -672,9 +672,8 @@ namespace Kingdee.K3.FinARAP.Invoice
 					// makes double.Parse throw as well.
 					model_ItemsTag.FAmount = DecimalHelper.CutDecimalWithNZero((decimal)double.Parse(dataRow["FOpInvAmount"].ToString()), 2).ToString();
 					model_ItemsTag.FAmountIncludeTax = DecimalHelper.CutDecimalWithNZero((decimal)(double.Parse(dataRow["FOpInvAmount"].ToString()) + double.Parse(dataRow["FOpInvTaxAmount"].ToString())), 2).ToString();
-					// The unit price is amount divided by quantity. A line without a quantity, such
-					// as a discount line, has no unit price and shows no quantity, as in
-					// BindExtraRedInfoEntryInfo2RedBill.
+					// The unit price is amount divided by quantity. A line with no or a zero quantity,
+					// such as a discount line, has no unit price and shows no quantity.
 					double dQty;
 					bool bHasQty = double.TryParse(dataRow["FOpInvQty"].ToString(), out dQty) && dQty != 0.0;
 					model_ItemsTag.FAuxPrice = !bHasQty ? "" : DecimalHelper.CutDecimalWithNZero((decimal)(double.Parse(dataRow["FOpInvAmount"].ToString()) / double.Parse(dataRow["FOpInvQty"].ToString())), ConstInfo.KPriceDecimal).ToString(CultureInfo.InvariantCulture);
