@@ -342,13 +342,14 @@ namespace Kingdee.K3.COMMON.Utils
                 // Only the factors next to the bracket are multiplied out; the terms before and
                 // after them stay as they are.
                 int iFactorPosition = FixPosition("left", strLeftString);
+                string strOuterString = strLeftString.Substring(0, iFactorPosition);
                 int iRestPosition = FixPosition("right", strRightString);
                 if (iRestPosition > 0)
                 {
                     strRestString = strRightString.Substring(iRestPosition);
                     strRightString = strRightString.Substring(0, iRestPosition);
                 }
-                strResult = strLeftString.Substring(0, iFactorPosition) + RebuildString(strLeftString.Substring(iFactorPosition), strRightString, strConvert, strRestString, strLeftString.Substring(0, iFactorPosition).EndsWith("-"));
+                strResult = strOuterString + RebuildString(strLeftString.Substring(iFactorPosition), strRightString, strConvert, strRestString, strOuterString.EndsWith("-"));
                 expression = strResult;
             }
 
